@@ -1,0 +1,7 @@
+using UnityEngine;
+
+[System.Serializable]
+public class A13DAnswerClass {
+    public string answerStr;
+    public int position;
+}

@@ -1,0 +1,5 @@
+using UnityEngine;
+using UnityEngine.EventSystems;
+public class CrosswordDrag : MonoBehaviour
+{
+}

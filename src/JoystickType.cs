@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public enum JoystickType
+{
+    Fixed,
+    Floating,
+    Dynamic
+}

@@ -1,0 +1,67 @@
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+using UnityEngine.UI;
+public class MitsukuFace : MonoBehaviour
+{
+    public Image img;
+    public AudioSource audio;
+
+    #region AnimesGerais
+    void Start()
+    {
+    }
+
+    IEnumerator chooseAnime()
+    {
+        yield break;
+    }
+    public IEnumerator runAnimeGlass(string nameBase, string pasteName, int nbrframes, int startframe)
+    {
+        int index = startframe;
+        audio.Play();
+        while (index <= nbrframes)
+        {
+            string url;
+            if (index < 10)
+            {
+                url = nameBase + "00" + index;
+            }
+            else if (index < 100)
+            {
+                url = nameBase + "0" + index;
+            }
+            else
+            {
+                url = nameBase + index;
+            }
+            img.sprite = Resources.Load<Sprite>("Mitsuku/" + pasteName + "/" + url);
+            index++;
+            yield return new WaitForSecondsRealtime(0.04f);
+        }
+    }
+
+    IEnumerator runAnimeGlassLess0(string nameBase, string pasteName, int nbrframes, int startframe)
+    {
+        int index = startframe;
+        while(index <= nbrframes)
+        {
+            string url;
+            if(index < 10)
+            {
+                url = nameBase + "0" + index;
+            }
+            else
+            {
+                url = nameBase + index;
+            }
+            img.sprite = Resources.Load<Sprite>("Mitsuku/" + pasteName + "/" + url);
+            index++;
+            yield return new WaitForSecondsRealtime(0.04f);
+        }
+    }
+
+
+
+    #endregion
+}

@@ -1,0 +1,72 @@
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+using UnityEngine.UI;
+using UnityEngine.SceneManagement;
+
+public class StepSkipController : MonoBehaviour
+{
+
+    [SerializeField]
+    private int actualStep = 0;
+    public InputField inputPassword;
+
+    //Text and states get
+    public Text txtNbr, txtNomeEtapa, txtTipo;
+    private GeneralScript general;
+
+    void SetText()
+    {
+        txtNomeEtapa.text = general.etapa[actualStep].description;
+        txtTipo.text = StepsShow_Control.instance.SearchForType(general.etapa[actualStep].type).nameToShow;
+        txtNbr.text = (actualStep + 1).ToString();
+    }
+    public void AddValue(int add)
+    {
+        int nextnbr = actualStep + add;
+        if (nextnbr >= 0)
+        {
+            if (nextnbr < general.etapa.Length)
+            {
+                actualStep = nextnbr;
+                SetText();
+            }
+        }
+    }
+    public void EnterPassword()
+    {
+        string pw = inputPassword.text;
+        if (pw == "151613")
+        {
+            GetComponent<Animator>().SetTrigger("open");
+            general = GeneralScript.instance;
+            SetText();
+        }
+        else
+        {
+            Destroy(this.gameObject);
+        }
+    }
+    public void CancelNQuit()
+    {
+        Destroy(this.gameObject);
+    }
+    public void SkipProgress()
+    {
+        StartCoroutine(SkipProgressCor());
+    }
+
+    private IEnumerator SkipProgressCor()
+    {
+        ApiClass api = ApiClass.instance;
+        int compareStep = actualStep + 1;
+
+        Debug.Log("Updating");
+        api.updateStep.actualexercise = actualStep;
+
+
+        yield return StartCoroutine(api.updateStepClass());
+        //Load the original scene again
+        SceneManager.LoadSceneAsync("DoingClass", LoadSceneMode.Single);
+    }
+}
