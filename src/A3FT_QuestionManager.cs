@@ -1,3 +1,5 @@
+using System.Collections;
+using System.Collections.Generic;
 using UnityEngine;
 using System;
 using UnityEngine.UI;
@@ -57,4 +59,66 @@ public class A3FT_Dragger : MonoBehaviour, UnityEngine.EventSystems.IDragHandler
 	}
 
 	#endregion
+}
+
+[Serializable]
+public class A3FT_Question {
+	public string questionName;
+	public A3FT_Answer thisAnswer;
+}
+
+public class A3FT_QuestionManager : MonoBehaviour {
+	public List<A3FT_Dropper> questions;
+	private Animator canvasAnim;
+
+	private int questionsAnswered;
+	private Transform answerContainer;
+	private List<int> possibleAnswers = new List<int>();
+
+	void Awake () {
+		canvasAnim = GameObject.Find("A3FTCanvas").GetComponent<Animator>();
+		List<A3FT_Dropper> questionsTemp = new List<A3FT_Dropper>();
+		answerContainer = GameObject.Find("AnswerPanel").transform;
+		questionsTemp.AddRange(GameObject.Find("FamilyTree").GetComponentsInChildren<A3FT_Dropper>());
+
+		for (int i = 0; i < questionsTemp.Count; i++) {
+			possibleAnswers.Add(i);
+		}
+
+		GameControl game_logic = GameObject.Find("GameControl").GetComponent<GameControl>();
+		
+        game_logic.finishedGame = false;
+        game_logic.ended = false;
+		
+
+		questions.AddRange(questionsTemp);
+		PrepareAnswers();
+	}
+
+	public void PrepareAnswers() {
+
+		for(int i = 0; i < questions.Count; i++) {
+			int randomTemp = UnityEngine.Random.Range(0,possibleAnswers.Count);
+			int index = possibleAnswers[randomTemp];
+			answerContainer.GetComponentsInChildren<A3FT_Dragger>()[i].SetupThis(index,questions[index].thisQuestion.thisAnswer);
+			questions[index].index = index;
+			possibleAnswers.RemoveAt(randomTemp);
+		}
+	}
+
+	public void AddToAnswered() {
+		questionsAnswered++;
+		if(questionsAnswered == questions.Count) {
+			GameControl game_logic = GameObject.Find("GameControl").GetComponent<GameControl>();
+        	game_logic.finishedGame = true;
+		}
+	}
+
+	public IEnumerator WonGame() {
+		canvasAnim.SetTrigger("Won");
+		yield return new WaitForSecondsRealtime(4f);
+		GameControl game_logic = GameObject.Find("GameControl").GetComponent<GameControl>();
+        game_logic.finishedGame = true;
+		game_logic.ended = true;
+	}
 }

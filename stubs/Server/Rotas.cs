@@ -1,0 +1,265 @@
+// Stand-in for the course's web API, which cannot be had.
+// The routes that the app calls, each answer computed from the Store and the request, in the JSON
+// shapes that the callers parse (RobotData, APIMenu, ApiClass, APICustomize).
+// Where a caller unwraps "[[{...}]]" with string Replace (authUser, courses, getQtdeChamadas), the
+// list comes nested the same way.
+using System;
+using System.Collections.Generic;
+using System.Linq;
+
+namespace StubServer
+{
+    public partial class ApiServer
+    {
+        Resposta Rotear(Received q)
+        {
+            string[] a;
+            Dictionary<string, string> f = q.Form;
+
+            // RobotData
+            if (E(q, "POST", "api/users/getloginzoerobot", out a)) return LoginDoRobo(f["robot_id"]);
+            if (E(q, "POST", "api/users/loginzoerobot", out a)) return RegistrarRobo(f);
+            if (E(q, "POST", "api/users/updatezoerobotmicro", out a)) return MicroDoRobo(f["robot_id"], int.Parse(f["micro"]));
+
+            // APIMenu
+            if (E(q, "POST", "api/users/authUser", out a)) return AuthUser(f["login"], f["password"], f["db"]);
+            if (E(q, "GET", "api/courses/getRobotCourseByStudent/{}/{}", out a)) return CursosDoAluno(int.Parse(a[0]), a[1]);
+            if (E(q, "GET", "api/courses/getRobotCourses", out a)) return ListaDeCursos(Store.Cursos);
+            if (E(q, "GET", "api/classes/getQtdeChamadas/{}/{}/{}", out a)) return QtdeChamadas(int.Parse(a[0]), a[1], a[2]);
+            if (E(q, "GET", "api/classes/getClassEnByCourse/{}/{}/{}", out a)) return AulasDoCurso(q.Token, a, false);
+            if (E(q, "GET", "api/classes/getClassEnByCourseAll/{}/{}/{}", out a)) return AulasDoCurso(q.Token, a, true);
+
+            // ApiClass
+            if (E(q, "GET", "api/classescontent/getClassescontent/{}", out a)) return EtapasDaAula(int.Parse(a[0]));
+            if (E(q, "GET", "api/classes/getStepClass/{}/{}/{}", out a)) return GetStepClass(int.Parse(a[0]), int.Parse(a[1]), int.Parse(a[2]));
+            if (E(q, "POST", "api/classes/insertStepClass", out a)) return InsertStepClass(f);
+            if (E(q, "POST|PATCH", "api/classes/updateStepClass", out a)) return UpdateStepClass(f);
+            if (E(q, "GET", "api/lockClass/{}/{}/{}", out a)) return LockClass(int.Parse(a[0]), int.Parse(a[1]), int.Parse(a[2]));
+            if (E(q, "GET", "api/app/isLastClass/{}/{}/{}", out a)) return IsLastClass(int.Parse(a[0]), int.Parse(a[1]), int.Parse(a[2]));
+
+            // APICustomize
+            if (E(q, "GET", "api/customize/getActualItens/{}", out a)) return ItensAtuais(int.Parse(a[0]));
+            if (E(q, "POST", "api/customize/giveCoins", out a)) return DarMoedas(int.Parse(f["idusers"]), int.Parse(f["coins"]));
+
+            Resposta midia = Midia(q);
+            if (midia != null)
+                return midia;
+            return NaoAchou("Rota " + q.Method + " " + q.Path);
+        }
+
+        static int Campo(Dictionary<string, string> f, string nome, int padrao)
+        {
+            string valor;
+            return f.TryGetValue(nome, out valor) && valor != "" ? int.Parse(valor) : padrao;
+        }
+
+        #region Robo
+        Resposta LoginDoRobo(string robotId)
+        {
+            var lista = Store.Robos.Where(r => r.robot_id == robotId)
+                .Select(r => new { robo = r, u = Store.Usuario(r.idusers) })
+                .Where(x => x.u != null)
+                .Select(x => new { robot_id = x.robo.robot_id, idunits = x.u.idunits, db = x.u.db, idusers = x.u.idusers, password = x.u.password, idusertype = x.u.idusertype, micro = x.robo.micro })
+                .ToList();
+            return Json(200, lista);
+        }
+
+        Resposta RegistrarRobo(Dictionary<string, string> f)
+        {
+            Usuario u = Store.Usuario(int.Parse(f["idusers"]));
+            if (u == null || u.password != f["password"])
+                return Json(401, new { status = 401, message = "Usuario ou senha invalidos" });
+            Robo robo = Store.Robos.FirstOrDefault(r => r.robot_id == f["robot_id"]);
+            if (robo == null)
+            {
+                robo = new Robo();
+                robo.robot_id = f["robot_id"];
+                Store.Robos.Add(robo);
+            }
+            robo.idusers = u.idusers;
+            robo.micro = Campo(f, "micro", robo.micro);
+            return Json(200, new { status = 200, robot_id = robo.robot_id, idusers = robo.idusers, micro = robo.micro });
+        }
+
+        Resposta MicroDoRobo(string robotId, int micro)
+        {
+            Robo robo = Store.Robos.FirstOrDefault(r => r.robot_id == robotId);
+            if (robo == null)
+                return NaoAchou("Robo " + robotId);
+            robo.micro = micro;
+            return Json(200, new { status = 200, robot_id = robo.robot_id, micro = robo.micro });
+        }
+        #endregion
+
+        #region Menu
+        Resposta AuthUser(string login, string password, string db)
+        {
+            Usuario u = Store.Usuarios.FirstOrDefault(x => x.idusers.ToString() == login && x.password == password && x.db == db);
+            if (u == null)
+                return Json(401, new { status = 401, message = "Login ou senha invalidos" });
+            string token = Guid.NewGuid().ToString("N");
+            Store.Tokens[token] = u.idusers;
+            return Json(200, new { status = 200, token = token, response = new[] { new[] { new { IDMatricula = u.idusers, Nome = u.nome } } } });
+        }
+
+        Resposta CursosDoAluno(int idAluno, string db)
+        {
+            Usuario u = Store.Usuario(idAluno);
+            List<Curso> cursos = new List<Curso>();
+            if (u != null && u.db == db)
+                cursos = Store.Cursos.Where(c => Store.Matriculas.Any(m => m.idusers == idAluno && m.IDCurso == c.IDCurso)).ToList();
+            return ListaDeCursos(cursos);
+        }
+
+        Resposta ListaDeCursos(List<Curso> cursos)
+        {
+            var lista = cursos.OrderBy(c => c.IDCurso).Select(c => new { c.IDCurso, c.NomeVersao }).ToList();
+            return Json(200, new { status = 200, response = lista.Count > 0 ? (object)new[] { lista } : lista });
+        }
+
+        // cursos vem como "(1)" ou "(1,2)"
+        Resposta QtdeChamadas(int idAluno, string cursos, string db)
+        {
+            Usuario u = Store.Usuario(idAluno);
+            var linhas = cursos.Trim('(', ')').Split(',').Select(c => int.Parse(c.Trim())).Select(idCurso =>
+            {
+                Presenca p = u == null || u.db != db ? null : Store.Presencas.FirstOrDefault(x => x.idusers == idAluno && x.IDCurso == idCurso);
+                return new { qtde_presencas = p == null ? 0 : p.qtde_presencas, IDCurso = idCurso };
+            }).ToList();
+            return Json(200, new { status = 200, response = new[] { linhas } });
+        }
+
+        // {curso}/{aulas liberadas = qtde de chamadas}/{licao de casa}. Uma aula fica disabled quando nao
+        // publicada, alem das liberadas ou travada (lockClass) para o usuario do token; a rota All
+        // (Admin) libera todas. viewed: o usuario do token concluiu a aula.
+        Resposta AulasDoCurso(string token, string[] a, bool todas)
+        {
+            int idCurso = int.Parse(a[0]);
+            int liberadas = int.Parse(a[1]);
+            int.Parse(a[2]); // licao de casa: nao muda a lista
+            Usuario u = Store.UsuarioDoToken(token);
+            var lista = Store.Aulas.Where(x => x.idcourses == idCurso).OrderBy(x => x.ordem).Select(x =>
+            {
+                StepClassRegistro s = u == null ? null : Store.StepClass(u.idusers, x.idclasses);
+                bool travada = x.disabled == 1 || x.ordem > liberadas || (s != null && s.locked == 1);
+                return new
+                {
+                    x.idclasses, x.idcourses, disabled = !todas && travada ? 1 : 0, x.ordem,
+                    viewed = s != null && s.completedClass == 1 ? 1 : 0, x.sprites, x.demo, x.name, x.description
+                };
+            }).ToList();
+            return Json(200, new { status = 200, response = lista });
+        }
+        #endregion
+
+        #region Aula
+        Resposta EtapasDaAula(int idclasses)
+        {
+            if (Store.Aula(idclasses) == null)
+                return Json(404, new { status = 404, response = new object[0] });
+            List<Etapa> etapas = Store.Etapas.Where(e => e.idclasses == idclasses && e.enabled == 1).OrderBy(e => e.ordem).ToList();
+            return Json(200, new { status = 200, response = etapas });
+        }
+
+        // sem registro ainda: HTTP 200 com status 404 no corpo, e o app chama insertStepClass
+        Resposta GetStepClass(int idusers, int idclasses, int idunits)
+        {
+            if (Store.Aula(idclasses) == null)
+                return NaoAchou("Aula " + idclasses);
+            StepClassRegistro s = Store.StepClass(idusers, idclasses);
+            if (s == null)
+                return Json(200, new { status = 404, response = new object[0] });
+            int qtdeItens = Store.Etapas.Count(e => e.idclasses == idclasses && e.enabled == 1);
+            return Json(200, new
+            {
+                status = 200,
+                response = new[] { new { s.idstepclass, qtdeItens, s.actualExercise, s.actualItem, s.completedClass, s.continueClass, answersdb = s.answersdb ?? "" } }
+            });
+        }
+
+        Resposta InsertStepClass(Dictionary<string, string> f)
+        {
+            int idusers = int.Parse(f["idusers"]);
+            int idclasses = int.Parse(f["idclasses"]);
+            if (Store.Usuario(idusers) == null)
+                return NaoAchou("Usuario " + idusers);
+            if (Store.Aula(idclasses) == null)
+                return NaoAchou("Aula " + idclasses);
+            StepClassRegistro s = Store.StepClass(idusers, idclasses);
+            if (s == null)
+            {
+                s = new StepClassRegistro();
+                s.idstepclass = Store.StepClasses.Count == 0 ? 1 : Store.StepClasses.Max(x => x.idstepclass) + 1;
+                s.idusers = idusers;
+                s.idclasses = idclasses;
+                s.idunits = Campo(f, "idunits", 0);
+                Store.StepClasses.Add(s);
+            }
+            return Json(200, new { status = 200, idstepclass = s.idstepclass });
+        }
+
+        Resposta UpdateStepClass(Dictionary<string, string> f)
+        {
+            int idstepclass = Campo(f, "idstepclass", 0);
+            int idusers = int.Parse(f["idusers"]);
+            int idclasses = int.Parse(f["idclasses"]);
+            StepClassRegistro s = Store.StepClasses.FirstOrDefault(x => x.idstepclass == idstepclass && x.idusers == idusers && x.idclasses == idclasses)
+                ?? Store.StepClass(idusers, idclasses);
+            if (s == null)
+                return NaoAchou("StepClass de " + idusers + " na aula " + idclasses);
+            s.actualExercise = int.Parse(f["actualExercise"]);
+            s.actualItem = Campo(f, "actualItem", s.actualItem);
+            s.continueClass = int.Parse(f["continueClass"]);
+            s.completedClass = int.Parse(f["completedClass"]);
+            s.notegame = Campo(f, "notegame", s.notegame);
+            s.idunits = Campo(f, "idunits", s.idunits);
+            string answers;
+            s.answersdb = f.TryGetValue("answersdb", out answers) ? answers : "";
+            return Json(200, new { status = 200, idstepclass = s.idstepclass });
+        }
+
+        Resposta LockClass(int idusers, int idunits, int idclasses)
+        {
+            StepClassRegistro s = Store.StepClass(idusers, idclasses);
+            if (s == null)
+                return NaoAchou("StepClass de " + idusers + " na aula " + idclasses);
+            s.locked = 1;
+            return Json(200, new { status = 200, idstepclass = s.idstepclass, locked = 1 });
+        }
+
+        // a ultima aula do curso (maior ordem); com ela, a media das notas de jogo das aulas concluidas
+        Resposta IsLastClass(int idusers, int idunits, int idclasses)
+        {
+            Aula aula = Store.Aula(idclasses);
+            if (aula == null)
+                return NaoAchou("Aula " + idclasses);
+            bool ultima = !Store.Aulas.Any(x => x.idcourses == aula.idcourses && x.ordem > aula.ordem);
+            List<int> notas = Store.StepClasses
+                .Where(s => s.idusers == idusers && s.completedClass == 1 && Store.Aulas.Any(x => x.idclasses == s.idclasses && x.idcourses == aula.idcourses))
+                .Select(s => s.notegame).ToList();
+            double media = notas.Count > 0 ? notas.Average() : 0;
+            return Json(200, new { status = 200, response = new[] { new { idclasses, aula.idcourses, isLastClass = ultima ? 1 : 0, media } } });
+        }
+        #endregion
+
+        #region Customize
+        Resposta ItensAtuais(int idusers)
+        {
+            Usuario u = Store.Usuario(idusers);
+            if (u == null)
+                return NaoAchou("Usuario " + idusers);
+            Func<string, string> item = parte => u.itens.FirstOrDefault(i => i.StartsWith(parte + "_")) ?? parte + "_0";
+            return Json(200, new { status = 200, response = new[] { new { eyes = item("eyes"), cheek = item("cheek"), face = item("face"), glasses = item("glasses") } } });
+        }
+
+        Resposta DarMoedas(int idusers, int coins)
+        {
+            Usuario u = Store.Usuario(idusers);
+            if (u == null)
+                return NaoAchou("Usuario " + idusers);
+            u.coins += coins;
+            return Json(200, new { status = 200, coins = u.coins });
+        }
+        #endregion
+    }
+}

@@ -1,0 +1,155 @@
+// Stand-in for the course's web API, which cannot be had.
+// The in-memory data of the server, seeded from data.json beside the binaries, and the record of
+// what the app sent. Tests may read and change it; the server locks the Store while it answers.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using Newtonsoft.Json;
+
+namespace StubServer
+{
+    public class Usuario
+    {
+        public int idusers;
+        public string nome;
+        public string password;
+        public string db;
+        public int idunits;
+        public int idusertype; // 1 Admin, 2 Teacher, 3 Demo, 4 PrivaLorStudent, 5 IxnenoStudent
+        public int coins;
+        public List<string> itens = new List<string>(); // itens de rosto em uso, ex. "eyes_2"
+    }
+
+    public class Robo
+    {
+        public string robot_id;
+        public int idusers;
+        public int micro;
+    }
+
+    public class Curso
+    {
+        public int IDCurso;
+        public string NomeVersao;
+    }
+
+    public class Matricula
+    {
+        public int idusers;
+        public int IDCurso;
+    }
+
+    public class Presenca
+    {
+        public int idusers;
+        public int IDCurso;
+        public int qtde_presencas;
+    }
+
+    public class Aula
+    {
+        public int idclasses;
+        public int idcourses;
+        public int ordem;
+        public string name;
+        public string description;
+        public int disabled; // ainda nao publicada
+        public int demo;
+        public int sprites;
+    }
+
+    // classescontent: as etapas de uma aula
+    public class Etapa
+    {
+        public int idclassescontent;
+        public int idclasses;
+        public int ordem;
+        public int enabled;
+        public int idexercises;
+        public string description;
+        public string type;
+        public string acao;
+        public string obs;
+    }
+
+    // stepclass: o progresso de um usuario numa aula
+    public class StepClassRegistro
+    {
+        public int idstepclass;
+        public int idusers;
+        public int idclasses;
+        public int idunits;
+        public int actualExercise;
+        public int actualItem;
+        public int completedClass;
+        public int continueClass;
+        public string answersdb = "";
+        public int notegame;
+        public int locked;
+    }
+
+    public class Received
+    {
+        public string Method;
+        public string Path;
+        public Dictionary<string, string> Form = new Dictionary<string, string>();
+        public string Token;
+        public int Status;
+
+        public override string ToString()
+        {
+            return Method + " " + Path + " -> " + Status;
+        }
+    }
+
+    public class Store
+    {
+        public List<Usuario> Usuarios = new List<Usuario>();
+        public List<Robo> Robos = new List<Robo>();
+        public List<Curso> Cursos = new List<Curso>();
+        public List<Matricula> Matriculas = new List<Matricula>();
+        public List<Presenca> Presencas = new List<Presenca>();
+        public List<Aula> Aulas = new List<Aula>();
+        public List<Etapa> Etapas = new List<Etapa>();
+        public List<StepClassRegistro> StepClasses = new List<StepClassRegistro>();
+
+        // token emitido por authUser -> idusers
+        [JsonIgnore] public Dictionary<string, int> Tokens = new Dictionary<string, int>();
+        [JsonIgnore] public List<Received> Received = new List<Received>();
+
+        public static Store Load(string path)
+        {
+            return JsonConvert.DeserializeObject<Store>(File.ReadAllText(path));
+        }
+
+        public Usuario Usuario(int idusers)
+        {
+            return Usuarios.FirstOrDefault(u => u.idusers == idusers);
+        }
+
+        public Aula Aula(int idclasses)
+        {
+            return Aulas.FirstOrDefault(a => a.idclasses == idclasses);
+        }
+
+        public StepClassRegistro StepClass(int idusers, int idclasses)
+        {
+            return StepClasses.FirstOrDefault(s => s.idusers == idusers && s.idclasses == idclasses);
+        }
+
+        public Usuario UsuarioDoToken(string token)
+        {
+            int idusers;
+            if (token != null && Tokens.TryGetValue(token, out idusers))
+                return Usuario(idusers);
+            return null;
+        }
+
+        public List<Received> ReceivedAt(string pathStart)
+        {
+            lock (this)
+                return Received.Where(r => r.Path.StartsWith(pathStart, StringComparison.OrdinalIgnoreCase)).ToList();
+        }
+    }
+}
