@@ -32,7 +32,7 @@ public class ApiClass : MonoBehaviour
 
     public StepClassToUpdate updateStep = new StepClassToUpdate();
     private bool dontlaunchAnswers = false;
-    public string route = "http://203.0.113.10:3337";
+    public string route = ReadingFile.route;
     public bool gotRoute = false;
 
     //Initialization (awake)

@@ -131,7 +131,7 @@ public class ClassControl : MonoBehaviour
 
             for (int ime = 0; ime < howmuch; ime++)
             {
-                string url = "http://203.0.113.10/images/sprt_" + thisClasInfo.infos[thisIndex].idclasses.ToString() + "_" + ime + ".png";
+                string url = "http://" + ReadingFile.iploc + "/images/sprt_" + thisClasInfo.infos[thisIndex].idclasses.ToString() + "_" + ime + ".png";
                 using (WWW www = new WWW(url))
                 {
                     yield return www;

@@ -15,7 +15,7 @@ public class ImgSlideControl : MonoBehaviour
     {
         Image img = GetComponent<Image>();
         img.sprite = MenuController.loadsprite;
-        string url = "http://203.0.113.10/images/slide_" + idSlides + "_" + index + ".jpg";
+        string url = "http://" + ReadingFile.iploc + "/images/slide_" + idSlides + "_" + index + ".jpg";
         using (WWW www = new WWW(url))
         {
             yield return www;

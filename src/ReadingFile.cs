@@ -63,7 +63,7 @@ public class ReadingFile : MonoBehaviour
             ReadingFile.banco = loginData.db;
             ReadingFile.idmatricula = loginData.idusers.ToString();
             ReadingFile.senha = loginData.password;
-            ReadingFile.iploc = "203.0.113.10";
+            ReadingFile.iploc = iplocal ? "localhost:3337" : "203.0.113.10";
             ReadingFile.idUnit = loginData.idunits.ToString();
             micro = loginData.micro;
             userType = (UserType)loginData.idusertype;

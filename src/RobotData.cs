@@ -22,6 +22,7 @@ public class RobotData : MonoBehaviour
     }
 
     private static readonly HttpClient httpClient = new HttpClient();
+    private static string Host { get { return ReadingFile.instance?.iplocal == true ? "http://localhost:3337" : "https://learning.example"; } }
 
     void Start()
     {
@@ -58,7 +59,7 @@ public class RobotData : MonoBehaviour
 
     public static IEnumerator RegisterRobotLogin(int idUsers, int idUnits, int idUserType, string password, string db, int micro)
     {
-        string apiUrl = "https://learning.example/api/users/loginzoerobot";
+        string apiUrl = Host + "/api/users/loginzoerobot";
 
         WWWForm form = new WWWForm();
         form.AddField("robot_id", GetAndroidID());
@@ -88,7 +89,7 @@ public class RobotData : MonoBehaviour
     public static IEnumerator RegisterRobotMicro(string micro)
     {
 
-        string apiUrl = "https://learning.example/api/users/updatezoerobotmicro";
+        string apiUrl = Host + "/api/users/updatezoerobotmicro";
 
         WWWForm form = new WWWForm();
         form.AddField("robot_id", GetAndroidID());
@@ -112,7 +113,7 @@ public class RobotData : MonoBehaviour
     }
     public static async Task<RobotLoginData> GetRobotLogin()
     {
-        string apiUrl = "https://learning.example/api/users/getloginzoerobot";
+        string apiUrl = Host + "/api/users/getloginzoerobot";
 
         // Obtém o Android ID do robô
         string robotId = GetAndroidID();

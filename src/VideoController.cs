@@ -154,7 +154,7 @@ public class VideoController : MonoBehaviour
      public IEnumerator GetVimeoVideoUrl(string videoId, System.Action<string> onVideoUrlReceived)
     {
         // URL da API do Vimeo para acessar os detalhes do vídeo
-        string vimeoApiUrl = "https://api.vimeo.com" + videoId;
+        string vimeoApiUrl = (ReadingFile.instance.iplocal ? ReadingFile.route : "https://api.vimeo.com") + videoId;
 
         // Criando a requisição com o cabeçalho de autenticação
         UnityWebRequest www = UnityWebRequest.Get(vimeoApiUrl);

@@ -23,6 +23,8 @@ namespace StubServer
 
             // APIMenu
             if (E(q, "POST", "api/users/authUser", out a)) return AuthUser(f["login"], f["password"], f["db"]);
+            if (q.Path.StartsWith("/api/") && Store.UsuarioDoToken(q.Token) == null)
+                return Json(401, new { status = 401, message = "Token invalido" });
             if (E(q, "GET", "api/courses/getRobotCourseByStudent/{}/{}", out a)) return CursosDoAluno(int.Parse(a[0]), a[1]);
             if (E(q, "GET", "api/courses/getRobotCourses", out a)) return ListaDeCursos(Store.Cursos);
             if (E(q, "GET", "api/classes/getQtdeChamadas/{}/{}/{}", out a)) return QtdeChamadas(int.Parse(a[0]), a[1], a[2]);

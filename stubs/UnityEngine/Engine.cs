@@ -283,7 +283,7 @@ namespace UnityEngine
         {
             for (Type t = type; t != null && t != typeof(Component) && t != typeof(Object); t = t.BaseType)
                 foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
-                    if (!f.IsNotSerialized && !f.IsInitOnly && (all || t.Assembly == engineAssembly || f.IsPublic || f.IsDefined(typeof(SerializeField))))
+                    if (!f.IsNotSerialized && !f.IsInitOnly && !typeof(Delegate).IsAssignableFrom(f.FieldType) && (all || t.Assembly == engineAssembly || f.IsPublic || f.IsDefined(typeof(SerializeField))))
                         yield return f;
         }
 
@@ -295,7 +295,8 @@ namespace UnityEngine
 
         static bool Serializable(Type t)
         {
-            if (t.IsPrimitive || t.IsEnum || t == typeof(string) || typeof(Object).IsAssignableFrom(t) || typeof(Delegate).IsAssignableFrom(t)) return true;
+            if (typeof(Delegate).IsAssignableFrom(t)) return false;
+            if (t.IsPrimitive || t.IsEnum || t == typeof(string) || typeof(Object).IsAssignableFrom(t)) return true;
             if (t.IsArray) return Serializable(t.GetElementType());
             if (t.IsGenericType && t.GetGenericTypeDefinition() == typeof(List<>)) return Serializable(t.GetGenericArguments()[0]);
             return t.IsSerializable || t.Assembly == engineAssembly;
@@ -306,13 +307,6 @@ namespace UnityEngine
             if (v == null || v is string || v.GetType().IsPrimitive || v.GetType().IsEnum) return v;
             if (v is Object o) return map.TryGetValue(o, out object m) ? m : o;
             if (map.TryGetValue(v, out object done)) return done;
-            if (v is Delegate d)
-            {
-                Delegate result = null;
-                foreach (Delegate part in d.GetInvocationList())
-                    result = Delegate.Combine(result, part.Target != null && map.TryGetValue(part.Target, out object t) ? Delegate.CreateDelegate(part.GetType(), t, part.Method) : part);
-                return result;
-            }
             if (v is Array arr)
             {
                 Array na = Array.CreateInstance(arr.GetType().GetElementType(), arr.Length);
@@ -339,7 +333,7 @@ namespace UnityEngine
         internal static void Frame()
         {
             Networking.UnityWebRequest.WaitForRequests(MainThreadContext.instance);
-            Time.Advance();
+            Time.Advance(); 
             SynchronizationContext previous = SynchronizationContext.Current;
             SynchronizationContext.SetSynchronizationContext(MainThreadContext.instance);
             try

@@ -128,7 +128,7 @@ namespace UnityEngine.Networking
             {
                 if (url.StartsWith("file://"))
                 {
-                    byte[] local = await File.ReadAllBytesAsync(new Uri(url).LocalPath);
+                    byte[] local = await File.ReadAllBytesAsync(new Uri(url).LocalPath).ConfigureAwait(false);
                     return () => Finish(200, local, null);
                 }
                 HttpRequestMessage msg = new HttpRequestMessage(new HttpMethod(method), url);
@@ -141,8 +141,8 @@ namespace UnityEngine.Networking
                 foreach (KeyValuePair<string, string> h in headers)
                     if (h.Key != "Content-Type") msg.Headers.TryAddWithoutValidation(h.Key, h.Value);
                 using CancellationTokenSource cts = new CancellationTokenSource(timeout > 0 ? timeout * 1000 : 100000);
-                HttpResponseMessage response = await client.SendAsync(msg, cts.Token);
-                byte[] body = await response.Content.ReadAsByteArrayAsync();
+                HttpResponseMessage response = await client.SendAsync(msg, cts.Token).ConfigureAwait(false);
+                byte[] body = await response.Content.ReadAsByteArrayAsync().ConfigureAwait(false);
                 Dictionary<string, string> rh = response.Headers.Concat(response.Content.Headers).ToDictionary(h => h.Key.ToLowerInvariant(), h => string.Join(",", h.Value));
                 return () => { responseHeaders = rh; Finish((int)response.StatusCode, body, null); };
             }

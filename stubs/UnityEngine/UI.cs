@@ -12,19 +12,41 @@ namespace UnityEngine.Events
     public delegate void UnityAction();
     public delegate void UnityAction<T0>(T0 arg0);
 
+    // A call that a scene or prefab holds (target, method, arguments); Instantiate points it at the copy.
+    [Serializable]
+    public class PersistentCall
+    {
+        public Object target;
+        public string method;
+        public object[] args;
+    }
+
     [Serializable]
     public class UnityEventBase
     {
-        public List<Delegate> calls = new List<Delegate>();
+        [NonSerialized] public List<Delegate> calls = new List<Delegate>();
+        public List<PersistentCall> persistentCalls = new List<PersistentCall>();
         public void RemoveAllListeners() { calls.Clear(); }
-        public int GetPersistentEventCount() { return calls.Count; }
+        public int GetPersistentEventCount() { return persistentCalls.Count; }
+        public void AddPersistentListener(Object target, string method, params object[] args)
+        {
+            persistentCalls.Add(new PersistentCall { target = target, method = method, args = args });
+        }
         protected void Fire(params object[] args)
         {
-            foreach (Delegate d in calls.ToArray())
+            foreach (PersistentCall p in persistentCalls.ToArray())
             {
-                try { d.DynamicInvoke(d.Method.GetParameters().Length == 0 ? new object[0] : args); }
-                catch (System.Reflection.TargetInvocationException e) { Debug.LogException(e.InnerException); }
+                if (!p.target) continue;
+                System.Reflection.MethodInfo m = p.target.GetType().GetMethods().First(x => x.Name == p.method && x.GetParameters().Length == p.args.Length);
+                Invoke(() => m.Invoke(p.target, p.args));
             }
+            foreach (Delegate d in calls.ToArray())
+                Invoke(() => d.DynamicInvoke(d.Method.GetParameters().Length == 0 ? new object[0] : args));
+        }
+        static void Invoke(Action call)
+        {
+            try { call(); }
+            catch (System.Reflection.TargetInvocationException e) { Debug.LogException(e.InnerException); }
         }
     }
     [Serializable]

@@ -1,0 +1,72 @@
+// The start: does what Unity and the scenes would do, and no more. Starts the server stand-in, builds
+// the menu scene, runs the frame loop and prints what the screen shows as the user logs in, looks at
+// the courses, enters a class, goes through its steps and comes back to the menu.
+using System;
+using System.IO;
+using System.Linq;
+using StubServer;
+using UnityEngine;
+using UnityEngine.EventSystems;
+using UnityEngine.UI;
+
+public static class Program
+{
+    static void Screen(string title)
+    {
+        Console.WriteLine("==== " + title);
+        foreach (GameObject root in new[] { "Canvas", "Ending(Clone)" }.Select(GameObject.Find).Where(g => g != null))
+            foreach (Text t in root.GetComponentsInChildren<Text>())
+                if (t.text.Trim() != "" && t.GetComponentInParent<ClassControl>() == null) Console.WriteLine("  " + t.text.Replace("\n", " "));
+        GameObject content = GameObject.Find("Content Aulas");
+        if (content == null) return;
+        foreach (Transform tile in content.transform)
+        {
+            Text[] texts = tile.GetComponentsInChildren<Text>();
+            bool locked = tile.GetChild(0).Find("Cadeado") != null;
+            if (!texts[1].text.Contains("not available")) Console.WriteLine("  [" + (locked ? "locked" : "open  ") + "] " + texts[0].text + " - " + texts[1].text);
+        }
+    }
+
+    static void Click(string name) { ExecuteEvents.Click(GameObject.Find(name)); }
+
+    public static void Main()
+    {
+        using ApiServer server = ApiServer.Start();
+        Application.persistentDataPath = Path.Combine(Path.GetTempPath(), "program-example");
+        Scenes.Register();
+        EngineHost.LoadScene(0);
+
+        EngineHost.Until(() => MenuController.instance.listedCourses && GameObject.Find("Content Aulas").transform.childCount > 0);
+        EngineHost.Seconds(1);
+        Screen("Menu");
+        Click("Right");
+        EngineHost.Seconds(1);
+        Screen("Menu, next course");
+        Click("Left");
+        EngineHost.Seconds(1);
+        Screen("Menu, back");
+
+        ClassControl open = GameObject.Find("Content Aulas").GetComponentsInChildren<ClassControl>().First(c => c.transform.GetChild(0).Find("Cadeado") == null);
+        ExecuteEvents.Click(open.transform.Find("BtnEnter").gameObject);
+        AnimeMenuSupport.instance.ChangeScene(); // the "enterClass" animation's event
+        EngineHost.Until(() => GeneralScript.instance != null && GeneralScript.instance.etapa != null && GameObject.Find("ContentSteps").transform.childCount == GeneralScript.instance.etapa.Length);
+        Screen("Class: steps overview");
+
+        GeneralScript general = GeneralScript.instance;
+        general.DownloadImageSprs(); // the class's opening animation's event
+        Click("BtnStart");
+        EngineHost.Seconds(1);
+        while (GameObject.Find("Ending(Clone)") == null && EngineHost.Until(() => GameObject.Find("Avancar") != null, 10))
+        {
+            Click("Avancar");
+            EngineHost.Seconds(1);
+            Screen("Class: step " + (general.minExercises + 1) + " of " + general.maxExercises + ", progress " + general.sliderProgress.value);
+        }
+        EngineHost.Until(() => general.doneLaunchingnotes, 10);
+        Screen("End of class");
+        Click("BtnMenu");
+        EngineHost.Until(() => MenuController.instance != null && MenuController.instance.listedCourses, 30);
+        EngineHost.Seconds(2);
+        Screen("Back in the menu");
+    }
+}
