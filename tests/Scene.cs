@@ -36,4 +36,16 @@ public abstract class EngineTest : IDisposable
     }
 
     public static void Click(Component c) { UnityEngine.EventSystems.ExecuteEvents.Click(c.gameObject); }
+    public static void Click(string name) { UnityEngine.EventSystems.ExecuteEvents.Click(GameObject.Find(name)); }
+}
+
+// A test against the server stand-in, with the scenes of the start registered.
+public abstract class ServerTest : EngineTest
+{
+    protected readonly StubServer.ApiServer server = StubServer.ApiServer.Start();
+    protected ServerTest() { Scenes.Register(); }
+    public override void Dispose() { base.Dispose(); server.Dispose(); }
+
+    // The robot that logs in ("Unsupported Platform" off Android) belongs to this user.
+    protected void RobotOf(int idusers) { server.Store.Robos[0].idusers = idusers; }
 }

@@ -61,7 +61,7 @@ namespace StubServer
             var lista = Store.Robos.Where(r => r.robot_id == robotId)
                 .Select(r => new { robo = r, u = Store.Usuario(r.idusers) })
                 .Where(x => x.u != null)
-                .Select(x => new { robot_id = x.robo.robot_id, idunits = x.u.idunits, db = x.u.db, idusers = x.u.idusers, password = x.u.password, idusertype = x.u.idusertype, micro = x.robo.micro })
+                .Select(x => new { robot_id = x.robo.robot_id, idunits = x.u.idunits, db = x.u.db, idusers = x.u.idusers, password = x.robo.password ?? x.u.password, idusertype = x.u.idusertype, micro = x.robo.micro })
                 .ToList();
             return Json(200, lista);
         }
@@ -79,6 +79,7 @@ namespace StubServer
                 Store.Robos.Add(robo);
             }
             robo.idusers = u.idusers;
+            robo.password = u.password;
             robo.micro = Campo(f, "micro", robo.micro);
             return Json(200, new { status = 200, robot_id = robo.robot_id, idusers = robo.idusers, micro = robo.micro });
         }

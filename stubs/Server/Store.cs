@@ -26,6 +26,8 @@ namespace StubServer
         public string robot_id;
         public int idusers;
         public int micro;
+        public string password; // the copy the robot registered (loginzoerobot); null: the user's
+
     }
 
     public class Curso
