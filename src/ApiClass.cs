@@ -881,7 +881,7 @@ public class ApiClass : MonoBehaviour
                     generatedanswers += (updateStep.answersdb[i]);
                 } else
 				{
-                    generatedanswers += ", " + updateStep.answersdb[i];
+                    generatedanswers += "," + updateStep.answersdb[i];
                 }
             }
             form.AddField("answersdb", generatedanswers);

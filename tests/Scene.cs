@@ -48,4 +48,19 @@ public abstract class ServerTest : EngineTest
 
     // The robot that logs in ("Unsupported Platform" off Android) belongs to this user.
     protected void RobotOf(int idusers) { server.Store.Robos[0].idusers = idusers; }
+
+    // Logs in through the menu scene, then opens the class scene as the menu would, and waits for
+    // the steps overview.
+    protected static GeneralScript EnterClass(int idClass, bool licaoDeCasa = true)
+    {
+        EngineHost.LoadScene(0);
+        Assert.True(EngineHost.Until(() => PlayerPrefs.GetString("token") != "" && ReadingFile.instance.canGo, 30));
+        PlayerPrefs.SetString("NomeAula", "Class " + idClass);
+        PlayerPrefs.SetInt("idClass", idClass);
+        APIMenu.licaodecasa = licaoDeCasa;
+        EngineHost.LoadScene(1);
+        GeneralScript general = UnityEngine.Object.FindObjectOfType<GeneralScript>();
+        Assert.True(EngineHost.Until(() => general.etapa != null && GameObject.Find("ContentSteps").transform.childCount == general.etapa.Length, 30));
+        return general;
+    }
 }
