@@ -128,7 +128,7 @@ public static class Scenes
         Btn("BtnSkipSteps", show.transform, steps, "SkipStep");
         Txt("NomeAulaSteps", show.transform);
         Txt("Description", show.transform);
-        Obj("ContentSteps", show.transform, typeof(VerticalLayoutGroup));
+        Obj("ContentSteps", show.transform, typeof(HorizontalLayoutGroup));
         GameObject player = Obj("Player", show.transform, typeof(Animator), typeof(Step_Player));
         Obj("Logo", player.transform, typeof(Image));
         Txt("YouHere", player.transform, "You are here");

@@ -19,7 +19,7 @@ namespace UnityEngine
         public abstract bool keepWaiting { get; }
         public object Current { get { return null; } }
         public bool MoveNext() { return keepWaiting; }
-        public virtual void Reset() { }
+        public void Reset() { }
     }
     public class WaitForSecondsRealtime : CustomYieldInstruction
     {
@@ -27,42 +27,24 @@ namespace UnityEngine
         public WaitForSecondsRealtime(float time) { until = Time.realtimeSinceStartup + time; }
         public override bool keepWaiting { get { return Time.realtimeSinceStartup < until; } }
     }
-    public sealed class WaitUntil : CustomYieldInstruction
-    {
-        readonly Func<bool> predicate;
-        public WaitUntil(Func<bool> predicate) { this.predicate = predicate; }
-        public override bool keepWaiting { get { return !predicate(); } }
-    }
-    public sealed class WaitWhile : CustomYieldInstruction
-    {
-        readonly Func<bool> predicate;
-        public WaitWhile(Func<bool> predicate) { this.predicate = predicate; }
-        public override bool keepWaiting { get { return predicate(); } }
-    }
     public class AsyncOperation : YieldInstruction
     {
         internal Func<bool> done = () => true;
-        public bool allowSceneActivation = true;
         public bool isDone { get { return done(); } }
-        public float progress { get { return isDone ? 1f : 0f; } }
-        public event Action<AsyncOperation> completed;
-        internal void Complete() { completed?.Invoke(this); }
     }
 
     public sealed class Coroutine : YieldInstruction
     {
         internal MonoBehaviour owner;
-        internal IEnumerator root;
-        internal string methodName;
         internal readonly Stack<IEnumerator> stack = new Stack<IEnumerator>();
         internal object wait;
         internal float until;
         internal bool done;
         internal readonly List<Coroutine> waiters = new List<Coroutine>();
 
-        internal static Coroutine Begin(MonoBehaviour owner, IEnumerator routine, string methodName)
+        internal static Coroutine Begin(MonoBehaviour owner, IEnumerator routine)
         {
-            Coroutine c = new Coroutine { owner = owner, root = routine, methodName = methodName };
+            Coroutine c = new Coroutine { owner = owner };
             c.stack.Push(routine);
             Engine.coroutines.Add(c);
             c.Advance();
@@ -119,11 +101,9 @@ namespace UnityEngine
     internal static class Engine
     {
         internal enum Phase { Fixed, Update, EndOfFrame }
-        internal class Invocation { public MonoBehaviour owner; public string method; public float at, repeat; }
 
         internal static readonly List<GameObject> objects = new List<GameObject>();
         internal static readonly List<Coroutine> coroutines = new List<Coroutine>();
-        internal static readonly List<Invocation> invokes = new List<Invocation>();
         internal static readonly List<KeyValuePair<Object, float>> destroyQueue = new List<KeyValuePair<Object, float>>();
         internal static readonly List<GameObject> built = new List<GameObject>();
         internal static readonly List<Action> tickers = new List<Action>();
@@ -150,7 +130,7 @@ namespace UnityEngine
             try
             {
                 object result = m.Invoke(mb, a);
-                if (result is IEnumerator routine && mb.gameObject.activeInHierarchy) Coroutine.Begin(mb, routine, name);
+                if (result is IEnumerator routine && mb.gameObject.activeInHierarchy) Coroutine.Begin(mb, routine);
             }
             catch (TargetInvocationException e) { Debug.LogException(e.InnerException); }
         }
@@ -233,7 +213,6 @@ namespace UnityEngine
                 Call(mb, "OnDestroy");
             }
             foreach (Coroutine co in coroutines.ToArray()) if (co.owner == c) co.Stop();
-            invokes.RemoveAll(i => i.owner == c);
             c.destroyed = true;
         }
 
@@ -347,12 +326,6 @@ namespace UnityEngine
                 snapshot = coroutines.ToArray();
                 foreach (MonoBehaviour mb in Behaviours()) if (mb.started) Call(mb, "Update");
                 MainThreadContext.instance.Pump();
-                foreach (Invocation i in invokes.ToArray())
-                {
-                    if (i.at > Time.time || !invokes.Contains(i)) continue;
-                    if (i.repeat < 0) invokes.Remove(i); else i.at += Math.Max(i.repeat, 0.0001f);
-                    if (i.owner) Call(i.owner, i.method);
-                }
                 foreach (Action tick in tickers.ToArray()) tick();
                 Resume(snapshot, Phase.Update);
                 foreach (MonoBehaviour mb in Behaviours()) if (mb.started) Call(mb, "LateUpdate");
@@ -406,7 +379,6 @@ namespace UnityEngine
     {
         internal static readonly Dictionary<string, Object> resources = new Dictionary<string, Object>();
         internal static readonly Dictionary<int, KeyValuePair<string, Action>> scenes = new Dictionary<int, KeyValuePair<string, Action>>();
-        public static readonly List<string> Errors = new List<string>();
 
         // Builds objects as a scene would hold them: Awake and OnEnable run once the build is done.
         public static void Build(Action build)
@@ -430,12 +402,10 @@ namespace UnityEngine
             if (path != null) resources[path] = root;
             return root;
         }
-        public static void Resource(string path, Object asset) { resources[path] = asset; }
         public static void Scene(int index, string name, Action build) { scenes[index] = new KeyValuePair<string, Action>(name, build); }
         public static void LoadScene(int index) { SceneManagement.SceneManager.LoadScene(index); SceneManagement.SceneManager.Build(); }
 
         public static void Frame() { Engine.Frame(); }
-        public static void Frames(int n) { for (int i = 0; i < n; i++) Engine.Frame(); }
         public static void Seconds(float seconds) { float end = Time.time + seconds; while (Time.time < end) Engine.Frame(); }
         public static bool Until(Func<bool> condition, float capSeconds = 120f)
         {
@@ -448,9 +418,9 @@ namespace UnityEngine
         public static void Reset()
         {
             foreach (GameObject g in Engine.objects.ToArray()) if (g.transform.parent == null) Engine.DestroyNow(g);
-            Engine.objects.Clear(); Engine.coroutines.Clear(); Engine.invokes.Clear(); Engine.destroyQueue.Clear(); Engine.tickers.Clear();
+            Engine.objects.Clear(); Engine.coroutines.Clear(); Engine.destroyQueue.Clear(); Engine.tickers.Clear();
             Engine.pendingScene = -1;
-            resources.Clear(); scenes.Clear(); Errors.Clear();
+            resources.Clear(); scenes.Clear();
             Time.Reset(); Input.Reset(); PlayerPrefs.DeleteAll();
             SceneManagement.SceneManager.active = new SceneManagement.Scene();
         }

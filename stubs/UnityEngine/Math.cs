@@ -5,39 +5,25 @@ namespace UnityEngine
 {
     public static class Mathf
     {
-        public const float PI = (float)Math.PI, Infinity = float.PositiveInfinity, NegativeInfinity = float.NegativeInfinity, Deg2Rad = PI / 180f, Rad2Deg = 180f / PI, Epsilon = float.Epsilon;
+        public const float PI = (float)Math.PI, Infinity = float.PositiveInfinity, Deg2Rad = PI / 180f, Rad2Deg = 180f / PI;
         public static float Abs(float f) { return Math.Abs(f); }
         public static int Abs(int i) { return Math.Abs(i); }
         public static float Sin(float f) { return (float)Math.Sin(f); }
         public static float Cos(float f) { return (float)Math.Cos(f); }
-        public static float Tan(float f) { return (float)Math.Tan(f); }
-        public static float Atan(float f) { return (float)Math.Atan(f); }
         public static float Atan2(float y, float x) { return (float)Math.Atan2(y, x); }
         public static float Acos(float f) { return (float)Math.Acos(f); }
         public static float Sqrt(float f) { return (float)Math.Sqrt(f); }
-        public static float Pow(float f, float p) { return (float)Math.Pow(f, p); }
         public static float Floor(float f) { return (float)Math.Floor(f); }
-        public static float Ceil(float f) { return (float)Math.Ceiling(f); }
         public static float Round(float f) { return (float)Math.Round(f); }
-        public static int FloorToInt(float f) { return (int)Math.Floor(f); }
-        public static int CeilToInt(float f) { return (int)Math.Ceiling(f); }
         public static int RoundToInt(float f) { return (int)Math.Round(f); }
         public static float Sign(float f) { return f >= 0f ? 1f : -1f; }
-        public static float Min(float a, float b) { return a < b ? a : b; }
         public static float Max(float a, float b) { return a > b ? a : b; }
-        public static int Min(int a, int b) { return a < b ? a : b; }
-        public static int Max(int a, int b) { return a > b ? a : b; }
-        public static float Max(params float[] values) { float m = values[0]; foreach (float v in values) m = Max(m, v); return m; }
         public static float Clamp(float v, float min, float max) { return v < min ? min : v > max ? max : v; }
         public static int Clamp(int v, int min, int max) { return v < min ? min : v > max ? max : v; }
         public static float Clamp01(float v) { return Clamp(v, 0f, 1f); }
         public static float Lerp(float a, float b, float t) { return a + (b - a) * Clamp01(t); }
-        public static float LerpUnclamped(float a, float b, float t) { return a + (b - a) * t; }
         public static float InverseLerp(float a, float b, float v) { return a == b ? 0f : Clamp01((v - a) / (b - a)); }
-        public static float MoveTowards(float current, float target, float maxDelta) { return Abs(target - current) <= maxDelta ? target : current + Sign(target - current) * maxDelta; }
-        public static float PingPong(float t, float length) { t = Repeat(t, length * 2f); return length - Abs(t - length); }
         public static float Repeat(float t, float length) { return Clamp(t - Floor(t / length) * length, 0f, length); }
-        public static bool Approximately(float a, float b) { return Abs(b - a) < Max(1e-6f * Max(Abs(a), Abs(b)), Epsilon * 8f); }
         public static float SmoothDamp(float current, float target, ref float velocity, float smoothTime, float maxSpeed = Infinity, float deltaTime = -1f)
         {
             if (deltaTime < 0f) deltaTime = Time.deltaTime;
@@ -50,8 +36,6 @@ namespace UnityEngine
             if (target - current > 0f == output > target) { output = target; velocity = (output - target) / deltaTime; }
             return output;
         }
-        public static float SmoothStep(float from, float to, float t) { t = Clamp01(t); t = -2f * t * t * t + 3f * t * t; return to * t + from * (1f - t); }
-        public static float DeltaAngle(float current, float target) { float d = Repeat(target - current, 360f); return d > 180f ? d - 360f : d; }
     }
 
     [Serializable]
@@ -63,19 +47,12 @@ namespace UnityEngine
         public static Vector2 one { get { return new Vector2(1, 1); } }
         public static Vector2 up { get { return new Vector2(0, 1); } }
         public static Vector2 down { get { return new Vector2(0, -1); } }
-        public static Vector2 left { get { return new Vector2(-1, 0); } }
-        public static Vector2 right { get { return new Vector2(1, 0); } }
         public float magnitude { get { return Mathf.Sqrt(x * x + y * y); } }
         public float sqrMagnitude { get { return x * x + y * y; } }
         public Vector2 normalized { get { float m = magnitude; return m > 1e-5f ? this / m : zero; } }
-        public void Normalize() { this = normalized; }
-        public void Set(float nx, float ny) { x = nx; y = ny; }
         public static float Distance(Vector2 a, Vector2 b) { return (a - b).magnitude; }
-        public static float Dot(Vector2 a, Vector2 b) { return a.x * b.x + a.y * b.y; }
-        public static float Angle(Vector2 a, Vector2 b) { return Vector3.Angle(a, b); }
         public static Vector2 Lerp(Vector2 a, Vector2 b, float t) { t = Mathf.Clamp01(t); return a + (b - a) * t; }
         public static Vector2 Scale(Vector2 a, Vector2 b) { return new Vector2(a.x * b.x, a.y * b.y); }
-        public static Vector2 ClampMagnitude(Vector2 v, float max) { return v.magnitude > max ? v.normalized * max : v; }
         public static Vector2 MoveTowards(Vector2 current, Vector2 target, float maxDistanceDelta) { return Vector3.MoveTowards(current, target, maxDistanceDelta); }
         public static Vector2 SmoothDamp(Vector2 current, Vector2 target, ref Vector2 velocity, float smoothTime, float maxSpeed = Mathf.Infinity, float deltaTime = -1f)
         {
@@ -107,27 +84,13 @@ namespace UnityEngine
         public static Vector3 one { get { return new Vector3(1, 1, 1); } }
         public static Vector3 up { get { return new Vector3(0, 1, 0); } }
         public static Vector3 down { get { return new Vector3(0, -1, 0); } }
-        public static Vector3 left { get { return new Vector3(-1, 0, 0); } }
         public static Vector3 right { get { return new Vector3(1, 0, 0); } }
         public static Vector3 forward { get { return new Vector3(0, 0, 1); } }
-        public static Vector3 back { get { return new Vector3(0, 0, -1); } }
-        public float this[int i] { get { return i == 0 ? x : i == 1 ? y : z; } set { if (i == 0) x = value; else if (i == 1) y = value; else z = value; } }
         public float magnitude { get { return Mathf.Sqrt(x * x + y * y + z * z); } }
         public float sqrMagnitude { get { return x * x + y * y + z * z; } }
         public Vector3 normalized { get { float m = magnitude; return m > 1e-5f ? this / m : zero; } }
-        public void Normalize() { this = normalized; }
-        public void Set(float nx, float ny, float nz) { x = nx; y = ny; z = nz; }
-        public static float Distance(Vector3 a, Vector3 b) { return (a - b).magnitude; }
-        public static float Dot(Vector3 a, Vector3 b) { return a.x * b.x + a.y * b.y + a.z * b.z; }
-        public static Vector3 Cross(Vector3 a, Vector3 b) { return new Vector3(a.y * b.z - a.z * b.y, a.z * b.x - a.x * b.z, a.x * b.y - a.y * b.x); }
-        public static float Angle(Vector3 a, Vector3 b)
-        {
-            float d = Mathf.Sqrt(a.sqrMagnitude * b.sqrMagnitude);
-            return d < 1e-15f ? 0f : Mathf.Acos(Mathf.Clamp(Dot(a, b) / d, -1f, 1f)) * Mathf.Rad2Deg;
-        }
         public static Vector3 Lerp(Vector3 a, Vector3 b, float t) { t = Mathf.Clamp01(t); return a + (b - a) * t; }
         public static Vector3 Scale(Vector3 a, Vector3 b) { return new Vector3(a.x * b.x, a.y * b.y, a.z * b.z); }
-        public static Vector3 ClampMagnitude(Vector3 v, float max) { return v.magnitude > max ? v.normalized * max : v; }
         public static Vector3 MoveTowards(Vector3 current, Vector3 target, float maxDistanceDelta)
         {
             Vector3 d = target - current; float m = d.magnitude;
@@ -150,13 +113,6 @@ namespace UnityEngine
         public override bool Equals(object o) { return o is Vector3 v && v == this; }
         public override int GetHashCode() { return x.GetHashCode() ^ y.GetHashCode() << 2 ^ z.GetHashCode() >> 2; }
         public override string ToString() { return string.Format("({0:F1}, {1:F1}, {2:F1})", x, y, z); }
-    }
-
-    [Serializable]
-    public struct Vector4
-    {
-        public float x, y, z, w;
-        public Vector4(float x, float y, float z, float w) { this.x = x; this.y = y; this.z = z; this.w = w; }
     }
 
     [Serializable]
@@ -189,10 +145,8 @@ namespace UnityEngine
             set { this = Euler(value); }
         }
         public static Quaternion Inverse(Quaternion q) { return new Quaternion(-q.x, -q.y, -q.z, q.w); }
-        public static float Dot(Quaternion a, Quaternion b) { return a.x * b.x + a.y * b.y + a.z * b.z + a.w * b.w; }
-        public static float Angle(Quaternion a, Quaternion b) { float d = Math.Min(Math.Abs(Dot(a, b)), 1f); return d > 0.999999f ? 0f : (float)Math.Acos(d) * 2f * Mathf.Rad2Deg; }
-        public static Quaternion Lerp(Quaternion a, Quaternion b, float t) { return Slerp(a, b, t); }
-        public static Quaternion Slerp(Quaternion a, Quaternion b, float t)
+        static float Dot(Quaternion a, Quaternion b) { return a.x * b.x + a.y * b.y + a.z * b.z + a.w * b.w; }
+        public static Quaternion Lerp(Quaternion a, Quaternion b, float t)
         {
             t = Mathf.Clamp01(t);
             float d = Dot(a, b);
@@ -203,20 +157,7 @@ namespace UnityEngine
             float m = Mathf.Sqrt(Dot(r, r));
             return new Quaternion(r.x / m, r.y / m, r.z / m, r.w / m);
         }
-        public static Quaternion RotateTowards(Quaternion from, Quaternion to, float maxDegreesDelta)
-        {
-            float angle = Angle(from, to);
-            return angle == 0f ? to : Slerp(from, to, Math.Min(1f, maxDegreesDelta / angle));
-        }
-        public static Quaternion FromToRotation(Vector3 from, Vector3 to)
-        {
-            Vector3 axis = Vector3.Cross(from, to);
-            float angle = Vector3.Angle(from, to);
-            if (axis.sqrMagnitude < 1e-10f) axis = Math.Abs(from.x) < 0.9f ? Vector3.Cross(from, Vector3.right) : Vector3.Cross(from, Vector3.up);
-            return angle == 0f ? identity : AngleAxis(angle, axis);
-        }
-        public static Quaternion LookRotation(Vector3 forward) { return LookRotation(forward, Vector3.up); }
-        public static Quaternion LookRotation(Vector3 forward, Vector3 up)
+        public static Quaternion LookRotation(Vector3 forward)
         {
             Vector3 f = forward.normalized;
             float yaw = Mathf.Atan2(f.x, f.z) * Mathf.Rad2Deg, pitch = -(float)Math.Asin(Mathf.Clamp(f.y, -1f, 1f)) * Mathf.Rad2Deg;
@@ -251,13 +192,8 @@ namespace UnityEngine
         public static Color blue { get { return new Color(0, 0, 1); } }
         public static Color yellow { get { return new Color(1, 0.92156863f, 0.015686275f); } }
         public static Color cyan { get { return new Color(0, 1, 1); } }
-        public static Color magenta { get { return new Color(1, 0, 1); } }
-        public static Color gray { get { return new Color(0.5f, 0.5f, 0.5f); } }
-        public static Color grey { get { return gray; } }
         public static Color clear { get { return new Color(0, 0, 0, 0); } }
         public static Color Lerp(Color x, Color y, float t) { t = Mathf.Clamp01(t); return new Color(x.r + (y.r - x.r) * t, x.g + (y.g - x.g) * t, x.b + (y.b - x.b) * t, x.a + (y.a - x.a) * t); }
-        public static Color operator *(Color c, float f) { return new Color(c.r * f, c.g * f, c.b * f, c.a * f); }
-        public static Color operator *(Color x, Color y) { return new Color(x.r * y.r, x.g * y.g, x.b * y.b, x.a * y.a); }
         public static Color operator +(Color x, Color y) { return new Color(x.r + y.r, x.g + y.g, x.b + y.b, x.a + y.a); }
         public static bool operator ==(Color x, Color y) { return x.r == y.r && x.g == y.g && x.b == y.b && x.a == y.a; }
         public static bool operator !=(Color x, Color y) { return !(x == y); }
@@ -267,47 +203,15 @@ namespace UnityEngine
     }
 
     [Serializable]
-    public struct Color32
-    {
-        public byte r, g, b, a;
-        public Color32(byte r, byte g, byte b, byte a) { this.r = r; this.g = g; this.b = b; this.a = a; }
-        public static implicit operator Color(Color32 c) { return new Color(c.r / 255f, c.g / 255f, c.b / 255f, c.a / 255f); }
-        public static implicit operator Color32(Color c) { return new Color32((byte)Mathf.RoundToInt(Mathf.Clamp01(c.r) * 255), (byte)Mathf.RoundToInt(Mathf.Clamp01(c.g) * 255), (byte)Mathf.RoundToInt(Mathf.Clamp01(c.b) * 255), (byte)Mathf.RoundToInt(Mathf.Clamp01(c.a) * 255)); }
-    }
-
-    public static class ColorUtility
-    {
-        public static bool TryParseHtmlString(string html, out Color color)
-        {
-            color = Color.white;
-            string h = html.TrimStart('#');
-            if (h.Length != 6 && h.Length != 8) return false;
-            try
-            {
-                byte P(int i) => Convert.ToByte(h.Substring(i, 2), 16);
-                color = new Color32(P(0), P(2), P(4), h.Length == 8 ? P(6) : (byte)255);
-                return true;
-            }
-            catch (FormatException) { return false; }
-        }
-        public static string ToHtmlStringRGB(Color c) { Color32 k = c; return k.r.ToString("X2") + k.g.ToString("X2") + k.b.ToString("X2"); }
-    }
-
-    [Serializable]
     public struct Rect
     {
         public float x, y, width, height;
         public Rect(float x, float y, float width, float height) { this.x = x; this.y = y; this.width = width; this.height = height; }
-        public Rect(Vector2 position, Vector2 size) : this(position.x, position.y, size.x, size.y) { }
         public float xMin { get { return x; } }
         public float yMin { get { return y; } }
         public float xMax { get { return x + width; } }
         public float yMax { get { return y + height; } }
-        public Vector2 position { get { return new Vector2(x, y); } }
         public Vector2 size { get { return new Vector2(width, height); } }
-        public Vector2 center { get { return new Vector2(x + width / 2f, y + height / 2f); } }
-        public bool Contains(Vector2 p) { return p.x >= xMin && p.x < xMax && p.y >= yMin && p.y < yMax; }
-        public bool Contains(Vector3 p) { return Contains((Vector2)p); }
     }
 
     [Serializable]
@@ -321,20 +225,19 @@ namespace UnityEngine
         public bool Contains(Vector3 p) { return p.x >= min.x && p.x <= max.x && p.y >= min.y && p.y <= max.y && p.z >= min.z && p.z <= max.z; }
     }
 
-    public struct Ray
-    {
-        public Vector3 origin, direction;
-        public Ray(Vector3 origin, Vector3 direction) { this.origin = origin; this.direction = direction.normalized; }
-        public Vector3 GetPoint(float d) { return origin + direction * d; }
-    }
-
     [Serializable]
     public struct LayerMask
     {
+        // Unity's built-in layers; other names take the next free layer from 8 on.
+        static readonly System.Collections.Generic.List<string> names = new System.Collections.Generic.List<string> { "Default", "TransparentFX", "Ignore Raycast", "", "Water", "UI", "", "" };
         public int value;
         public static implicit operator int(LayerMask m) { return m.value; }
         public static implicit operator LayerMask(int v) { return new LayerMask { value = v }; }
-        public static int GetMask(params string[] names) { return 0; }
-        public static int NameToLayer(string name) { return 0; }
+        public static int NameToLayer(string layerName)
+        {
+            if (!names.Contains(layerName)) names.Add(layerName);
+            return names.IndexOf(layerName);
+        }
+        public static int GetMask(params string[] layerNames) { int mask = 0; foreach (string n in layerNames) mask |= 1 << NameToLayer(n); return mask; }
     }
 }

@@ -22,88 +22,51 @@ namespace UnityEngine.Networking
         internal byte[] bytes;
         public byte[] data { get { return bytes; } }
         public string text { get { return bytes == null ? "" : Encoding.UTF8.GetString(bytes); } }
-        public bool isDone { get; internal set; }
-        internal virtual void Received(byte[] body, string url) { bytes = body; isDone = true; }
+        internal virtual void Received(byte[] body) { bytes = body; }
         public void Dispose() { }
     }
     public class DownloadHandlerBuffer : DownloadHandler { }
-    public class DownloadHandlerTexture : DownloadHandler
-    {
-        public Texture2D texture { get { Texture2D t = new Texture2D(2, 2); t.LoadImage(bytes); return t; } }
-        public DownloadHandlerTexture() { }
-        public DownloadHandlerTexture(bool readable) { }
-        public static Texture2D GetContent(UnityWebRequest www) { return ((DownloadHandlerTexture)www.downloadHandler).texture; }
-    }
-    public class DownloadHandlerAudioClip : DownloadHandler
-    {
-        string url;
-        public DownloadHandlerAudioClip(string url, AudioType audioType) { this.url = url; }
-        public AudioClip audioClip { get { return AudioClip.FromBytes(Path.GetFileNameWithoutExtension(url), bytes); } }
-        public static AudioClip GetContent(UnityWebRequest www) { return ((DownloadHandlerAudioClip)www.downloadHandler).audioClip; }
-    }
     public class DownloadHandlerFile : DownloadHandler
     {
         readonly string path;
-        public bool removeFileOnAbort;
         public DownloadHandlerFile(string path) { this.path = path; }
-        internal override void Received(byte[] body, string url)
+        internal override void Received(byte[] body)
         {
-            base.Received(body, url);
+            base.Received(body);
             Directory.CreateDirectory(Path.GetDirectoryName(Path.GetFullPath(path)));
             File.WriteAllBytes(path, body);
         }
     }
-    public class UploadHandler : IDisposable { internal byte[] payload; public string contentType; public void Dispose() { } }
-    public class UploadHandlerRaw : UploadHandler { public UploadHandlerRaw(byte[] data) { payload = data; } }
-
-    public class UnityWebRequestAsyncOperation : AsyncOperation
-    {
-        public UnityWebRequest webRequest { get; internal set; }
-    }
+    public class UnityWebRequestAsyncOperation : AsyncOperation { }
 
     public class UnityWebRequest : IDisposable
     {
-        public enum Result { InProgress, Success, ConnectionError, ProtocolError, DataProcessingError }
-        public const string kHttpVerbGET = "GET", kHttpVerbPOST = "POST";
+        enum Result { InProgress, Success, ConnectionError, ProtocolError }
         static readonly HttpClient client = new HttpClient(new HttpClientHandler { ServerCertificateCustomValidationCallback = (a, b, c, d) => true });
         static readonly List<UnityWebRequest> inFlight = new List<UnityWebRequest>();
 
         public string url, method;
         public DownloadHandler downloadHandler;
-        public UploadHandler uploadHandler;
         public CertificateHandler certificateHandler;
-        public bool disposeCertificateHandlerOnDispose = true, disposeDownloadHandlerOnDispose = true, chunkedTransfer;
         public int timeout;
         public long responseCode { get; private set; }
         public string error { get; private set; }
-        public Result result { get; private set; }
+        Result result;
+        byte[] payload;
+        string contentType;
         public bool isNetworkError { get { return result == Result.ConnectionError; } }
         public bool isHttpError { get { return result == Result.ProtocolError; } }
-        public float downloadProgress { get { return isDone ? 1f : 0f; } }
-        public float uploadProgress { get { return isDone ? 1f : 0f; } }
         readonly Dictionary<string, string> headers = new Dictionary<string, string>();
-        Dictionary<string, string> responseHeaders = new Dictionary<string, string>();
         Task<Action> task;
 
-        public UnityWebRequest() { }
-        public UnityWebRequest(string url) : this(url, kHttpVerbGET) { }
-        public UnityWebRequest(string url, string method) { this.url = url; this.method = method; }
-        public UnityWebRequest(string url, string method, DownloadHandler downloadHandler, UploadHandler uploadHandler) : this(url, method) { this.downloadHandler = downloadHandler; this.uploadHandler = uploadHandler; }
-
-        public static UnityWebRequest Get(string uri) { return new UnityWebRequest(uri, kHttpVerbGET, new DownloadHandlerBuffer(), null); }
+        UnityWebRequest(string url, string method) { this.url = url; this.method = method; downloadHandler = new DownloadHandlerBuffer(); }
+        public static UnityWebRequest Get(string uri) { return new UnityWebRequest(uri, "GET"); }
         public static UnityWebRequest Post(string uri, WWWForm form)
         {
-            UnityWebRequest r = new UnityWebRequest(uri, kHttpVerbPOST, new DownloadHandlerBuffer(), new UploadHandlerRaw(form.data) { contentType = form.headers["Content-Type"] });
-            return r;
+            return new UnityWebRequest(uri, "POST") { payload = form.data, contentType = form.headers["Content-Type"] };
         }
-        public static UnityWebRequest Post(string uri, string postData)
-        {
-            return new UnityWebRequest(uri, kHttpVerbPOST, new DownloadHandlerBuffer(), new UploadHandlerRaw(Encoding.UTF8.GetBytes(Uri.EscapeDataString(postData))) { contentType = "application/x-www-form-urlencoded" });
-        }
-        public static string EscapeURL(string s) { return Uri.EscapeDataString(s); }
 
         public void SetRequestHeader(string name, string value) { headers[name] = value; }
-        public string GetResponseHeader(string name) { return responseHeaders.TryGetValue(name.ToLowerInvariant(), out string v) ? v : null; }
         public bool isDone
         {
             get
@@ -118,7 +81,7 @@ namespace UnityEngine.Networking
         {
             lock (inFlight) inFlight.Add(this);
             task = Send();
-            return new UnityWebRequestAsyncOperation { webRequest = this, done = () => isDone };
+            return new UnityWebRequestAsyncOperation { done = () => isDone };
         }
 
         // Runs the request off the main loop; the returned action applies the outcome on the main loop.
@@ -132,19 +95,17 @@ namespace UnityEngine.Networking
                     return () => Finish(200, local, null);
                 }
                 HttpRequestMessage msg = new HttpRequestMessage(new HttpMethod(method), url);
-                if (uploadHandler != null)
+                if (payload != null)
                 {
-                    msg.Content = new ByteArrayContent(uploadHandler.payload ?? new byte[0]);
-                    string type = headers.TryGetValue("Content-Type", out string t) ? t : uploadHandler.contentType ?? "application/octet-stream";
-                    msg.Content.Headers.TryAddWithoutValidation("Content-Type", type);
+                    msg.Content = new ByteArrayContent(payload);
+                    msg.Content.Headers.TryAddWithoutValidation("Content-Type", headers.TryGetValue("Content-Type", out string t) ? t : contentType);
                 }
                 foreach (KeyValuePair<string, string> h in headers)
                     if (h.Key != "Content-Type") msg.Headers.TryAddWithoutValidation(h.Key, h.Value);
                 using CancellationTokenSource cts = new CancellationTokenSource(timeout > 0 ? timeout * 1000 : 100000);
                 HttpResponseMessage response = await client.SendAsync(msg, cts.Token).ConfigureAwait(false);
                 byte[] body = await response.Content.ReadAsByteArrayAsync().ConfigureAwait(false);
-                Dictionary<string, string> rh = response.Headers.Concat(response.Content.Headers).ToDictionary(h => h.Key.ToLowerInvariant(), h => string.Join(",", h.Value));
-                return () => { responseHeaders = rh; Finish((int)response.StatusCode, body, null); };
+                return () => Finish((int)response.StatusCode, body, null);
             }
             catch (Exception e)
             {
@@ -159,10 +120,9 @@ namespace UnityEngine.Networking
             if (failure != null) { error = failure; result = Result.ConnectionError; return; }
             if (code >= 400) { error = "HTTP/1.1 " + code + " " + ((System.Net.HttpStatusCode)code); result = Result.ProtocolError; }
             else result = Result.Success;
-            downloadHandler?.Received(body, url);
+            downloadHandler?.Received(body);
         }
 
-        public void Abort() { }
         public void Dispose() { }
 
         // The frame loop's wait: real time passes only while a request or an awaited task is in flight.
@@ -179,19 +139,6 @@ namespace UnityEngine.Networking
         }
     }
 
-    public static class UnityWebRequestTexture
-    {
-        public static UnityWebRequest GetTexture(string uri) { return new UnityWebRequest(uri, UnityWebRequest.kHttpVerbGET, new DownloadHandlerTexture(), null); }
-        public static UnityWebRequest GetTexture(string uri, bool nonReadable) { return GetTexture(uri); }
-    }
-    public static class UnityWebRequestMultimedia
-    {
-        public static UnityWebRequest GetAudioClip(string uri, AudioType audioType) { return new UnityWebRequest(uri, UnityWebRequest.kHttpVerbGET, new DownloadHandlerAudioClip(uri, audioType), null); }
-    }
-    public static class UnityWebRequestAssetBundle
-    {
-        public static UnityWebRequest GetAssetBundle(string uri) { return UnityWebRequest.Get(uri); }
-    }
 }
 
 namespace UnityEngine
@@ -235,7 +182,6 @@ namespace UnityEngine
         readonly UnityWebRequest request;
         public string url { get { return request.url; } }
         public WWW(string url) { request = UnityWebRequest.Get(url); request.SendWebRequest(); }
-        public WWW(string url, WWWForm form) { request = UnityWebRequest.Post(url, form); request.SendWebRequest(); }
         public override bool keepWaiting { get { return !isDone; } }
         public bool isDone { get { return request.isDone; } }
         public string error { get { return request.error; } }
@@ -244,10 +190,7 @@ namespace UnityEngine
         public Texture2D texture { get { Texture2D t = new Texture2D(2, 2); t.LoadImage(bytes); return t; } }
         public AssetBundle assetBundle { get { return new AssetBundle { name = System.IO.Path.GetFileName(url) }; } }
         public AudioClip GetAudioClip() { return AudioClip.FromBytes(System.IO.Path.GetFileNameWithoutExtension(url), bytes); }
-        public AudioClip GetAudioClip(bool threeD) { return GetAudioClip(); }
-        public AudioClip GetAudioClip(bool threeD, bool stream) { return GetAudioClip(); }
         public AudioClip GetAudioClip(bool threeD, bool stream, AudioType audioType) { return GetAudioClip(); }
-        public void LoadImageIntoTexture(Texture2D tex) { tex.LoadImage(bytes); }
         public void Dispose() { }
     }
 }

@@ -9,16 +9,6 @@ using System.Reflection;
 namespace UnityEngine
 {
     public class SerializeField : Attribute { }
-    [AttributeUsage(AttributeTargets.Field)] public class HideInInspector : Attribute { }
-    [AttributeUsage(AttributeTargets.Field)] public class HeaderAttribute : Attribute { public HeaderAttribute(string h) { } }
-    [AttributeUsage(AttributeTargets.Field)] public class TooltipAttribute : Attribute { public TooltipAttribute(string t) { } }
-    [AttributeUsage(AttributeTargets.Field)] public class RangeAttribute : Attribute { public RangeAttribute(float a, float b) { } }
-    [AttributeUsage(AttributeTargets.Field)] public class TextAreaAttribute : Attribute { public TextAreaAttribute() { } public TextAreaAttribute(int a, int b) { } }
-    [AttributeUsage(AttributeTargets.Field)] public class SpaceAttribute : Attribute { public SpaceAttribute() { } public SpaceAttribute(float h) { } }
-    [AttributeUsage(AttributeTargets.Class, AllowMultiple = true)] public class RequireComponent : Attribute { public Type m_Type0; public RequireComponent(Type t) { m_Type0 = t; } }
-    [AttributeUsage(AttributeTargets.Class)] public class ExecuteInEditMode : Attribute { }
-    [AttributeUsage(AttributeTargets.Class)] public class DisallowMultipleComponent : Attribute { }
-    [AttributeUsage(AttributeTargets.Class)] public class AddComponentMenu : Attribute { public AddComponentMenu(string m) { } }
 
     public class Object
     {
@@ -28,7 +18,6 @@ namespace UnityEngine
         [NonSerialized] readonly int id = ++nextId;
 
         public virtual string name { get { return _name; } set { _name = value; } }
-        public int GetInstanceID() { return id; }
         public override string ToString() { return name + " (" + GetType().Name + ")"; }
         public override bool Equals(object other) { return other is Object o ? this == o : other == null && !this; }
         public override int GetHashCode() { return id; }
@@ -48,12 +37,6 @@ namespace UnityEngine
             if (Dead(obj)) return;
             Engine.destroyQueue.Add(new KeyValuePair<Object, float>(obj, Time.time + t));
         }
-        public static void DestroyImmediate(Object obj) { Engine.DestroyNow(obj); }
-        public static void DontDestroyOnLoad(Object target)
-        {
-            GameObject go = target as GameObject ?? (target as Component)?.gameObject;
-            if (go != null) go.transform.root.gameObject.dontDestroy = true;
-        }
 
         public static T Instantiate<T>(T original) where T : Object { return (T)Engine.Clone(original, null, false); }
         public static T Instantiate<T>(T original, Transform parent) where T : Object { return (T)Engine.Clone(original, parent, false); }
@@ -66,12 +49,10 @@ namespace UnityEngine
             if (t != null) { t.position = position; t.rotation = rotation; }
             return clone;
         }
-        public static Object Instantiate(Object original) { return Engine.Clone(original, null, false); }
 
         public static T FindObjectOfType<T>() where T : Object { return FindObjectsOfType<T>().FirstOrDefault(); }
         public static T[] FindObjectsOfType<T>() where T : Object { return FindObjectsOfType(typeof(T)).Cast<T>().ToArray(); }
-        public static Object FindObjectOfType(Type type) { return FindObjectsOfType(type).FirstOrDefault(); }
-        public static Object[] FindObjectsOfType(Type type)
+        static Object[] FindObjectsOfType(Type type)
         {
             List<Object> found = new List<Object>();
             foreach (GameObject go in Engine.objects.ToArray())
@@ -85,17 +66,13 @@ namespace UnityEngine
         }
     }
 
-    public enum SendMessageOptions { RequireReceiver, DontRequireReceiver }
-    public enum HideFlags { None = 0, HideAndDontSave = 61 }
-
     public class GameObject : Object
     {
         [NonSerialized] internal readonly List<Component> components = new List<Component>();
-        [NonSerialized] internal bool asset, dontDestroy, wasActive;
+        [NonSerialized] internal bool asset, wasActive;
         [NonSerialized] bool _active = true;
         public string tag = "Untagged";
         public int layer;
-        public HideFlags hideFlags;
 
         public GameObject() : this("New Game Object") { }
         public GameObject(string name) : this(name, new Type[0]) { }
@@ -118,8 +95,6 @@ namespace UnityEngine
         public Transform transform { get { return (Transform)components[0]; } }
         public bool activeSelf { get { return _active; } }
         public bool activeInHierarchy { get { return _active && (transform.parent == null ? !asset : transform.parent.gameObject.activeInHierarchy); } }
-        public bool isStatic;
-        public SceneManagement.Scene scene { get { return SceneManagement.SceneManager.GetActiveScene(); } }
 
         public bool active { get { return activeInHierarchy; } set { SetActive(value); } }
         internal void SetActiveRaw(bool value) { _active = value; }
@@ -129,7 +104,6 @@ namespace UnityEngine
             _active = value;
             Engine.RefreshActive(this);
         }
-        public bool CompareTag(string t) { return tag == t; }
 
         internal Component AddComponentInternal(Type type, bool lifecycle)
         {
@@ -149,8 +123,6 @@ namespace UnityEngine
             Component c = (Component)Activator.CreateInstance(type, true);
             c.gameObject = this;
             components.Add(c);
-            foreach (RequireComponent rc in type.GetCustomAttributes(typeof(RequireComponent), true))
-                if (GetComponent(rc.m_Type0) == null) AddComponentInternal(rc.m_Type0, lifecycle);
             if (lifecycle) Engine.AfterAdd(c);
             return c;
         }
@@ -159,10 +131,7 @@ namespace UnityEngine
 
         public T GetComponent<T>() { return (T)(object)GetComponent(typeof(T)); }
         public Component GetComponent(Type type) { return components.FirstOrDefault(c => !c.destroyed && type.IsInstanceOfType(c)); }
-        public Component GetComponent(string type) { return components.FirstOrDefault(c => !c.destroyed && c.GetType().Name == type); }
-        public bool TryGetComponent<T>(out T component) { component = GetComponent<T>(); return component != null; }
         public T[] GetComponents<T>() { return components.Where(c => !c.destroyed && c is T).Cast<T>().ToArray(); }
-        public Component[] GetComponents(Type type) { return components.Where(c => !c.destroyed && type.IsInstanceOfType(c)).ToArray(); }
 
         internal IEnumerable<GameObject> Subtree(bool includeInactive)
         {
@@ -173,10 +142,8 @@ namespace UnityEngine
         }
         public T GetComponentInChildren<T>() { return GetComponentInChildren<T>(false); }
         public T GetComponentInChildren<T>(bool includeInactive) { return GetComponentsInChildren<T>(includeInactive).FirstOrDefault(); }
-        public Component GetComponentInChildren(Type type) { return GetComponentsInChildren(type, false).FirstOrDefault(); }
         public T[] GetComponentsInChildren<T>() { return GetComponentsInChildren<T>(false); }
         public T[] GetComponentsInChildren<T>(bool includeInactive) { return Subtree(includeInactive).SelectMany(g => g.GetComponents<T>()).ToArray(); }
-        public Component[] GetComponentsInChildren(Type type, bool includeInactive) { return Subtree(includeInactive).SelectMany(g => g.GetComponents(type)).ToArray(); }
         public T GetComponentInParent<T>() { return GetComponentsInParent<T>().FirstOrDefault(); }
         public T[] GetComponentsInParent<T>(bool includeInactive = false)
         {
@@ -184,18 +151,6 @@ namespace UnityEngine
             for (Transform t = transform; t != null; t = t.parent)
                 if (includeInactive || t.gameObject.activeInHierarchy) found.AddRange(t.GetComponents<T>());
             return found.ToArray();
-        }
-
-        public void SendMessage(string methodName) { SendMessage(methodName, null, SendMessageOptions.RequireReceiver); }
-        public void SendMessage(string methodName, object value) { SendMessage(methodName, value, SendMessageOptions.RequireReceiver); }
-        public void SendMessage(string methodName, object value, SendMessageOptions options)
-        {
-            foreach (Component c in components.ToArray())
-                if (c is MonoBehaviour mb) Engine.Call(mb, methodName, value == null ? new object[0] : new[] { value });
-        }
-        public void BroadcastMessage(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver)
-        {
-            foreach (GameObject g in Subtree(false).ToArray()) g.SendMessage(methodName, value, options);
         }
 
         public static GameObject Find(string name)
@@ -212,8 +167,7 @@ namespace UnityEngine
             }
             return null;
         }
-        public static GameObject FindWithTag(string tag) { return FindGameObjectsWithTag(tag).FirstOrDefault(); }
-        public static GameObject FindGameObjectWithTag(string tag) { return FindWithTag(tag); }
+        public static GameObject FindGameObjectWithTag(string tag) { return FindGameObjectsWithTag(tag).FirstOrDefault(); }
         public static GameObject[] FindGameObjectsWithTag(string tag) { return Engine.objects.Where(g => g.tag == tag && g.activeInHierarchy).ToArray(); }
     }
 
@@ -225,12 +179,9 @@ namespace UnityEngine
         public Transform transform { get { return _gameObject.transform; } }
         public override string name { get { return _gameObject.name; } set { _gameObject.name = value; } }
         public string tag { get { return _gameObject.tag; } set { _gameObject.tag = value; } }
-        public bool CompareTag(string t) { return _gameObject.tag == t; }
 
         public T GetComponent<T>() { return _gameObject.GetComponent<T>(); }
         public Component GetComponent(Type type) { return _gameObject.GetComponent(type); }
-        public Component GetComponent(string type) { return _gameObject.GetComponent(type); }
-        public bool TryGetComponent<T>(out T component) { return _gameObject.TryGetComponent(out component); }
         public T[] GetComponents<T>() { return _gameObject.GetComponents<T>(); }
         public T GetComponentInChildren<T>() { return _gameObject.GetComponentInChildren<T>(); }
         public T GetComponentInChildren<T>(bool includeInactive) { return _gameObject.GetComponentInChildren<T>(includeInactive); }
@@ -238,8 +189,6 @@ namespace UnityEngine
         public T[] GetComponentsInChildren<T>(bool includeInactive) { return _gameObject.GetComponentsInChildren<T>(includeInactive); }
         public T GetComponentInParent<T>() { return _gameObject.GetComponentInParent<T>(); }
         public T[] GetComponentsInParent<T>(bool includeInactive = false) { return _gameObject.GetComponentsInParent<T>(includeInactive); }
-        public void SendMessage(string methodName, object value = null) { _gameObject.SendMessage(methodName, value); }
-        public void BroadcastMessage(string methodName, object value = null) { _gameObject.BroadcastMessage(methodName, value); }
         internal virtual void OnActivated() { }
     }
 
@@ -262,7 +211,6 @@ namespace UnityEngine
     public class MonoBehaviour : Behaviour
     {
         [NonSerialized] internal bool started;
-        public bool useGUILayout = true;
 
         public Coroutine StartCoroutine(IEnumerator routine)
         {
@@ -271,26 +219,9 @@ namespace UnityEngine
                 Debug.LogError("Coroutine couldn't be started because the the game object '" + name + "' is inactive!");
                 return null;
             }
-            return Coroutine.Begin(this, routine, null);
+            return Coroutine.Begin(this, routine);
         }
-        public Coroutine StartCoroutine(string methodName) { return StartCoroutine(methodName, null); }
-        public Coroutine StartCoroutine(string methodName, object value)
-        {
-            MethodInfo m = Engine.Method(GetType(), methodName);
-            IEnumerator routine = (IEnumerator)m.Invoke(this, value == null ? new object[0] : new[] { value });
-            if (!gameObject.activeInHierarchy) return StartCoroutine(routine);
-            return Coroutine.Begin(this, routine, methodName);
-        }
-        public void StopCoroutine(IEnumerator routine) { foreach (Coroutine c in Engine.coroutines.ToArray()) if (c.owner == this && c.root == routine) c.Stop(); }
+        public Coroutine StartCoroutine(string methodName) { return StartCoroutine((IEnumerator)Engine.Method(GetType(), methodName).Invoke(this, new object[0])); }
         public void StopCoroutine(Coroutine routine) { if (routine != null && routine.owner == this) routine.Stop(); }
-        public void StopCoroutine(string methodName) { foreach (Coroutine c in Engine.coroutines.ToArray()) if (c.owner == this && c.methodName == methodName) c.Stop(); }
-        public void StopAllCoroutines() { foreach (Coroutine c in Engine.coroutines.ToArray()) if (c.owner == this) c.Stop(); }
-
-        public void Invoke(string methodName, float time) { Engine.invokes.Add(new Engine.Invocation { owner = this, method = methodName, at = Time.time + time, repeat = -1 }); }
-        public void InvokeRepeating(string methodName, float time, float repeatRate) { Engine.invokes.Add(new Engine.Invocation { owner = this, method = methodName, at = Time.time + time, repeat = repeatRate }); }
-        public void CancelInvoke() { Engine.invokes.RemoveAll(i => i.owner == this); }
-        public void CancelInvoke(string methodName) { Engine.invokes.RemoveAll(i => i.owner == this && i.method == methodName); }
-        public bool IsInvoking(string methodName) { return Engine.invokes.Any(i => i.owner == this && i.method == methodName); }
-        public static void print(object message) { Debug.Log(message); }
     }
 }

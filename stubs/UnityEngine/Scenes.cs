@@ -11,13 +11,11 @@ namespace UnityEngine.SceneManagement
     {
         public string name { get; internal set; }
         public int buildIndex { get; internal set; }
-        public bool isLoaded { get { return name != null; } }
     }
 
     public static class SceneManager
     {
         internal static Scene active;
-        public static event Action<Scene, LoadSceneMode> sceneLoaded;
         public static Scene GetActiveScene() { return active; }
 
         static int Index(string name)
@@ -46,13 +44,10 @@ namespace UnityEngine.SceneManagement
             int index = Engine.pendingScene;
             AsyncOperation op = Engine.pendingOp;
             foreach (GameObject g in Engine.objects.ToArray())
-                if (g.transform.parent == null && !g.dontDestroy) Engine.DestroyNow(g);
+                if (g.transform.parent == null) Engine.DestroyNow(g);
             active = new Scene { name = EngineHost.scenes[index].Key, buildIndex = index };
-            Time.timeSinceLevelLoad = 0;
             EngineHost.Build(EngineHost.scenes[index].Value);
             Engine.pendingScene = -1;
-            op?.Complete();
-            sceneLoaded?.Invoke(active, LoadSceneMode.Single);
         }
     }
 }
@@ -60,28 +55,22 @@ namespace UnityEngine.SceneManagement
 namespace UnityEngine.Video
 {
     public enum VideoSource { VideoClip, Url }
-    public enum VideoRenderMode { CameraFarPlane, CameraNearPlane, RenderTexture, MaterialOverride, APIOnly }
-    public enum VideoAudioOutputMode { None, AudioSource, Direct }
 
-    public class VideoClip : Object { public double length = 2.0; public string originalPath = ""; }
+    public class VideoClip : Object { public double length = 2.0; }
 
     public class VideoPlayer : Behaviour
     {
         public delegate void EventHandler(VideoPlayer source);
         public delegate void ErrorEventHandler(VideoPlayer source, string message);
         public static double defaultLength = 2.0;
-        public event EventHandler loopPointReached, prepareCompleted, started;
+        public event EventHandler loopPointReached, prepareCompleted;
         public event ErrorEventHandler errorReceived;
 
         public VideoClip clip;
         public string url = "";
         public VideoSource source;
-        public VideoRenderMode renderMode;
-        public VideoAudioOutputMode audioOutputMode;
         public Camera targetCamera;
-        public RenderTexture targetTexture;
-        public bool isLooping, playOnAwake = true, waitForFirstFrame = true, skipOnDrop = true;
-        public float playbackSpeed = 1f;
+        public bool playOnAwake = true;
         public bool canSetTime { get { return true; } }
         public bool isPrepared { get; private set; }
         public bool isPlaying { get; private set; }
@@ -117,13 +106,13 @@ namespace UnityEngine.Video
                 if (source == VideoSource.Url && string.IsNullOrEmpty(url)) { errorReceived?.Invoke(this, "Can't play movie []"); return; }
                 isPrepared = true;
                 prepareCompleted?.Invoke(this);
-                if (isPlaying) started?.Invoke(this);
                 return;
             }
             if (!isPlaying || !isActiveAndEnabled) return;
-            position += Time.deltaTime * playbackSpeed;
+            position += Time.deltaTime;
             if (position < length) return;
-            if (isLooping) position = 0; else { position = length; isPlaying = false; }
+            position = length;
+            isPlaying = false;
             loopPointReached?.Invoke(this);
         }
     }

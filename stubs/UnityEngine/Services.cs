@@ -14,37 +14,21 @@ namespace UnityEngine
     public static class Time
     {
         public const float step = 0.02f;
-        public static float time, unscaledTime, realtimeSinceStartup, timeSinceLevelLoad;
+        public static float time, realtimeSinceStartup;
         public static float timeScale = 1f;
         public static float fixedDeltaTime = step;
-        public static int frameCount;
         public static float deltaTime { get { return step * timeScale; } }
-        public static float unscaledDeltaTime { get { return step; } }
-        internal static void Advance() { time += deltaTime; unscaledTime += step; realtimeSinceStartup += step; timeSinceLevelLoad += deltaTime; frameCount++; }
-        internal static void Reset() { time = unscaledTime = realtimeSinceStartup = timeSinceLevelLoad = 0; timeScale = 1; frameCount = 0; }
+        internal static void Advance() { time += deltaTime; realtimeSinceStartup += step; }
+        internal static void Reset() { time = realtimeSinceStartup = 0; timeScale = 1; }
     }
-
-    public enum LogType { Error, Assert, Warning, Log, Exception }
 
     public static class Debug
     {
-        static void Write(string kind, object message)
-        {
-            string line = kind + message;
-            if (kind.Length > 0 && kind != "Warning: ") lock (EngineHost.Errors) EngineHost.Errors.Add(line);
-            Console.WriteLine(line);
-        }
-        public static void Log(object message) { Write("", message); }
-        public static void Log(object message, Object context) { Write("", message); }
-        public static void LogFormat(string format, params object[] args) { Write("", string.Format(format, args)); }
-        public static void LogWarning(object message) { Write("Warning: ", message); }
-        public static void LogWarning(object message, Object context) { Write("Warning: ", message); }
-        public static void LogError(object message) { Write("Error: ", message); }
-        public static void LogError(object message, Object context) { Write("Error: ", message); }
-        public static void LogException(Exception exception) { Write("Exception: ", exception); }
-        public static void DrawRay(Vector3 start, Vector3 dir) { }
+        public static void Log(object message) { Console.WriteLine(message); }
+        public static void LogWarning(object message) { Console.WriteLine("Warning: " + message); }
+        public static void LogError(object message) { Console.WriteLine("Error: " + message); }
+        public static void LogException(Exception exception) { Console.WriteLine("Exception: " + exception); }
         public static void DrawRay(Vector3 start, Vector3 dir, Color color, float duration = 0f) { }
-        public static void DrawLine(Vector3 start, Vector3 end, Color color) { }
     }
 
     public enum RuntimePlatform { OSXEditor = 0, OSXPlayer = 1, WindowsPlayer = 2, WindowsEditor = 7, IPhonePlayer = 8, Android = 11, LinuxPlayer = 13, LinuxEditor = 16, WebGLPlayer = 17 }
@@ -63,16 +47,11 @@ namespace UnityEngine
             set { dataPath = value; Directory.CreateDirectory(value); PlayerPrefs.Load(); }
         }
         public static string temporaryCachePath { get { return Path.Combine(persistentDataPath, "cache"); } }
-        public static string streamingAssetsPath { get { return Path.Combine(persistentDataPath, "StreamingAssets"); } }
         public static string productName = "Program";
         public static string version = "1.0";
         public static RuntimePlatform platform = RuntimePlatform.LinuxPlayer;
         public static NetworkReachability internetReachability = NetworkReachability.ReachableViaLocalAreaNetwork;
-        public static bool isPlaying = true;
-        public static int targetFrameRate = -1;
-        public static bool quitRequested;
-        public static void Quit() { quitRequested = true; Debug.Log("Application.Quit"); }
-        public static void OpenURL(string url) { Debug.Log("OpenURL " + url); }
+        public static void Quit() { Debug.Log("Application.Quit"); }
     }
 
     public static class PlayerPrefs
@@ -87,15 +66,12 @@ namespace UnityEngine
         static Dictionary<string, object> Values { get { if (values == null) Load(); return values; } }
         static object Get(string key) { return Values.TryGetValue(key, out object v) ? v : null; }
         static void Set(string key, object value) { Values[key] = value; Save(); }
-        public static void Save() { File.WriteAllText(File_, JsonConvert.SerializeObject(values)); }
+        static void Save() { File.WriteAllText(File_, JsonConvert.SerializeObject(values)); }
         public static bool HasKey(string key) { return Get(key) != null; }
         public static string GetString(string key, string defaultValue = "") { object v = Get(key); return v == null ? defaultValue : v.ToString(); }
         public static int GetInt(string key, int defaultValue = 0) { object v = Get(key); return v == null ? defaultValue : Convert.ToInt32(v); }
-        public static float GetFloat(string key, float defaultValue = 0) { object v = Get(key); return v == null ? defaultValue : Convert.ToSingle(v); }
         public static void SetString(string key, string value) { Set(key, value); }
         public static void SetInt(string key, int value) { Set(key, value); }
-        public static void SetFloat(string key, float value) { Set(key, value); }
-        public static void DeleteKey(string key) { Values.Remove(key); Save(); }
         public static void DeleteAll() { Values.Clear(); Save(); }
     }
 
@@ -113,76 +89,40 @@ namespace UnityEngine
         public static string folder = "Resources";
         public static Object Load(string path) { return Load(path, typeof(Object)); }
         public static T Load<T>(string path) where T : Object { return (T)Load(path, typeof(T)); }
-        public static Object Load(string path, Type type)
+        static Object Load(string path, Type type)
         {
             if (EngineHost.resources.TryGetValue(path, out Object o) && type.IsInstanceOfType(o)) return o;
             if (type == typeof(Sprite)) { Sprite s = Sprite.Create(new Texture2D(1, 1), new Rect(0, 0, 1, 1), Vector2.zero); s.name = path; return s; }
-            if (type == typeof(Texture2D)) return new Texture2D(1, 1) { name = path };
             if (type == typeof(AudioClip)) return AudioClip.Create(path, 44100, 1, 44100, false);
             string file = Directory.Exists(folder) ? Directory.GetFiles(folder, "*", SearchOption.AllDirectories)
                 .FirstOrDefault(f => Path.ChangeExtension(Path.GetRelativePath(folder, f), null).Replace('\\', '/') == path) : null;
             if (file != null && (type == typeof(Object) || type == typeof(TextAsset))) return new TextAsset(File.ReadAllText(file)) { name = path };
             return null;
         }
-        public static T[] LoadAll<T>(string path) where T : Object
-        {
-            return EngineHost.resources.Where(r => r.Key.StartsWith(path) && r.Value is T).Select(r => (T)r.Value).ToArray();
-        }
-        public static AsyncOperation UnloadUnusedAssets() { return new AsyncOperation(); }
     }
 
     public static class Random
     {
         static System.Random rng = new System.Random();
-        public static void InitState(int seed) { rng = new System.Random(seed); }
         public static int Range(int min, int max) { return max <= min ? min : rng.Next(min, max); }
         public static float Range(float min, float max) { return min + (float)rng.NextDouble() * (max - min); }
-        public static float value { get { return (float)rng.NextDouble(); } }
-        public static Vector2 insideUnitCircle { get { float a = Range(0f, 6.2831853f), r = Mathf.Sqrt(value); return new Vector2(Mathf.Cos(a) * r, Mathf.Sin(a) * r); } }
     }
-
-    public enum KeyCode { None = 0, Backspace = 8, Return = 13, Escape = 27, Space = 32, A = 97, D = 100, S = 115, W = 119, UpArrow = 273, DownArrow = 274, RightArrow = 275, LeftArrow = 276, Mouse0 = 323 }
-    public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
-    public struct Touch { public Vector2 position; public TouchPhase phase; public int fingerId; public Vector2 deltaPosition; }
 
     public static class Input
     {
         public static Vector3 mousePosition;
         static readonly bool[] held = new bool[3], down = new bool[3], up = new bool[3];
-        static readonly HashSet<KeyCode> keys = new HashSet<KeyCode>(), keysDown = new HashSet<KeyCode>(), keysUp = new HashSet<KeyCode>();
-        public static readonly Dictionary<string, float> axes = new Dictionary<string, float>();
-        public static readonly List<Touch> touches = new List<Touch>();
-
         public static bool GetMouseButton(int button) { return held[button]; }
         public static bool GetMouseButtonDown(int button) { return down[button]; }
         public static bool GetMouseButtonUp(int button) { return up[button]; }
-        public static bool GetKey(KeyCode key) { return keys.Contains(key); }
-        public static bool GetKeyDown(KeyCode key) { return keysDown.Contains(key); }
-        public static bool GetKeyUp(KeyCode key) { return keysUp.Contains(key); }
-        public static float GetAxis(string axisName) { return axes.TryGetValue(axisName, out float v) ? v : 0f; }
-        public static float GetAxisRaw(string axisName) { return GetAxis(axisName); }
-        public static int touchCount { get { return touches.Count; } }
-        public static Touch GetTouch(int index) { return touches[index]; }
-        public static bool anyKey { get { return keys.Count > 0 || held.Any(h => h); } }
-        public static bool anyKeyDown { get { return keysDown.Count > 0 || down.Any(h => h); } }
 
-        // Host side: press or release a mouse button (down/up last one frame) or a key.
+        // Host side: press or release a mouse button (down and up last one frame).
         public static void SetMouseButton(int button, bool pressed) { if (held[button] != pressed) (pressed ? down : up)[button] = true; held[button] = pressed; }
-        public static void SetKey(KeyCode key, bool pressed) { if (keys.Contains(key) != pressed) (pressed ? keysDown : keysUp).Add(key); if (pressed) keys.Add(key); else keys.Remove(key); }
-        internal static void EndFrame() { Array.Clear(down, 0, 3); Array.Clear(up, 0, 3); keysDown.Clear(); keysUp.Clear(); }
-        internal static void Reset() { EndFrame(); Array.Clear(held, 0, 3); keys.Clear(); axes.Clear(); touches.Clear(); mousePosition = Vector3.zero; }
+        internal static void EndFrame() { Array.Clear(down, 0, 3); Array.Clear(up, 0, 3); }
+        internal static void Reset() { EndFrame(); Array.Clear(held, 0, 3); mousePosition = Vector3.zero; }
     }
 
-    public enum ScreenOrientation { Portrait = 1, PortraitUpsideDown = 2, LandscapeLeft = 3, LandscapeRight = 4, AutoRotation = 5, Landscape = 3 }
-    public static class Screen
-    {
-        public static int width = 1920, height = 1080;
-        public static ScreenOrientation orientation = ScreenOrientation.LandscapeLeft;
-        public static int sleepTimeout;
-        public static bool fullScreen = true;
-        public static float dpi = 96;
-    }
-    public static class SleepTimeout { public const int NeverSleep = -1, SystemSetting = -2; }
+    public static class Screen { public static int width = 1920, height = 1080; }
 
     public static class JsonUtility
     {
@@ -218,12 +158,5 @@ namespace UnityEngine
             Error = (s, e) => { if (e.CurrentObject != null) e.ErrorContext.Handled = true; }
         };
         public static T FromJson<T>(string json) { return JsonConvert.DeserializeObject<T>(json, settings); }
-        public static object FromJson(string json, Type type) { return JsonConvert.DeserializeObject(json, type, settings); }
-        public static void FromJsonOverwrite(string json, object target) { JsonConvert.PopulateObject(json, target, settings); }
-        public static string ToJson(object obj) { return ToJson(obj, false); }
-        public static string ToJson(object obj, bool prettyPrint)
-        {
-            return JsonConvert.SerializeObject(obj, prettyPrint ? Formatting.Indented : Formatting.None, new JsonSerializerSettings { ContractResolver = settings.ContractResolver });
-        }
     }
 }
