@@ -37,7 +37,6 @@ public class APICustomize : MonoBehaviour
         string url = ReadingFile.route + "/api/customize/getActualItens/" + ReadingFile.idmatricula;
         using (UnityWebRequest www = UnityWebRequest.Get(url))
         {
-            www.downloadHandler = new DownloadHandlerBuffer();
             www.SetRequestHeader("token", Uri.EscapeUriString(PlayerPrefs.GetString("token")));
             yield return www.SendWebRequest();
             if (www.isNetworkError || www.isHttpError)
@@ -63,7 +62,6 @@ public class APICustomize : MonoBehaviour
         form.AddField("coins", coins);
         using (UnityWebRequest www = UnityWebRequest.Post(ReadingFile.route + "/api/customize/giveCoins", form))
         {
-            www.downloadHandler = new DownloadHandlerBuffer();
             www.SetRequestHeader("token", Uri.EscapeUriString(PlayerPrefs.GetString("token")));
             yield return www.SendWebRequest();
             if (www.isNetworkError || www.isHttpError)

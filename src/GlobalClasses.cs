@@ -14,17 +14,8 @@ public static class GlobalClasses
 
     //One class of a course, as the api lists it
     [System.Serializable]
-    public class ClassDetailedInfo
+    public class ClassDetailedInfo : APIMenu.responseClass
     {
-        public int idclasses;
-        public int idcourses;
-        public int disabled;
-        public int ordem;
-        public int viewed;
-        public int sprites;
-        public int demo;
-        public string name;
-        public string description;
     }
 
     //Takes the <img ... /> tag out of a sentence; a sentence without one comes back as it is

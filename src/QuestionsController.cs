@@ -181,16 +181,7 @@ public class QuestionsController : MonoBehaviour
     }
     private string RemoverTagsHtml(string Texto)
     {
-        Texto = Texto.Replace("<p>", "");
-        Texto = Texto.Replace("</p>", "");
-        Texto = Texto.Replace("<br />", "\n");
-        Texto = Texto.Replace("&gt;", ">");
-        Texto = Texto.Replace("&lt;", "<");
-        Texto = Texto.Replace("<strong>", "<b>");
-        Texto = Texto.Replace("</strong>", "</b>");
-        Texto = Texto.Replace("<em>", "<i>");
-        Texto = Texto.Replace("</em>", "</i>");
-        return Texto;
+        return GlobalClasses.TratarTexto(Texto);
     }
 
     private string TakeIpFromHTML(string textImg)

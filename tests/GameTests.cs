@@ -7,8 +7,8 @@ public class GameTests : EngineTest
 {
     static GameControl GameHost()
     {
-        GameControl control = Obj("GameControl", null, typeof(GameControl)).GetComponent<GameControl>();
-        GameObject audio = Obj("AudioSystem", null, typeof(AudioSource), typeof(A10D1AudioSystem));
+        GameControl control = Scenes.Obj("GameControl", null, typeof(GameControl)).GetComponent<GameControl>();
+        GameObject audio = Scenes.Obj("AudioSystem", null, typeof(AudioSource), typeof(A10D1AudioSystem));
         A10D1AudioSystem sounds = audio.GetComponent<A10D1AudioSystem>();
         sounds.correct = AudioClip.Create("correct", 22050, 1, 44100, false);
         sounds.wrong = AudioClip.Create("wrong", 22050, 1, 44100, false);
@@ -24,13 +24,14 @@ public class GameTests : EngineTest
         EngineHost.Build(() =>
         {
             control = GameHost();
-            GameObject root = Obj("A10G", null, typeof(Animator), typeof(A10GQuestionManager));
+            GameObject root = Scenes.Obj("A10G", null, typeof(Animator), typeof(A10GQuestionManager));
             quiz = root.GetComponent<A10GQuestionManager>();
-            quiz.questionText = Obj("Question", root.transform, typeof(Text)).GetComponent<Text>();
-            quiz.questionImage = Obj("Picture", root.transform, typeof(Image)).GetComponent<Image>();
+            quiz.questionText = Scenes.Txt("Question", root.transform);
+            quiz.questionImage = Scenes.Obj("Picture", root.transform, typeof(Image)).GetComponent<Image>();
             for (int i = 0; i < 2; i++)
             {
-                Button b = Btn("Answer" + i, root.transform);
+                Button b = Scenes.Btn("Answer" + i, root.transform, null, null);
+                Scenes.Txt("Text", b.transform);
                 b.gameObject.AddComponent<A10GAnswerButton>();
                 buttons.Add(b);
                 quiz.answerButtons.Add(b.GetComponent<A10GAnswerButton>());

@@ -12,7 +12,7 @@ public class MenuTests : ServerTest
     {
         server.Store.Robos[0].micro = 1;
         ReadingFile rf = null;
-        EngineHost.Build(() => { rf = Obj("ReadingFile", null, typeof(ReadingFile)).GetComponent<ReadingFile>(); rf.iplocal = true; });
+        EngineHost.Build(() => { rf = Scenes.Obj("ReadingFile", null, typeof(ReadingFile)).GetComponent<ReadingFile>(); rf.iplocal = true; });
         Assert.True(EngineHost.Until(() => rf.canGo, 10));
         Assert.Equal("http://localhost:3337", ReadingFile.route);
         Assert.Equal("localhost:3337", ReadingFile.iploc);
@@ -20,7 +20,7 @@ public class MenuTests : ServerTest
         Assert.Equal(ReadingFile.UserType.IxnenoStudent, rf.userType);
 
         server.Store.Robos.Clear();
-        EngineHost.Build(() => { rf = Obj("ReadingFile", null, typeof(ReadingFile)).GetComponent<ReadingFile>(); rf.iplocal = true; });
+        EngineHost.Build(() => { rf = Scenes.Obj("ReadingFile", null, typeof(ReadingFile)).GetComponent<ReadingFile>(); rf.iplocal = true; });
         EngineHost.Seconds(3);
         Assert.False(rf.canGo);
     }

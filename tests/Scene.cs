@@ -3,7 +3,6 @@
 using System;
 using System.IO;
 using UnityEngine;
-using UnityEngine.UI;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -17,23 +16,6 @@ public abstract class EngineTest : IDisposable
     }
 
     public virtual void Dispose() { EngineHost.Reset(); }
-
-    // A game object under a parent, with components.
-    public static GameObject Obj(string name, Transform parent = null, params Type[] components)
-    {
-        GameObject go = new GameObject(name, typeof(RectTransform));
-        if (parent != null) go.transform.SetParent(parent, false);
-        foreach (Type t in components) go.AddComponent(t);
-        return go;
-    }
-
-    // A button with a text child.
-    public static Button Btn(string name, Transform parent, string text = "")
-    {
-        GameObject go = Obj(name, parent, typeof(Image), typeof(Button));
-        Obj("Text", go.transform, typeof(Text)).GetComponent<Text>().text = text;
-        return go.GetComponent<Button>();
-    }
 
     public static void Click(Component c) { UnityEngine.EventSystems.ExecuteEvents.Click(c.gameObject); }
     public static void Click(string name) { UnityEngine.EventSystems.ExecuteEvents.Click(GameObject.Find(name)); }
