@@ -109,7 +109,6 @@ namespace UnityEngine
         internal static readonly List<Action> tickers = new List<Action>();
         internal static int building;
         internal static int pendingScene = -1;
-        internal static AsyncOperation pendingOp;
 
         static readonly Dictionary<(Type, string), MethodInfo> methods = new Dictionary<(Type, string), MethodInfo>();
         internal static MethodInfo Method(Type type, string name)
@@ -312,7 +311,7 @@ namespace UnityEngine
         internal static void Frame()
         {
             Networking.UnityWebRequest.WaitForRequests(MainThreadContext.instance);
-            Time.Advance(); 
+            Time.Advance();
             SynchronizationContext previous = SynchronizationContext.Current;
             SynchronizationContext.SetSynchronizationContext(MainThreadContext.instance);
             try

@@ -1,5 +1,5 @@
-// Stand-in for Unity's SceneManager (the host registers how each scene is built; a load destroys what is
-// not DontDestroyOnLoad and builds the new scene at the end of the frame) and VideoPlayer (plays for its
+// Stand-in for Unity's SceneManager (the host registers how each scene is built; a load destroys the
+// objects of the scene and builds the new scene at the end of the frame) and VideoPlayer (plays for its
 // length in virtual time, then raises loopPointReached; prepare completes on the next frame).
 using System;
 using System.Linq;
@@ -31,18 +31,14 @@ namespace UnityEngine.SceneManagement
         public static AsyncOperation LoadSceneAsync(int sceneBuildIndex)
         {
             if (!EngineHost.scenes.ContainsKey(sceneBuildIndex)) throw new ArgumentException("Scene " + sceneBuildIndex + " has not been added to the build settings");
-            int target = sceneBuildIndex;
-            Engine.pendingScene = target;
-            Engine.pendingOp = new AsyncOperation();
-            Engine.pendingOp.done = () => active.buildIndex == target && Engine.pendingScene < 0;
-            return Engine.pendingOp;
+            Engine.pendingScene = sceneBuildIndex;
+            return new AsyncOperation { done = () => active.buildIndex == sceneBuildIndex && Engine.pendingScene < 0 };
         }
         public static AsyncOperation UnloadSceneAsync(string sceneName) { return new AsyncOperation(); }
 
         internal static void Build()
         {
             int index = Engine.pendingScene;
-            AsyncOperation op = Engine.pendingOp;
             foreach (GameObject g in Engine.objects.ToArray())
                 if (g.transform.parent == null) Engine.DestroyNow(g);
             active = new Scene { name = EngineHost.scenes[index].Key, buildIndex = index };
