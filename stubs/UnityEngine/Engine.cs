@@ -116,19 +116,18 @@ namespace UnityEngine
             if (methods.TryGetValue((type, name), out MethodInfo m)) return m;
             for (Type t = type; m == null && t != null && t != typeof(MonoBehaviour); t = t.BaseType)
                 m = t.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly)
-                     .Where(x => x.Name == name).OrderBy(x => x.GetParameters().Length).FirstOrDefault();
+                     .FirstOrDefault(x => x.Name == name && x.GetParameters().Length == 0);
             return methods[(type, name)] = m;
         }
 
         // Calls a Unity message on a script; an IEnumerator result runs as a coroutine, as in Unity.
-        internal static void Call(MonoBehaviour mb, string name, params object[] args)
+        internal static void Call(MonoBehaviour mb, string name)
         {
             MethodInfo m = Method(mb.GetType(), name);
             if (m == null) return;
-            object[] a = m.GetParameters().Length == 0 ? new object[0] : m.GetParameters().Select((p, i) => i < args.Length ? args[i] : p.DefaultValue).ToArray();
             try
             {
-                object result = m.Invoke(mb, a);
+                object result = m.Invoke(mb, null);
                 if (result is IEnumerator routine && mb.gameObject.activeInHierarchy) Coroutine.Begin(mb, routine);
             }
             catch (TargetInvocationException e) { Debug.LogException(e.InnerException); }
