@@ -14,7 +14,7 @@ public static class Program
     static void Screen(string title)
     {
         Console.WriteLine("==== " + title);
-        foreach (GameObject root in new[] { "Canvas", "Ending(Clone)" }.Select(GameObject.Find).Where(g => g != null))
+        foreach (GameObject root in new[] { "Canvas", "Ending(Clone)", "Tutorial(Clone)", "Game" }.Select(GameObject.Find).Where(g => g != null))
             foreach (Text t in root.GetComponentsInChildren<Text>())
                 if (t.text.Trim() != "" && t.GetComponentInParent<ClassControl>() == null) Console.WriteLine("  " + t.text.Replace("\n", " "));
         GameObject content = GameObject.Find("Content Aulas");
@@ -28,6 +28,34 @@ public static class Program
     }
 
     static void Click(string name) { ExecuteEvents.Click(GameObject.Find(name)); }
+
+    // What the user does on the step shown ("2"), until Avancar comes back.
+    static void Play()
+    {
+        GameObject step = GameObject.Find("2");
+        if (step.GetComponent<GamePage>() != null) PlayGame(step.GetComponent<GamePage>().tagGame);
+    }
+
+    // The game card's Start, a tap through the tutorial, the game played with right answers.
+    static void PlayGame(string tag)
+    {
+        Click("StartGame");
+        EngineHost.Seconds(1);
+        Screen("Game tutorial");
+        Input.SetMouseButton(0, true);
+        EngineHost.Until(() => GameControl.instance.gameCreate != null, 10);
+        Input.SetMouseButton(0, false);
+        Screen("Game " + tag);
+        if (tag == "A10G")
+            for (int question = 0; question < 2; question++)
+            {
+                ExecuteEvents.Click(GameControl.instance.gameCreate.GetComponent<A10GQuestionManager>().answerButtons[0].gameObject);
+                EngineHost.Seconds(2.5f);
+                if (GameControl.instance.gameCreate != null) Screen("Game " + tag);
+            }
+        EngineHost.Until(() => GameObject.Find("Avancar") != null, 10);
+        Screen("Game step");
+    }
 
     public static void Main()
     {
@@ -61,6 +89,7 @@ public static class Program
             Click("Avancar");
             EngineHost.Seconds(1);
             Screen("Class: step " + (general.minExercises + 1) + " of " + general.maxExercises + ", progress " + general.sliderProgress.value);
+            Play();
         }
         EngineHost.Until(() => general.doneLaunchingnotes, 10);
         Screen("End of class");

@@ -41,6 +41,7 @@ public static class Scenes
     {
         EngineHost.Scene(0, "Menu", Menu);
         EngineHost.Scene(1, "DoingClass", Class);
+        Games.Register();
     }
 
     // Scene 0: login and the menu of courses and classes.
@@ -111,14 +112,31 @@ public static class Scenes
         Obj("SliderProgress", c, typeof(Slider));
         Btn("Avancar", c, general, "Avancar");
         Obj("RightRect", c); Obj("MiddleRect", c); Obj("LeftRect", c);
-        Btn("Sair", c, general, "SairDaAula");
-        GameObject goOut = Obj("GoOutScreen", c);
+        Obj("WarningConnection", c, typeof(CanvasGroup)).GetComponent<CanvasGroup>().alpha = 0;
+        StepsOverview(c);
+        // leaving stays at hand while a game hides the class canvas
+        Transform goOutCanvas = Obj("Canvas - GoOut", null, typeof(Canvas)).transform;
+        Btn("Sair", goOutCanvas, general, "SairDaAula");
+        GameObject goOut = Obj("GoOutScreen", goOutCanvas);
         Txt("Question", goOut.transform, "Leave the class?");
         Btn("Yes", goOut.transform, general, "ConfirmSair", true);
         Btn("No", goOut.transform, general, "ConfirmSair", false);
-        Obj("WarningConnection", c, typeof(CanvasGroup)).GetComponent<CanvasGroup>().alpha = 0;
-        StepsOverview(c);
-        Obj("Canvas - GoOut", null, typeof(Canvas));
+    }
+
+    // The game step's card (GamePage): its two texts first, as fakeStart and EndGame take them in order.
+    static GameObject GameCard()
+    {
+        GameObject card = Obj("GameLoad", null, typeof(Animator), typeof(GamePage));
+        GamePage page = card.GetComponent<GamePage>();
+        Txt("Nome", card.transform);
+        Txt("Desc", card.transform);
+        Btn("StartGame", card.transform, page, "StartGame");
+        Obj("Fundo", card.transform, typeof(Image)).GetComponent<Image>().color = new Color(1f, 1f, 1f, 0.5f);
+        Obj("WinParticles", card.transform, typeof(ParticleSystem));
+        Obj("WinParticlesLoop", card.transform, typeof(ParticleSystem));
+        page.circle = Obj("Circle", card.transform, typeof(Image)).GetComponent<Image>();
+        page.particles = Obj("Particles", card.transform, typeof(ParticleSystem)).GetComponent<ParticleSystem>();
+        return card;
     }
 
     static void StepsOverview(Transform canvas)
@@ -157,6 +175,7 @@ public static class Scenes
 
     static void ClassPrefabs()
     {
+        EngineHost.Prefab("Class/GameLoad", GameCard);
         EngineHost.Prefab("Class/ReturningToMenu", () =>
         {
             GameObject r = Obj("ReturningToMenu");

@@ -22,9 +22,9 @@ public class ClassTests : ServerTest
     public void F3_ClassFlow_NewClassInsertsProgress_AvancarRunsTheSteps_ProgressAndCoinsReachTheServer()
     {
         int coins = Coins();
-        GeneralScript general = EnterClass(103);
-        Assert.NotNull(Progress(103));
-        Assert.Equal("Class 103", GameObject.Find("NomeAula").GetComponent<Text>().text);
+        GeneralScript general = EnterClass(105);
+        Assert.NotNull(Progress(105));
+        Assert.Equal("Class 105", GameObject.Find("NomeAula").GetComponent<Text>().text);
 
         Click("BtnStart");
         Click("Avancar");
@@ -33,7 +33,7 @@ public class ClassTests : ServerTest
         EngineHost.Seconds(1);
         Assert.Equal(2f, general.sliderProgress.value);
         Assert.Equal(3f, general.sliderProgress.maxValue);
-        Assert.Equal((1, 2), (Progress(103).completedClass, Progress(103).actualExercise));
+        Assert.Equal((1, 2), (Progress(105).completedClass, Progress(105).actualExercise));
         Assert.Equal(coins + 30, Coins());
         Assert.Contains(server.Store.Received, r => r.Path.Contains("isLastClass"));
     }
@@ -56,7 +56,7 @@ public class ClassTests : ServerTest
     public void F3_ClassFlow_TeacherGetsTheTeacherCanvasAndSavesNoProgress()
     {
         RobotOf(2001);
-        EnterClass(103);
+        EnterClass(105);
         Assert.NotNull(GameObject.Find("CanvasTeacher(Clone)"));
         Assert.NotNull(GameObject.Find("Canvas_Marca(Clone)"));
         Assert.DoesNotContain(server.Store.Received, r => r.Path.Contains("insertStepClass"));
@@ -65,9 +65,9 @@ public class ClassTests : ServerTest
     [Fact]
     public void F3_ClassFlow_ReplayedStepsGiveNoCoins()
     {
-        InProgress(103, 2, "");
+        InProgress(105, 2, "");
         int coins = Coins();
-        GeneralScript general = EnterClass(103);
+        GeneralScript general = EnterClass(105);
         Click(GameObject.Find("ContentSteps").transform.GetChild(0).Find("BtnSelectThis"));
         Click("BtnStart");
         Click("Avancar");
@@ -78,10 +78,10 @@ public class ClassTests : ServerTest
     [Fact]
     public void F4_StepsOverview_ListsTheSteps_MarksReachedOnes_StartsFromTheChosenStep()
     {
-        InProgress(103, 1, "");
-        GeneralScript general = EnterClass(103);
+        InProgress(105, 1, "");
+        GeneralScript general = EnterClass(105);
         Step_Control[] steps = GameObject.Find("ContentSteps").GetComponentsInChildren<Step_Control>();
-        Assert.Equal(new[] { "Picture quiz", "Colours", "Memory pairs" }, steps.Select(s => s.transform.Find("Name").GetComponent<Text>().text));
+        Assert.Equal(new[] { "Food quiz", "Food colours", "Food memory" }, steps.Select(s => s.transform.Find("Name").GetComponent<Text>().text));
         Assert.Equal("Game", steps[0].transform.Find("Type").GetComponent<Text>().text);
         Assert.Equal(new[] { true, true, false }, Reached());
         Assert.Null(steps[2].transform.Find("BtnSelectThis"));
@@ -97,7 +97,7 @@ public class ClassTests : ServerTest
     [Fact]
     public void F5_StepSkip_WrongCodeIsRefused_RightCodeJumpsSavesAndReloads()
     {
-        GeneralScript general = EnterClass(103, false);
+        GeneralScript general = EnterClass(105, false);
 
         Click("BtnSkipSteps");
         GameObject skip = GameObject.Find("SkipEtapa(Clone)");
@@ -114,10 +114,10 @@ public class ClassTests : ServerTest
         Click("BtnMore");
         Click("BtnMore");
         Click("BtnMore");
-        Assert.Equal("<<MEMO>> Memory pairs", skip.transform.Find("NomeEtapa").GetComponent<Text>().text);
+        Assert.Equal("<<A5FM>> Food memory", skip.transform.Find("NomeEtapa").GetComponent<Text>().text);
         Click("BtnSkip");
         Assert.True(EngineHost.Until(() => Object.FindObjectOfType<GeneralScript>() != general, 10));
-        Assert.Equal(2, Progress(103).actualExercise);
+        Assert.Equal(2, Progress(105).actualExercise);
         general = Object.FindObjectOfType<GeneralScript>();
         Assert.True(EngineHost.Until(() => general.etapa != null && general.completed != 0, 10));
         Assert.Equal(2, general.minExercises);
@@ -126,7 +126,7 @@ public class ClassTests : ServerTest
     [Fact]
     public void F14_EndOfClass_ShowsZoesFace_AndReturnsToTheMenuOnceNotesAreSent()
     {
-        GeneralScript general = EnterClass(103);
+        GeneralScript general = EnterClass(105);
         general.DownloadImageSprs(); // the class's opening animation's event
         general.EndClass();
         EngineHost.Frame();

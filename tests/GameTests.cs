@@ -1,57 +1,100 @@
-using System.Collections.Generic;
+using System.Linq;
 using UnityEngine;
+using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using Xunit;
 
-public class GameTests : EngineTest
+public class GameTests : GameTest
 {
-    static GameControl GameHost()
+    static string[] CardTexts() { return GameObject.Find("2").GetComponentsInChildren<Text>().Take(2).Select(t => t.text).ToArray(); }
+
+    [Fact]
+    public void F13_GameStep_CardStartsTheGame_WinRestoresTheClass_PostsTheNote_UnlocksAvancar()
     {
-        GameControl control = Scenes.Obj("GameControl", null, typeof(GameControl)).GetComponent<GameControl>();
-        GameObject audio = Scenes.Obj("AudioSystem", null, typeof(AudioSource), typeof(A10D1AudioSystem));
-        A10D1AudioSystem sounds = audio.GetComponent<A10D1AudioSystem>();
-        sounds.correct = AudioClip.Create("correct", 22050, 1, 44100, false);
-        sounds.wrong = AudioClip.Create("wrong", 22050, 1, 44100, false);
-        return control;
+        OpenGameCard("A10G");
+        Assert.Equal(new[] { "Picture quiz", "Look at the picture and choose its name" }, CardTexts());
+        Assert.Null(GameObject.Find("Avancar"));
+
+        PressStart();
+        Assert.Equal("Game", control.gameCreate.name);
+        Assert.Equal(0f, GameObject.Find("Canvas").GetComponent<CanvasGroup>().alpha);
+        Assert.Null(GameObject.Find("Main Camera"));
+        Assert.Null(GameObject.Find("Tutorial(Clone)"));
+
+        GameObject game = control.gameCreate;
+        control.FinishGame();
+        Assert.True(EngineHost.Until(() => CardTexts()[0] == "Congratulations!", 5));
+        Assert.False(game);
+        Assert.Equal(1f, GameObject.Find("Canvas").GetComponent<CanvasGroup>().alpha);
+        Assert.NotNull(GameObject.Find("Main Camera"));
+        Assert.Equal("You completed the game  Picture quiz", CardTexts()[1]);
+        Assert.NotNull(GameObject.Find("Avancar"));
+        Assert.True(EngineHost.Until(() => server.Store.NotasDeJogos.Count > 0, 5));
+        Assert.Equal((10, 1001, 101, 1), (server.Store.NotasDeJogos[0].idgames, server.Store.NotasDeJogos[0].idusers, server.Store.NotasDeJogos[0].idclasses, server.Store.NotasDeJogos[0].note));
     }
 
     [Fact]
-    public void G3_PictureQuiz_RightAnswersAdvanceAndFinishTheGame()
+    public void F13_GameStep_LostGameSaysTooBad()
     {
-        GameControl control = null;
-        A10GQuestionManager quiz = null;
-        List<Button> buttons = new List<Button>();
-        EngineHost.Build(() =>
+        StartGame("A10G");
+        control.FinishGame(true);
+        Assert.True(EngineHost.Until(() => CardTexts()[0] == "Too bad", 5));
+        Assert.Equal("Better luck next time", CardTexts()[1]);
+        Assert.NotNull(GameObject.Find("Avancar"));
+    }
+
+    [Fact]
+    public void F13_GameStep_LeavingDuringAGameGoesToTheMenu()
+    {
+        StartGame("A10G");
+        Click("Sair");
+        Click("Yes");
+        Assert.True(EngineHost.Until(() => SceneManager.GetActiveScene().buildIndex == 0, 10));
+        Assert.Empty(server.Store.NotasDeJogos);
+    }
+
+    [Fact]
+    public void F13_GameResources_DownloadImageAndAudioGetThem_FinishedAudioEndsTheGame()
+    {
+        Games.Game("RES", "Sounds and pictures", "Listen", GameInfo.Music.nenhuma, () =>
         {
-            control = GameHost();
-            GameObject root = Scenes.Obj("A10G", null, typeof(Animator), typeof(A10GQuestionManager));
-            quiz = root.GetComponent<A10GQuestionManager>();
-            quiz.questionText = Scenes.Txt("Question", root.transform);
-            quiz.questionImage = Scenes.Obj("Picture", root.transform, typeof(Image)).GetComponent<Image>();
-            for (int i = 0; i < 2; i++)
-            {
-                Button b = Scenes.Btn("Answer" + i, root.transform, null, null);
-                Scenes.Txt("Text", b.transform);
-                b.gameObject.AddComponent<A10GAnswerButton>();
-                buttons.Add(b);
-                quiz.answerButtons.Add(b.GetComponent<A10GAnswerButton>());
-            }
-            foreach (string q in new[] { "What is it?", "And this one?" })
-            {
-                A10GQuestionClass question = new A10GQuestionClass { question = q };
-                question.answers.Add(new A10GAnswerClass { answer = "a cat", isCorrect = q == "What is it?" });
-                question.answers.Add(new A10GAnswerClass { answer = "a dog", isCorrect = q != "What is it?" });
-                quiz.questions.Add(question);
-            }
+            GameObject root = Scenes.Obj("RES", null, typeof(GamesResourcesFinder), typeof(FinishedAudio));
+            GamesResourcesFinder finder = root.GetComponent<GamesResourcesFinder>();
+            finder.archives.Add(new GamesResourcesFinder.ArchiveDownload { resource = "RES/picture", isImg = true });
+            finder.archives.Add(new GamesResourcesFinder.ArchiveDownload { resource = "RES/sound", isImg = false });
+            Scenes.Obj("Picture", root.transform, typeof(SpriteRenderer), typeof(DownloadImage)).GetComponent<DownloadImage>().namesresources = "RES/picture";
+            DownloadImage sound = Scenes.Obj("Sound", root.transform, typeof(AudioSource), typeof(DownloadImage)).GetComponent<DownloadImage>();
+            sound.audio = true;
+            sound.namesresources = "RES/sound";
+            return root;
         });
+        server.Store.Etapas.Add(new StubServer.Etapa { idclassescontent = 999, idclasses = 105, ordem = 9, enabled = 1, idexercises = 99, type = "Jogo", description = "<<RES>> Sounds and pictures" });
+
+        GameObject game = StartGame("RES");
+        Assert.True(EngineHost.Until(() => game.GetComponent<GamesResourcesFinder>().gameReady, 10));
+        EngineHost.Seconds(1);
+        Assert.Equal("RES/picture", game.transform.Find("Picture").GetComponent<SpriteRenderer>().sprite.name);
+        AudioSource sound = game.transform.Find("Sound").GetComponent<AudioSource>();
+        Assert.Equal(("RES/sound", 0.5f), (sound.clip.name, sound.clip.length));
+        Assert.True(sound.isPlaying);
+
+        game.GetComponent<FinishedAudio>().win(); // the sound's animation event
+        Assert.True(EngineHost.Until(() => CardTexts()[0] == "Congratulations!", 5));
+    }
+
+    [Fact]
+    public void G3_PictureQuiz_WrongAnswerIsMarked_RightAnswersAdvanceAndFinishTheGame()
+    {
+        A10GQuestionManager quiz = StartGame("A10G").GetComponent<A10GQuestionManager>();
+        Button[] buttons = quiz.answerButtons.Select(b => b.GetComponent<Button>()).ToArray();
 
         Assert.Equal("What is it?", quiz.questionText.text);
+        Assert.Equal("Games/A10G/a cat", quiz.questionImage.sprite.name);
         Assert.Equal("a dog", buttons[1].GetComponentInChildren<Text>().text);
         Click(buttons[1]);
         Assert.False(buttons[1].interactable);
         Assert.Contains("Wrong", quiz.GetComponent<Animator>().triggers);
-        Click(buttons[1]);
-        EngineHost.Seconds(1);
+        EngineHost.Seconds(2.5f);
         Assert.Equal("What is it?", quiz.questionText.text);
 
         Click(buttons[0]);
@@ -60,7 +103,7 @@ public class GameTests : EngineTest
         Assert.True(buttons[1].interactable);
         Assert.False(control.finishedGame);
 
-        Click(buttons[1]);
+        Click(buttons[0]);
         Assert.True(EngineHost.Until(() => control.finishedGame, 5));
         Assert.False(control.failedGame);
     }

@@ -2,6 +2,7 @@
 // (the engine stand-in is one global world).
 using System;
 using System.IO;
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -44,5 +45,42 @@ public abstract class ServerTest : EngineTest
         GeneralScript general = UnityEngine.Object.FindObjectOfType<GeneralScript>();
         Assert.True(EngineHost.Until(() => general.etapa != null && GameObject.Find("ContentSteps").transform.childCount == general.etapa.Length, 30));
         return general;
+    }
+}
+
+// A game as a user reaches it: the class that holds its step, resumed at that step, the step's game
+// card, its Start button, the tutorial tapped through.
+public abstract class GameTest : ServerTest
+{
+    protected GameControl control;
+
+    protected GamePage OpenGameCard(string tag)
+    {
+        StubServer.Etapa step = server.Store.Etapas.First(e => e.enabled == 1 && e.description.Contains("<<" + tag + ">>"));
+        int index = server.Store.Etapas.Count(e => e.idclasses == step.idclasses && e.enabled == 1 && e.ordem < step.ordem);
+        server.Store.StepClasses.RemoveAll(s => s.idusers == 1001 && s.idclasses == step.idclasses);
+        server.Store.StepClasses.Add(new StubServer.StepClassRegistro { idstepclass = 90, idusers = 1001, idclasses = step.idclasses, idunits = 1, actualExercise = index, continueClass = 1 });
+        EnterClass(step.idclasses);
+        Click("BtnStart");
+        Click("Avancar");
+        Assert.True(EngineHost.Until(() => GameObject.Find("2") != null && GameObject.Find("2").GetComponent<GamePage>() != null, 30));
+        control = GameControl.instance;
+        return GameObject.Find("2").GetComponent<GamePage>();
+    }
+
+    protected void PressStart()
+    {
+        Click("StartGame");
+        Input.SetMouseButton(0, true);
+        Assert.True(EngineHost.Until(() => GameObject.Find("GameLoad") != null || control.gameCreate != null, 30));
+        Input.SetMouseButton(0, false);
+        Assert.True(EngineHost.Until(() => control.gameCreate != null, 5));
+    }
+
+    protected GameObject StartGame(string tag)
+    {
+        OpenGameCard(tag);
+        PressStart();
+        return control.gameCreate;
     }
 }

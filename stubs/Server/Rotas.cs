@@ -38,6 +38,7 @@ namespace StubServer
             if (E(q, "POST|PATCH", "api/classes/updateStepClass", out a)) return UpdateStepClass(f);
             if (E(q, "GET", "api/lockClass/{}/{}/{}", out a)) return LockClass(int.Parse(a[0]), int.Parse(a[1]), int.Parse(a[2]));
             if (E(q, "GET", "api/app/isLastClass/{}/{}/{}", out a)) return IsLastClass(int.Parse(a[0]), int.Parse(a[1]), int.Parse(a[2]));
+            if (E(q, "POST", "api/classes/insertIxnenoUserGames", out a)) return NotaDeJogo(f);
 
             // APICustomize
             if (E(q, "GET", "api/customize/getActualItens/{}", out a)) return ItensAtuais(int.Parse(a[0]));
@@ -242,6 +243,15 @@ namespace StubServer
                 .Select(s => s.notegame).ToList();
             double media = notas.Count > 0 ? notas.Average() : 0;
             return Json(200, new { status = 200, response = new[] { new { idclasses, aula.idcourses, isLastClass = ultima ? 1 : 0, media } } });
+        }
+
+        Resposta NotaDeJogo(Dictionary<string, string> f)
+        {
+            NotaJogo n = new NotaJogo { idgames = int.Parse(f["idgames"]), idusers = int.Parse(f["idusers"]), idclasses = int.Parse(f["idclasses"]), note = int.Parse(f["note"]) };
+            if (Store.Usuario(n.idusers) == null)
+                return NaoAchou("Usuario " + n.idusers);
+            Store.NotasDeJogos.Add(n);
+            return Json(200, new { status = 200, n.idgames, n.note });
         }
         #endregion
 

@@ -91,6 +91,15 @@ namespace StubServer
         public int locked;
     }
 
+    // insertIxnenoUserGames: a nota de um jogo (idgames = idexercises da etapa)
+    public class NotaJogo
+    {
+        public int idgames;
+        public int idusers;
+        public int idclasses;
+        public int note;
+    }
+
     public class Received
     {
         public string Method;
@@ -115,6 +124,7 @@ namespace StubServer
         public List<Aula> Aulas = new List<Aula>();
         public List<Etapa> Etapas = new List<Etapa>();
         public List<StepClassRegistro> StepClasses = new List<StepClassRegistro>();
+        public List<NotaJogo> NotasDeJogos = new List<NotaJogo>();
 
         // token emitido por authUser -> idusers
         [JsonIgnore] public Dictionary<string, int> Tokens = new Dictionary<string, int>();
