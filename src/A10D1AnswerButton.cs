@@ -35,7 +35,7 @@ public class A10D1AnswerButton : MonoBehaviour
 
     public void SetupButton(A10D1AnswerClass receiveAnswer)
     {
-        thisTxt = GetComponentInChildren<Text>();
+        thisTxt = GetComponentInChildren<Text>(true);
         thisAnswer = receiveAnswer;
 
         thisTxt.text = thisAnswer.answer;
