@@ -36,6 +36,9 @@ public class QuestionManager : MonoBehaviour
 
     private void Awake()
     {
+        finishedGame = false;
+        failedGame = false;
+        ControllerQuestions.ended = false;
         buttonContainer = GameObject.Find("ButtonContainer").GetComponent<CanvasGroup>();
         timer = GameObject.Find("Counter").GetComponent<TimerScript>();
         instance = this;
