@@ -302,6 +302,7 @@ public class Games2Tests : GameTest
     [Fact]
     public void G21_TimedPictureQuiz_TimeRunningOutLosesTheGame()
     {
+        QuestionManager.finishedGame = ControllerQuestions.ended = true; // as a won run of this quiz and an ended timer leave them
         GameObject game = StartGame("QM");
         TimerScript timer = game.GetComponentInChildren<TimerScript>();
         EngineHost.Seconds(10);
