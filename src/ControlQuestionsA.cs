@@ -90,7 +90,7 @@ public class ControlQuestionsA : MonoBehaviour
             else
             {
                 WrongSound();
-                Answer.color = new Color(0.9245283f, 0.2660199f, 0.2660199f, 1f);
+                Answer.GetComponentInParent<Image>().color = new Color(0.9245283f, 0.2660199f, 0.2660199f, 1f);
                 swapColor.text = "Wrong";
                 swapColor.color = Color.white;
             }

@@ -40,6 +40,7 @@ public class ControllerSpwanStage : MonoBehaviour
         anim_Stage = GameObject.Find("TextChop").GetComponent<Animator>();
         fruitSpawn = FindObjectOfType<FruitSpawn>();
         stage = 0;
+        Fruit.score = 0;
         goStage2.SetActive(false);
         goStage3.SetActive(false);
         txtstage2.transform.localScale = new Vector3(0, 0, 0);

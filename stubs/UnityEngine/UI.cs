@@ -138,7 +138,7 @@ namespace UnityEngine.UI
 
     public class Text : Graphic
     {
-        public string text = "";
+        public string text { get; set; } = ""; // a property, as a button's persistent call sets it (set_text)
         public Font font;
         public int fontSize = 14;
         public TextAnchor alignment;
