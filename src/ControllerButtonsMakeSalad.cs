@@ -37,6 +37,7 @@ public class ControllerButtonsMakeSalad : MonoBehaviour
     {
         ended = false;
         finishedGame = false;
+        CreateFruitMakeSalad.clickados = 0;
 
         // Find returns null when no object named "GameControl" exists.
         GameControl gameClient = GameObject.Find("GameControl").GetComponent<GameControl>();

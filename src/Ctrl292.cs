@@ -43,6 +43,7 @@ public class Ctrl292 : MonoBehaviour
         op3.text = Questoes[Etapa].OP3;
         Enunciado.text = Questoes[Etapa].enunciado;
         GameControl ctrljooj = GameControl.instance;
+        ctrljooj.StartedGame();
     }
 
     // Update is called once per frame

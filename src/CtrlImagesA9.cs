@@ -51,7 +51,7 @@ public class CtrlImagesA9 : MonoBehaviour
         op3.text = Questoes[Etapa].OP3;
         op4.text = Questoes[Etapa].OP4;
 
-        GameControl gameControl = GetComponent<GameControl>();
+        GameControl gameControl = GameControl.instance;
         gameControl.ended = false;
         gameControl.finishedGame = false;
         gameControl.failedGame = false;

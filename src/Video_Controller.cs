@@ -37,6 +37,7 @@ public class Video_Controller : MonoBehaviour
         GamesResourcesFinder finder = GamesResourcesFinder.instance;
         
         video.url = finder.AskForVideo(videostr);
+        video.Prepare();
 
         yield return new WaitForEndOfFrame();
         Debug.Log("Got Here");

@@ -45,10 +45,11 @@ namespace UnityEngine
         public void SetParent(Transform p, bool worldPositionStays)
         {
             Vector3 world = position;
+            Quaternion worldRotation = rotation;
             if (_parent != null) _parent.children.Remove(this);
             _parent = p;
             if (p != null) p.children.Add(this);
-            if (worldPositionStays) position = world;
+            if (worldPositionStays) { position = world; rotation = worldRotation; }
             if (gameObject.asset != (p != null && p.gameObject.asset) && p != null)
                 foreach (GameObject g in gameObject.Subtree(true)) { g.asset = p.gameObject.asset; if (g.asset) Engine.objects.Remove(g); else if (!Engine.objects.Contains(g)) Engine.objects.Add(g); }
             Engine.RefreshActive(gameObject);

@@ -196,6 +196,7 @@ namespace UnityEngine.UI
         [Serializable] public class DropdownEvent : UnityEvent<int> { }
         public List<OptionData> options = new List<OptionData>();
         public DropdownEvent onValueChanged = new DropdownEvent();
+        public Text captionText;
         [SerializeField] int m_Value;
         public int value
         {
@@ -205,6 +206,7 @@ namespace UnityEngine.UI
                 int v = Mathf.Clamp(value, 0, Math.Max(0, options.Count - 1));
                 if (v == m_Value) return;
                 m_Value = v;
+                if (captionText != null && options.Count > 0) captionText.text = options[v].text;
                 onValueChanged.Invoke(v);
             }
         }
