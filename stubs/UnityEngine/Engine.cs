@@ -300,7 +300,9 @@ namespace UnityEngine
             }
             Type type = v.GetType();
             if (!type.IsSerializable && type.Assembly != engineAssembly) return v;
-            object copy = type.IsValueType ? v : Activator.CreateInstance(type, true);
+            // a serializable class without a parameterless constructor is made without one, as Unity's serializer does
+            object copy = type.IsValueType ? v : type.GetConstructor(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null) == null
+                ? System.Runtime.CompilerServices.RuntimeHelpers.GetUninitializedObject(type) : Activator.CreateInstance(type, true);
             if (!type.IsValueType) map[v] = copy;
             foreach (FieldInfo f in Fields(type, type.Assembly == engineAssembly)) f.SetValue(copy, CloneValue(f.GetValue(v), map));
             return copy;
