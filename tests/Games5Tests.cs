@@ -48,6 +48,8 @@ public class Games5Tests : GameTest
         Assert.Contains("StartGame", steps.anim.triggers);
         steps.DoFadeOut(); steps.DoFadeIn(); steps.ToggleAdvButton(); // the "StartGame" clip's events
         Assert.Equal((0f, 1f), (steps.steps[0].alpha, steps.steps[1].alpha));
+        Click("Game/Board/Animals0"); // the board is faded out: the click does not get through
+        Assert.True(game.transform.Find("Board/Animals0").GetComponent<Button>().interactable);
         Click("Game/Teams/Add");
         Click("Game/Advance");
         Assert.Contains("Alert", steps.anim.triggers); // one team is not enough
@@ -69,7 +71,6 @@ public class Games5Tests : GameTest
         Click("Game/Advance");
         steps.DoFadeOut(); steps.DoFadeIn(); steps.ToggleAdvButton();
 
-        Click("Game/Question/AnswersOrganizer"); // nothing happens off the board
         Click("Game/Board/Animals0");
         steps.DoFadeOut(); steps.DoFadeIn();
         Assert.False(game.transform.Find("Board/Animals0").GetComponent<Button>().interactable);
