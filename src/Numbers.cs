@@ -54,37 +54,37 @@ public class Numbers : MonoBehaviour
         else if (rownumber == false)
         {
             //Depending of the "y" position of our scrollbar will show an extension
-            if (transform.position.y == 0f)
+            if (transform.position.y == -4.42f)
             {
                 stoppedRow = "Four";
 
             }
-            else if (transform.position.y == 0f)
+            else if (transform.position.y == -3.16f)
             {
                 stoppedRow = "Seven";
 
             }
-            else if (transform.position.y == 0f)
+            else if (transform.position.y == -1.7f)
             {
                 stoppedRow = "Nine";
 
             }
-            else if (transform.position.y == 0f)
+            else if (transform.position.y == -0.13f)
             {
                 stoppedRow = "Thirteen";
 
             }
-            else if (transform.position.y == 0f)
+            else if (transform.position.y == 1.41f)
             {
                 stoppedRow = "Twenty-Five";
 
             }
-            else if (transform.position.y == 0f)
+            else if (transform.position.y == 2.8f)
             {
                 stoppedRow = "Sixty";
 
             }
-            else if (transform.position.y == 0f)
+            else if (transform.position.y == 4.13f)
             {
                 stoppedRow = "One hundred";
 

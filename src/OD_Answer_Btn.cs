@@ -24,6 +24,10 @@ public class OD_Answer_Btn : MonoBehaviour
         {
             OD_Question_Manager.instance.CorrectAnswer();
         }
+        else
+        {
+            OD_Question_Manager.instance.WrongAnswer();
+        }
         thisBtn.interactable = false;
     }
 

@@ -35,7 +35,7 @@ public class RQNA_Manager : MonoBehaviour
             int indx = auxiliar[temp];
             var question = Instantiate(questionPrefab, questionPanel, false);
             RQNA_Dropper dropper = question.GetComponent<RQNA_Dropper>();
-            dropper.Setup(questions[indx].questionStr, indx, questions[i].answer.Count);
+            dropper.Setup(questions[indx].questionStr, indx, questions[indx].answer.Count);
             auxiliar.RemoveAt(temp);
         }
     }

@@ -9,6 +9,11 @@ public class StPatrickPlayer : MonoBehaviour
     private Animator anim;
     private bool isRunning;
 
+    void Awake()
+    {
+        anim = GetComponent<Animator>();
+    }
+
     public void StartRunning()
     {
         anim.SetTrigger("Run");

@@ -265,10 +265,10 @@ namespace UnityEngine
         public static Cache defaultCache = new Cache();
         public static Cache currentCacheForWriting = defaultCache;
     }
+    // A bundle file's assets are what the host registered under "<file name>/<asset name>".
     public class AssetBundle : Object
     {
-        public readonly Dictionary<string, Object> assets = new Dictionary<string, Object>();
-        public T LoadAsset<T>(string name) where T : Object { return assets.TryGetValue(name, out Object o) ? o as T : null; }
+        public T LoadAsset<T>(string name) where T : Object { return EngineHost.resources.TryGetValue(this.name + "/" + name, out Object o) ? o as T : null; }
         public void Unload(bool unloadAllLoadedObjects) { }
     }
 

@@ -188,7 +188,7 @@ namespace UnityEngine
         public byte[] bytes { get { return request.downloadHandler.data; } }
         public string text { get { return request.downloadHandler.text; } }
         public Texture2D texture { get { Texture2D t = new Texture2D(2, 2); t.LoadImage(bytes); return t; } }
-        public AssetBundle assetBundle { get { return new AssetBundle { name = System.IO.Path.GetFileName(url) }; } }
+        public AssetBundle assetBundle { get { return error == null ? new AssetBundle { name = System.IO.Path.GetFileName(url) } : null; } }
         public AudioClip GetAudioClip() { return AudioClip.FromBytes(System.IO.Path.GetFileNameWithoutExtension(url), bytes); }
         public AudioClip GetAudioClip(bool threeD, bool stream, AudioType audioType) { return GetAudioClip(); }
         public void Dispose() { }
