@@ -58,4 +58,5 @@ public static partial class Games
     }
 
     public static Sprite Picture(string name) { return Resources.Load<Sprite>("Games/" + name); }
+    public static AudioClip Clip(string name) { return Resources.Load<AudioClip>("Games/" + name); }
 }
