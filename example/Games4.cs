@@ -21,7 +21,6 @@ public static partial class Games
         Game("EASTER", "Easter run", "Jump over the spikes and pick up the eggs", GameInfo.Music.eletro, EasterRun, Tutorial("Tap Jump to jump"));
     }
 
-
     // An answer button whose onClick hands its own text to the quiz's VerificaResposta.
     static Text Answer(Transform parent, string button, string text, Component quiz, string answer = "")
     {
