@@ -4,6 +4,7 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using StubServer;
 using UnityEngine;
 using UnityEngine.EventSystems;
@@ -33,7 +34,70 @@ public static class Program
     static void Play()
     {
         GameObject step = GameObject.Find("2");
+        GeneralScript.instance.destroyNbrOne(); // the step change animation's event: the step before goes
         if (step.GetComponent<GamePage>() != null) PlayGame(step.GetComponent<GamePage>().tagGame);
+        else if (step.GetComponent<Conversation>() != null) Talk(step);
+        else if (step.GetComponent<ChConversations_Controller>() != null) Dialogue();
+        else if (step.GetComponent<ListenRepeat_Control>() != null) ListenRepeat(step);
+    }
+
+    // What the engine does for a press on an object with a collider.
+    static void Mouse(Component c, string message) { c.GetType().GetMethod(message, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(c, null); }
+
+    // Zoe has answered (Seq) and said her line: the microphone is back and takes a recording.
+    static bool Listening(Conversation cv, int seq)
+    {
+        return cv.CorpoRequisicao.Seq > seq && GameObject.Find("Micro") != null && (bool)typeof(Conversation).GetField("cansendAudio", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(cv);
+    }
+
+    // Zoe's conversation: after each of her lines the user holds the microphone and answers (the first
+    // time in silence, and she asks again), until she ends it and the class goes on by itself.
+    static void Talk(GameObject face)
+    {
+        Conversation cv = face.GetComponent<Conversation>();
+        Click micro = face.GetComponentInChildren<Click>(true);
+        string device = Microphone.devices[ReadingFile.micro];
+        int seq = 0;
+        while (EngineHost.Until(() => GameObject.Find("2") != face || Listening(cv, seq), 30) && GameObject.Find("2") == face)
+        {
+            Screen("Zoe talks");
+            if (seq == 0) Microphone.heard.Remove(device);
+            else Microphone.heard[device] = new[] { 0.5f, -0.5f };
+            Console.WriteLine("  (the user holds the microphone and " + (Microphone.heard.ContainsKey(device) ? "answers)" : "says nothing)"));
+            seq = cv.CorpoRequisicao.Seq;
+            Mouse(micro, "OnMouseDown");
+            EngineHost.Seconds(1.5f);
+            Mouse(micro, "OnMouseUp");
+        }
+        if (GameObject.Find("2") == face) return;
+        Screen("Class: step " + (GeneralScript.instance.minExercises + 1) + " of " + GeneralScript.instance.maxExercises);
+        Play();
+    }
+
+    // The dialogue: each line typed in the balloon while its audio plays; a tap goes on.
+    static void Dialogue()
+    {
+        for (int line = 0; line < 20 && !EngineHost.Until(() => GameObject.Find("Avancar") != null, 6); line++)
+        {
+            Screen("Dialogue");
+            Input.SetMouseButton(0, true);
+            EngineHost.Frame();
+            Input.SetMouseButton(0, false);
+        }
+        Screen("Dialogue over");
+    }
+
+    // Listen and repeat: each phrase tapped and heard, then it asks to repeat.
+    static void ListenRepeat(GameObject canvas)
+    {
+        EngineHost.Seconds(1);
+        Screen("Listen and repeat");
+        foreach (ListenRepeat_Option option in canvas.GetComponentsInChildren<ListenRepeat_Option>())
+        {
+            ExecuteEvents.Click(option.transform.Find("BtnListen").gameObject);
+            EngineHost.Until(() => option.txtRepeat.text == "Repeat", 10);
+        }
+        Screen("Listen and repeat, all heard");
     }
 
     // The game card's Start, a tap through the tutorial, the game played with right answers.

@@ -117,6 +117,7 @@ public static class Scenes
         // leaving stays at hand while a game hides the class canvas
         Transform goOutCanvas = Obj("Canvas - GoOut", null, typeof(Canvas)).transform;
         Btn("Sair", goOutCanvas, general, "SairDaAula");
+        SpeechSteps.Mics(general, goOutCanvas);
         GameObject goOut = Obj("GoOutScreen", goOutCanvas);
         Txt("Question", goOut.transform, "Leave the class?");
         Btn("Yes", goOut.transform, general, "ConfirmSair", true);
@@ -175,6 +176,7 @@ public static class Scenes
 
     static void ClassPrefabs()
     {
+        SpeechSteps.Register();
         EngineHost.Prefab("Class/GameLoad", GameCard);
         EngineHost.Prefab("Class/ReturningToMenu", () =>
         {

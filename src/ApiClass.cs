@@ -1306,7 +1306,7 @@ public class ApiClass : MonoBehaviour
             string src = "transitions/" + ListaConversacao[i].idcharactersTransitions + Ext;
             string name = "Ts-" + ListaConversacao[i].idcharactersTransitions;
 
-            yield return StartCoroutine(DownloadResource(src, "VideoFile" + name + Ext));
+            yield return StartCoroutine(DownloadResource(src, "videoFile" + name + Ext));
         }
 
     }

@@ -523,6 +523,7 @@ public class Conversation : MonoBehaviour
 		{
 			if (firstTime)
 			{
+				yield return StartCoroutine(getIntent());
 				CorpoRequisicao.Mensagem = intent;
 			}
 			else

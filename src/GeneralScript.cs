@@ -62,6 +62,23 @@ public class GeneralScript : MonoBehaviour
     public GameObject prefabMic;
     public Sprite micChosenOne;
     public Sprite micNotChosenOne;
+
+    void ListMics()
+    {
+        for (int i = 0; i < Microphone.devices.Length; i++)
+        {
+            mics.Add(Instantiate(prefabMic, GameObject.Find("ContentMics").transform));
+            mics[i].GetComponent<MicChooseController>().SetInfo(i);
+        }
+    }
+
+    public void ChooseMic(int mic)
+    {
+        foreach (GameObject m in mics) m.GetComponent<MicChooseController>().UnChoose();
+        ReadingFile.micro = mic;
+        ReadingFile.instance.UpdateMicro(mic);
+        StartCoroutine(RobotData.RegisterRobotMicro(mic.ToString()));
+    }
     #endregion
 
     [System.Serializable]
@@ -130,6 +147,7 @@ public class GeneralScript : MonoBehaviour
         thisAnime = GetComponent<Animator>();
         api = GetComponent<ApiClass>();
         StartCoroutine(api.getEtapas());
+        ListMics();
     }
 
     public void destroyNbrOne()

@@ -12,6 +12,7 @@ public class MicChooseController : MonoBehaviour
 
     public void ChooseThis()
     {
+        GeneralScript.instance.ChooseMic(thisIndexMic);
         GetComponent<Image>().sprite = GeneralScript.instance.micChosenOne;
         transform.Find("TxtMic").GetComponent<Text>().color = new Color(0.26f,0.26f,0.26f,1);
     }

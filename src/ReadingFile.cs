@@ -80,7 +80,7 @@ public class ReadingFile : MonoBehaviour
     }
     public void UpdateMicro(int newMic)
     {
-        string p = path + "micro.txt";
+        string p = path + "/micro.txt";
         if (File.Exists(p))
         {
             File.Delete(p);

@@ -1,5 +1,5 @@
 // Stand-in for the course's web API, which cannot be had.
-// Listens on 127.0.0.1 only, reads the form fields and the token header of each request, records
+// Listens on 127.0.0.1 only, reads the form fields, files and the token header of each request, records
 // them in Store.Received and hands them to the routes (Rotas.cs) or to the media placeholders (Midia.cs).
 using System;
 using System.Collections.Generic;
@@ -73,6 +73,12 @@ namespace StubServer
                 IFormCollection form = await ctx.Request.ReadFormAsync();
                 foreach (KeyValuePair<string, Microsoft.Extensions.Primitives.StringValues> campo in form)
                     pedido.Form[campo.Key] = campo.Value.ToString();
+                foreach (IFormFile arquivo in form.Files)
+                {
+                    MemoryStream ms = new MemoryStream();
+                    await arquivo.CopyToAsync(ms);
+                    pedido.Files[arquivo.Name] = ms.ToArray();
+                }
             }
 
             Resposta resposta;

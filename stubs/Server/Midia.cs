@@ -1,6 +1,7 @@
 // Stand-in for the course's web API, which cannot be had.
 // The media the app downloads (images, game resources, audio, video) are blank placeholders:
-// a 1x1 PNG, a 1x1 JPEG, a short tone as WAV, or a few zero bytes, by the file's extension.
+// a 1x1 PNG, a 1x1 JPEG, a short tone as WAV (also for a dialogue's line audio), or a few zero bytes,
+// by the file's extension.
 using System;
 using System.IO;
 
@@ -48,7 +49,7 @@ namespace StubServer
                 case ".png": r.tipo = "image/png"; r.corpo = PngVazio; break;
                 case ".jpg":
                 case ".jpeg": r.tipo = "image/jpeg"; r.corpo = JpgVazio; break;
-                case ".mp3": r.tipo = "audio/mpeg"; r.corpo = new byte[8]; break;
+                case ".mp3": r.tipo = "audio/mpeg"; r.corpo = partes[1] == "audios" ? Tom(1f) : new byte[8]; break; // as falas de um dialogo viram AudioClip
                 case ".wav": r.tipo = "audio/wav"; r.corpo = Tom(0.5f); break;
                 case ".mp4":
                 case ".m4v": r.tipo = "video/mp4"; r.corpo = new byte[8]; break;

@@ -21,6 +21,9 @@ namespace StubServer
             if (E(q, "POST", "api/users/loginzoerobot", out a)) return RegistrarRobo(f);
             if (E(q, "POST", "api/users/updatezoerobotmicro", out a)) return MicroDoRobo(f["robot_id"], int.Parse(f["micro"]));
 
+            // Conversation (a chave de API vai no caminho, sem token)
+            if (E(q, "POST", "api/chattime/recognizeAudio/{}", out a)) return ReconhecerAudio(f, q.Files);
+
             // APIMenu
             if (E(q, "POST", "api/users/authUser", out a)) return AuthUser(f["login"], f["password"], f["db"]);
             if (q.Path.StartsWith("/api/") && Store.UsuarioDoToken(q.Token) == null)
@@ -39,6 +42,12 @@ namespace StubServer
             if (E(q, "GET", "api/lockClass/{}/{}/{}", out a)) return LockClass(int.Parse(a[0]), int.Parse(a[1]), int.Parse(a[2]));
             if (E(q, "GET", "api/app/isLastClass/{}/{}/{}", out a)) return IsLastClass(int.Parse(a[0]), int.Parse(a[1]), int.Parse(a[2]));
             if (E(q, "POST", "api/classes/insertIxnenoUserGames", out a)) return NotaDeJogo(f);
+
+            // Conversation, ChConversations_Controller, ApiClass (Diálogo, ListenRepeat)
+            if (E(q, "GET", "api/alexa/getFirstIntentofTree/{}", out a)) return PrimeiroIntent(int.Parse(a[0]));
+            if (E(q, "GET", "api/characters/getAllFeelings", out a)) return Json(200, new { status = 200, error = "", response = Store.Sentimentos });
+            if (E(q, "GET", "api/characters/getCharConvDetails/{}", out a)) return Dialogo(int.Parse(a[0]));
+            if (E(q, "GET", "api/listenrepeat/getLRDetails/{}", out a)) return ListenRepeat(int.Parse(a[0]));
 
             // APICustomize
             if (E(q, "GET", "api/customize/getActualItens/{}", out a)) return ItensAtuais(int.Parse(a[0]));
@@ -252,6 +261,48 @@ namespace StubServer
                 return NaoAchou("Usuario " + n.idusers);
             Store.NotasDeJogos.Add(n);
             return Json(200, new { status = 200, n.idgames, n.note });
+        }
+        #endregion
+
+        #region Fala
+        Resposta PrimeiroIntent(int idconversationtree)
+        {
+            FalaZoe primeira = Store.Conversas.Where(c => c.idconversationtree == idconversationtree).OrderBy(c => c.ordem).FirstOrDefault();
+            if (primeira == null)
+                return NaoAchou("Conversa " + idconversationtree);
+            return Json(200, new { status = 200, response = new[] { new { reqIntent = primeira.intent } } });
+        }
+
+        // uma linha por frase, com os dados do dialogo e os nomes dos sentimentos
+        Resposta Dialogo(int id)
+        {
+            Dialogo d = Store.Dialogos.FirstOrDefault(x => x.idcharactersConversation == id);
+            if (d == null)
+                return Json(404, new { status = 404, error = "Dialogo " + id + " nao encontrado", response = new object[0] });
+            Func<int, string> sentimento = idf => Store.Sentimentos.Where(s => s.idcharactersFeelings == idf).Select(s => s.description).FirstOrDefault() ?? "";
+            var frases = Store.FrasesDialogos.Where(x => x.idcharactersConversation == id).OrderBy(x => x.ordem).Select(x => new
+            {
+                d.idcharactersConversation, x.seconds, d.speed, d.description,
+                d.idcharacters_1, d.character_1, d.idcharacters_2, d.character_2,
+                d.idcharactersBackground, background = "background_" + d.idcharactersBackground, d.backgroundExt,
+                idcharactersFonts = 1, d.font, d.fontSize, d.fontColor,
+                idcharactersPhrases = id * 100 + x.ordem, x.charactertalking,
+                d.idcharactersBaloons, baloon = "baloon_" + d.idcharactersBaloons, d.baloonExt,
+                x.phrase, x.idcharactersFeelings_1, characterFeeling_1 = sentimento(x.idcharactersFeelings_1),
+                x.idcharactersFeelings_2, characterFeeling_2 = sentimento(x.idcharactersFeelings_2),
+                sintetizevoice = false, idcharactersVoices = 0, voicebane = "", voice = "",
+                x.idcharactersTransitions, transition = x.idcharactersTransitions > 0 ? "transition_" + x.idcharactersTransitions : "", x.transitionExt,
+                x.ordem
+            }).ToList();
+            return Json(200, new { status = 200, error = "", response = frases });
+        }
+
+        Resposta ListenRepeat(int id)
+        {
+            List<FraseLR> frases = Store.ListenRepeat.Where(x => x.idzoelistenrepeat == id).OrderBy(x => x.ordem).ToList();
+            if (frases.Count == 0)
+                return NaoAchou("ListenRepeat " + id);
+            return Json(200, new { status = 200, response = frases });
         }
         #endregion
 

@@ -100,11 +100,73 @@ namespace StubServer
         public int note;
     }
 
+    // conversationtree: as falas da Zoe numa conversa (Conversação, ChatTime), em ordem; a primeira traz
+    // o intent que abre a arvore, a ultima encerra a conversa
+    public class FalaZoe
+    {
+        public int idconversationtree;
+        public int ordem;
+        public string intent = "";
+        public string fala;
+        public string exemplo = ""; // uma resposta que a Zoe espera
+        public string img = "";     // imagem mostrada com a fala (em ixnenoGamesResources)
+    }
+
+    public class Sentimento
+    {
+        public int idcharactersFeelings;
+        public string description;
+    }
+
+    // characters conversation (Diálogo): dois personagens, fundo, fonte e balao, e as frases (FraseDialogo)
+    public class Dialogo
+    {
+        public int idcharactersConversation;
+        public string description;
+        public int idcharacters_1;
+        public string character_1;
+        public int idcharacters_2;
+        public string character_2;
+        public int idcharactersBackground;
+        public string backgroundExt;
+        public string font;
+        public int fontSize;
+        public string fontColor; // "R,G,B,A"
+        public int idcharactersBaloons;
+        public string baloonExt;
+        public float speed;
+    }
+
+    public class FraseDialogo
+    {
+        public int idcharactersConversation;
+        public int ordem;
+        public int charactertalking; // 1 ou 2
+        public string phrase = "";
+        public int idcharactersFeelings_1;
+        public int idcharactersFeelings_2;
+        public int idcharactersTransitions; // 0: sem transicao
+        public string transitionExt = "";
+        public int seconds;
+    }
+
+    // zoelistenrepeat: as frases de um ouvir-e-repetir
+    public class FraseLR
+    {
+        public int idzoelistenrepeat;
+        public int ordem;
+        public int hasmedia;
+        public int idzoelistenrepeatphrases;
+        public string description;
+        public string phrase;
+    }
+
     public class Received
     {
         public string Method;
         public string Path;
         public Dictionary<string, string> Form = new Dictionary<string, string>();
+        public Dictionary<string, byte[]> Files = new Dictionary<string, byte[]>();
         public string Token;
         public int Status;
 
@@ -125,6 +187,11 @@ namespace StubServer
         public List<Etapa> Etapas = new List<Etapa>();
         public List<StepClassRegistro> StepClasses = new List<StepClassRegistro>();
         public List<NotaJogo> NotasDeJogos = new List<NotaJogo>();
+        public List<FalaZoe> Conversas = new List<FalaZoe>();
+        public List<Sentimento> Sentimentos = new List<Sentimento>();
+        public List<Dialogo> Dialogos = new List<Dialogo>();
+        public List<FraseDialogo> FrasesDialogos = new List<FraseDialogo>();
+        public List<FraseLR> ListenRepeat = new List<FraseLR>();
 
         // token emitido por authUser -> idusers
         [JsonIgnore] public Dictionary<string, int> Tokens = new Dictionary<string, int>();

@@ -23,8 +23,11 @@ namespace UnityEngine
     }
     public class WaitForSecondsRealtime : CustomYieldInstruction
     {
+        readonly float waitTime;
         float until;
-        public WaitForSecondsRealtime(float time) { until = Time.realtimeSinceStartup + time; }
+        public WaitForSecondsRealtime(float time) { waitTime = time; until = Time.realtimeSinceStartup + time; }
+        // Counts from each time it is yielded, as one instance may be yielded again and again.
+        internal void Begin() { until = Time.realtimeSinceStartup + waitTime; }
         public override bool keepWaiting { get { return Time.realtimeSinceStartup < until; } }
     }
     public class AsyncOperation : YieldInstruction
@@ -84,6 +87,7 @@ namespace UnityEngine
                 if (current is IEnumerator nested && !(current is CustomYieldInstruction)) { stack.Push(nested); continue; }
                 if (current is Coroutine child) { if (child.done) continue; child.waiters.Add(this); }
                 if (current is WaitForSeconds ws) until = Time.time + ws.seconds;
+                if (current is WaitForSecondsRealtime wr) wr.Begin();
                 wait = current;
                 return;
             }
@@ -412,14 +416,14 @@ namespace UnityEngine
             return true;
         }
 
-        // Clears the world, the registrations, the clock, the input and the saved preferences.
+        // Clears the world, the registrations, the clock, the input (microphones too) and the saved preferences.
         public static void Reset()
         {
             foreach (GameObject g in Engine.objects.ToArray()) if (g.transform.parent == null) Engine.DestroyNow(g);
             Engine.objects.Clear(); Engine.coroutines.Clear(); Engine.destroyQueue.Clear(); Engine.tickers.Clear();
             Engine.pendingScene = -1;
             resources.Clear(); scenes.Clear();
-            Time.Reset(); Input.Reset(); PlayerPrefs.DeleteAll();
+            Time.Reset(); Input.Reset(); Microphone.Reset(); PlayerPrefs.DeleteAll();
             SceneManagement.SceneManager.active = new SceneManagement.Scene();
         }
     }

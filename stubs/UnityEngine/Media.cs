@@ -173,17 +173,23 @@ namespace UnityEngine
         public void Pause() { if (isPlaying) pausedAt = Time.time; }
     }
 
-    // One device; records a clip of the asked length.
+    // One device unless the host sets more; records a clip of the asked length, holding what the device hears.
     public static class Microphone
     {
         public static string[] devices = { "Microphone" };
+        // Host side: the samples a device hears, repeated over the clip; a device not here hears silence.
+        public static readonly Dictionary<string, float[]> heard = new Dictionary<string, float[]>();
         static readonly Dictionary<string, float> recording = new Dictionary<string, float>();
         public static AudioClip Start(string deviceName, bool loop, int lengthSec, int frequency)
         {
             recording[deviceName ?? devices[0]] = Time.time;
-            return AudioClip.Create("Microphone", lengthSec * frequency, 1, frequency, false);
+            AudioClip clip = AudioClip.Create("Microphone", lengthSec * frequency, 1, frequency, false);
+            if (heard.TryGetValue(deviceName ?? devices[0], out float[] sound))
+                for (int i = 0; i < clip.data.Length; i++) clip.data[i] = sound[i % sound.Length];
+            return clip;
         }
         public static void End(string deviceName) { recording.Remove(deviceName ?? devices[0]); }
+        internal static void Reset() { devices = new[] { "Microphone" }; heard.Clear(); recording.Clear(); }
     }
 
     public class ParticleSystem : Component

@@ -185,7 +185,8 @@ namespace UnityEngine
         public override bool keepWaiting { get { return !isDone; } }
         public bool isDone { get { return request.isDone; } }
         public string error { get { return request.error; } }
-        public byte[] bytes { get { return request.downloadHandler.data; } }
+        // A local file (file://) is read at once when asked for before it is done, as Unity does.
+        public byte[] bytes { get { while (url.StartsWith("file://") && !isDone) Thread.Sleep(1); return request.downloadHandler.data; } }
         public string text { get { return request.downloadHandler.text; } }
         public Texture2D texture { get { Texture2D t = new Texture2D(2, 2); t.LoadImage(bytes); return t; } }
         public AssetBundle assetBundle { get { return new AssetBundle { name = System.IO.Path.GetFileName(url) }; } }
