@@ -8,6 +8,7 @@ using StubServer;
 using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;
+using UnityEngine.Video;
 
 public static class Program
 {
@@ -17,6 +18,7 @@ public static class Program
         foreach (GameObject root in new[] { "Canvas", "Ending(Clone)", "Tutorial(Clone)", "Game" }.Select(GameObject.Find).Where(g => g != null))
             foreach (Text t in root.GetComponentsInChildren<Text>())
                 if (t.text.Trim() != "" && t.GetComponentInParent<ClassControl>() == null) Console.WriteLine("  " + t.text.Replace("\n", " "));
+        foreach (TMPro.TMP_Text t in UnityEngine.Object.FindObjectsOfType<TMPro.TMP_Text>()) Console.WriteLine("  " + t.text.Replace("\n", " "));
         GameObject content = GameObject.Find("Content Aulas");
         if (content == null) return;
         foreach (Transform tile in content.transform)
@@ -34,6 +36,93 @@ public static class Program
     {
         GameObject step = GameObject.Find("2");
         if (step.GetComponent<GamePage>() != null) PlayGame(step.GetComponent<GamePage>().tagGame);
+        else if (step.GetComponent<QuestionsController>() != null) PlayExercise();
+        else if (step.GetComponent<VideoController>() != null) PlayVideo(step.GetComponent<VideoController>());
+        else if (step.GetComponent<SlideController>() != null) PlaySlides(step.GetComponent<SlideController>());
+        else if (step.GetComponent<AnimeControl>() != null) PlayAnimation(step.GetComponent<AnimeControl>());
+    }
+
+    // The new step slides in; the "change" animation's event destroys the one before ("1").
+    static void Changed()
+    {
+        EngineHost.Seconds(1);
+        GeneralScript.instance.destroyNbrOne();
+        EngineHost.Frame();
+    }
+
+    // One option clicked: the class's first answer is wrong, the others right.
+    static int answers;
+    static void Answer(GameObject question, TypesClass.Questions q)
+    {
+        QuestOptionControl[] options = question.GetComponentsInChildren<QuestOptionControl>();
+        bool right = answers++ > 0;
+        QuestOptionControl option = options[right ? q.rightQuestion - 1 : q.rightQuestion % options.Length];
+        ExecuteEvents.Click(option.gameObject);
+        EngineHost.Seconds(0.5f);
+        Screen("Answered \"" + option.GetComponentInChildren<Text>().text + "\": " + (right ? "right, green" : "wrong, red"));
+    }
+
+    // An exercise: each question answered, then its results screen, its review list and the next step.
+    static void PlayExercise()
+    {
+        GeneralScript general = GeneralScript.instance;
+        for (int i = 0; GameObject.Find("2").GetComponent<QuestionsController>() != null; i++)
+        {
+            EngineHost.Seconds(1.5f); // the options, and their pictures
+            Screen("Exercise, question " + (i + 1) + " of " + general.questions.Count);
+            Answer(GameObject.Find("2"), general.questions[i]);
+            Click("Avancar");
+            Changed();
+        }
+        EngineHost.Seconds(1.5f);
+        Screen("Exercise results");
+        Click("Concluir");
+        Screen("Exercise results, reviewed");
+        GameObject results = GameObject.Find("2");
+        Click("Concluir");
+        EngineHost.Until(() => GameObject.Find("2") != results, 10);
+        Changed();
+        Screen("Class: step " + (general.minExercises + 1) + " of " + general.maxExercises + ", progress " + general.sliderProgress.value);
+        Play();
+    }
+
+    // A video, watched to its end.
+    static void PlayVideo(VideoController video)
+    {
+        VideoPlayer player = video.GetComponent<VideoPlayer>();
+        EngineHost.Until(() => player.isPlaying, 10);
+        Screen("Video playing: " + player.url);
+        EngineHost.Until(() => video.endVideo, 10);
+        Screen("Video ended at " + player.time.ToString("0.0") + " s");
+    }
+
+    // The slides, forward to the last one.
+    static void PlaySlides(SlideController slides)
+    {
+        EngineHost.Seconds(1);
+        Transform strip = slides.transform.GetChild(0).GetChild(0);
+        for (int i = 1; slides.canForw; i++)
+        {
+            Screen("Slide " + i + " of " + strip.childCount);
+            Click("BtnForward");
+            EngineHost.Until(() => slides.canMove, 5);
+        }
+        Screen("Slide " + strip.childCount + " of " + strip.childCount);
+    }
+
+    // An animation, stopped at its exercises, played to its end.
+    static void PlayAnimation(AnimeControl anime)
+    {
+        VideoPlayer player = anime.GetComponent<VideoPlayer>();
+        while (EngineHost.Until(() => anime.endVideo || GameObject.Find("actualQuestion") != null, 20) && !anime.endVideo)
+        {
+            EngineHost.Seconds(1);
+            Screen("Animation stopped at " + player.time.ToString("0.0") + " s for its exercise");
+            Answer(GameObject.Find("actualQuestion"), anime.questions[0]);
+            anime.DestroyQuestion(); // the question's closing animation's event
+            EngineHost.Frame();
+        }
+        Screen("Animation ended");
     }
 
     // The game card's Start, a tap through the tutorial, the game played with right answers.
@@ -87,7 +176,7 @@ public static class Program
         while (GameObject.Find("Ending(Clone)") == null && EngineHost.Until(() => GameObject.Find("Avancar") != null, 10))
         {
             Click("Avancar");
-            EngineHost.Seconds(1);
+            Changed();
             Screen("Class: step " + (general.minExercises + 1) + " of " + general.maxExercises + ", progress " + general.sliderProgress.value);
             Play();
         }

@@ -175,6 +175,7 @@ public static class Scenes
 
     static void ClassPrefabs()
     {
+        LessonSteps.Register();
         EngineHost.Prefab("Class/GameLoad", GameCard);
         EngineHost.Prefab("Class/ReturningToMenu", () =>
         {

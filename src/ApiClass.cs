@@ -148,7 +148,7 @@ public class ApiClass : MonoBehaviour
                         if (step.response[0].continueClass == 1)
                         {
 							string answers = step.response[0].answersdb;
-							string[] splitedAnswers = answers.Split(',');
+							string[] splitedAnswers = answers.Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries);
 
 							updateStep.answersdb.Clear();
 							for (int i = 0; i < splitedAnswers.Length; i++)

@@ -84,6 +84,10 @@ public class QuestionsController : MonoBehaviour
         betterArray.answers.Add(question.answerid2);
         betterArray.answers.Add(question.answerid3);
         betterArray.answers.Add(question.answerid4);
+        betterArray.photos.Add(question.photoId1);
+        betterArray.photos.Add(question.photoId2);
+        betterArray.photos.Add(question.photoId3);
+        betterArray.photos.Add(question.photoId4);
 
         this.ipToImg = "";
 
@@ -146,6 +150,7 @@ public class QuestionsController : MonoBehaviour
             string txtToManip = enunciado;
             List<string> partsList = new List<string>();
             partsList.AddRange(txtToManip.Split('~'));
+            sentences = partsList;
 
             Debug.Log(partsList);
         }

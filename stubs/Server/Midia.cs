@@ -8,7 +8,7 @@ namespace StubServer
 {
     public partial class ApiServer
     {
-        static readonly string[] pastasDeMidia = { "images", "zoeGamesResources", "ixnenoGamesResources", "dorreDorResources" };
+        static readonly string[] pastasDeMidia = { "images", "videos", "zoeGamesResources", "ixnenoGamesResources", "dorreDorResources" };
 
         public static readonly byte[] PngVazio = Convert.FromBase64String(
             "iVBORw0KGgoAAAANSUhEUgAAAAEAAAABCAYAAAAfFcSJAAAADUlEQVR4nGP4//8/AwAI/AL+p5qgoAAAAABJRU5ErkJggg==");

@@ -40,10 +40,25 @@ namespace StubServer
             if (E(q, "GET", "api/app/isLastClass/{}/{}/{}", out a)) return IsLastClass(int.Parse(a[0]), int.Parse(a[1]), int.Parse(a[2]));
             if (E(q, "POST", "api/classes/insertIxnenoUserGames", out a)) return NotaDeJogo(f);
 
+            // ApiClass for the steps: exercise, video, slides, animation
+            if (E(q, "GET", "api/exercises/getExercise2/{}", out a)) return ExercicioDaEtapa(int.Parse(a[0]));
+            if (E(q, "GET", "api/questions/getQuestion/{}", out a)) return PerguntasDoExercicio(int.Parse(a[0]));
+            if (E(q, "GET", "api/answers/getAnswers/{}", out a)) return AlternativasDaPergunta(int.Parse(a[0]));
+            if (E(q, "POST", "api/answers/insertuseranswer", out a)) return GravarResposta(f);
+            if (E(q, "GET", "api/videos/getMedia/{}", out a)) return VideoDaEtapa(int.Parse(a[0]));
+            if (E(q, "GET", "api/videos/backVideo/{}", out a) || E(q, "GET", "api/videos/backVideo/{}/{}", out a)) return ArquivoDoVideo(a[0]);
+            if (E(q, "GET", "api/slides/getSlide/{}", out a)) return SlidesDaEtapa(int.Parse(a[0]));
+            if (E(q, "GET", "api/animations/getAnimation/{}", out a)) return AnimacaoDaEtapa(int.Parse(a[0]));
+            if (E(q, "GET", "api/animations/getAnimationExercises/{}", out a)) return PontosDaAnimacao(int.Parse(a[0]));
+            if (E(q, "GET", "api/animations/backAnimation/{}", out a)) return ArquivoDaAnimacao(int.Parse(a[0]));
+
             // APICustomize
             if (E(q, "GET", "api/customize/getActualItens/{}", out a)) return ItensAtuais(int.Parse(a[0]));
             if (E(q, "POST", "api/customize/giveCoins", out a)) return DarMoedas(int.Parse(f["idusers"]), int.Parse(f["coins"]));
 
+            Resposta host = HostDeVideo(q);
+            if (host != null)
+                return host;
             Resposta midia = Midia(q);
             if (midia != null)
                 return midia;
@@ -252,6 +267,87 @@ namespace StubServer
                 return NaoAchou("Usuario " + n.idusers);
             Store.NotasDeJogos.Add(n);
             return Json(200, new { status = 200, n.idgames, n.note });
+        }
+        #endregion
+
+        #region Etapas
+        static Resposta Lista(object lista)
+        {
+            return Json(200, new { status = 200, response = lista });
+        }
+
+        Resposta ExercicioDaEtapa(int idexercises)
+        {
+            Exercicio e = Store.Exercicios.FirstOrDefault(x => x.idexercises == idexercises && x.enabled == 1);
+            return e == null ? NaoAchou("Exercicio " + idexercises) : Lista(new[] { e });
+        }
+
+        Resposta PerguntasDoExercicio(int idexercises)
+        {
+            if (!Store.Exercicios.Any(x => x.idexercises == idexercises))
+                return NaoAchou("Exercicio " + idexercises);
+            return Lista(Store.Perguntas.Where(x => x.idexercises == idexercises).OrderBy(x => x.idexercisequestions)
+                .Select(x => new { x.idexercisequestions, x.content }).ToList());
+        }
+
+        // hasmedia vai como texto ("1"/"0"), que e como o app compara
+        Resposta AlternativasDaPergunta(int idexercisequestions)
+        {
+            if (!Store.Perguntas.Any(x => x.idexercisequestions == idexercisequestions))
+                return NaoAchou("Pergunta " + idexercisequestions);
+            return Lista(Store.Alternativas.Where(x => x.idexercisequestions == idexercisequestions).OrderBy(x => x.idexerciseanswers)
+                .Select(x => new { hasmedia = x.hasmedia == 1 ? "1" : "0", x.content, x.iscorrect, x.idexerciseanswers }).ToList());
+        }
+
+        Resposta GravarResposta(Dictionary<string, string> f)
+        {
+            RespostaDoUsuario r = new RespostaDoUsuario { idusers = int.Parse(f["idusers"]), idexerciseanswers = int.Parse(f["idexerciseanswers"]), idclasses = int.Parse(f["idclasses"]), idunits = Campo(f, "idunits", 0) };
+            if (Store.Usuario(r.idusers) == null)
+                return NaoAchou("Usuario " + r.idusers);
+            if (!Store.Alternativas.Any(x => x.idexerciseanswers == r.idexerciseanswers))
+                return NaoAchou("Resposta " + r.idexerciseanswers);
+            Store.RespostasDeUsuarios.Add(r);
+            return Json(200, new { status = 200, r.idexerciseanswers });
+        }
+
+        Resposta VideoDaEtapa(int idmedia)
+        {
+            Video v = Store.Videos.FirstOrDefault(x => x.idmedia == idmedia);
+            return v == null ? NaoAchou("Video " + idmedia) : Lista(new[] { v });
+        }
+
+        // o arquivo do video pelo publishid sem o "/videos/"; o arquivo e um placeholder (Midia.cs)
+        Resposta ArquivoDoVideo(string publishid)
+        {
+            if (!Store.Videos.Any(x => x.publishid == "/videos/" + publishid))
+                return NaoAchou("Video " + publishid);
+            return Midia(new Received { Method = "GET", Path = "/videos/files/" + publishid + ".mp4" });
+        }
+
+        Resposta SlidesDaEtapa(int idslides)
+        {
+            Slide s = Store.Slides.FirstOrDefault(x => x.idslides == idslides);
+            return s == null ? NaoAchou("Slide " + idslides) : Lista(new[] { s });
+        }
+
+        Resposta AnimacaoDaEtapa(int idanimations)
+        {
+            Animacao an = Store.Animacoes.FirstOrDefault(x => x.idanimations == idanimations);
+            return an == null ? NaoAchou("Animacao " + idanimations) : Lista(new[] { an });
+        }
+
+        Resposta PontosDaAnimacao(int idanimations)
+        {
+            if (!Store.Animacoes.Any(x => x.idanimations == idanimations))
+                return NaoAchou("Animacao " + idanimations);
+            return Lista(Store.PontosDeAnimacao.Where(x => x.idanimations == idanimations).OrderBy(x => x.idanimationexercises).ToList());
+        }
+
+        Resposta ArquivoDaAnimacao(int idanimations)
+        {
+            if (!Store.Animacoes.Any(x => x.idanimations == idanimations))
+                return NaoAchou("Animacao " + idanimations);
+            return Midia(new Received { Method = "GET", Path = "/videos/files/anime_" + idanimations + ".mp4" });
         }
         #endregion
 

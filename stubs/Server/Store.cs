@@ -100,6 +100,77 @@ namespace StubServer
         public int note;
     }
 
+    // exercises, questions, answers: os exercicios das etapas "Exercício" (idexercisetype 1 e 5) e das animacoes
+    public class Exercicio
+    {
+        public int idexercises;
+        public string description;
+        public int idexercisetype;
+        public int hasmedia;
+        public int enabled;
+    }
+
+    public class Pergunta
+    {
+        public int idexercisequestions;
+        public int idexercises;
+        public string content; // html; um "~" marca a lacuna, um <img src="..." /> a figura do enunciado
+    }
+
+    public class Alternativa
+    {
+        public int idexerciseanswers;
+        public int idexercisequestions;
+        public string content;
+        public int hasmedia; // 1: tem a figura images/ans_{idexerciseanswers}.jpg
+        public int iscorrect;
+    }
+
+    // insertuseranswer: uma resposta do aluno, enviada ao fim da aula
+    public class RespostaDoUsuario
+    {
+        public int idusers;
+        public int idexerciseanswers;
+        public int idclasses;
+        public int idunits;
+    }
+
+    // media: o video de uma etapa "Mídia"; publishid e o caminho no host de video ("/videos/{id}")
+    public class Video
+    {
+        public int idmedia;
+        public string description;
+        public string publishid;
+        public string type;
+    }
+
+    // slides: as figuras images/slide_{idslides}_{0..itens-1}.jpg de uma etapa "Slide"
+    public class Slide
+    {
+        public int idslides;
+        public int itens;
+        public string title;
+    }
+
+    public class Animacao
+    {
+        public int idanimations;
+        public string description;
+    }
+
+    // animationexercises: onde a animacao para (seconds) e o que mostra (type "Exercício", "Conversação", "ChatTime")
+    public class PontoDeAnimacao
+    {
+        public int idanimationexercises;
+        public int idanimations;
+        public int seconds;
+        public int idconversationtree;
+        public int idexercises;
+        public int idzoechattime;
+        public string description;
+        public string type;
+    }
+
     public class Received
     {
         public string Method;
@@ -125,6 +196,14 @@ namespace StubServer
         public List<Etapa> Etapas = new List<Etapa>();
         public List<StepClassRegistro> StepClasses = new List<StepClassRegistro>();
         public List<NotaJogo> NotasDeJogos = new List<NotaJogo>();
+        public List<Exercicio> Exercicios = new List<Exercicio>();
+        public List<Pergunta> Perguntas = new List<Pergunta>();
+        public List<Alternativa> Alternativas = new List<Alternativa>();
+        public List<RespostaDoUsuario> RespostasDeUsuarios = new List<RespostaDoUsuario>();
+        public List<Video> Videos = new List<Video>();
+        public List<Slide> Slides = new List<Slide>();
+        public List<Animacao> Animacoes = new List<Animacao>();
+        public List<PontoDeAnimacao> PontosDeAnimacao = new List<PontoDeAnimacao>();
 
         // token emitido por authUser -> idusers
         [JsonIgnore] public Dictionary<string, int> Tokens = new Dictionary<string, int>();
