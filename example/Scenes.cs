@@ -177,6 +177,7 @@ public static class Scenes
     static void ClassPrefabs()
     {
         SpeechSteps.Register();
+        LessonSteps.Register();
         EngineHost.Prefab("Class/GameLoad", GameCard);
         EngineHost.Prefab("Class/ReturningToMenu", () =>
         {
