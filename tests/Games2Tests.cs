@@ -7,22 +7,6 @@ using Xunit;
 
 public class Games2Tests : GameTest
 {
-    // A message the engine sends (OnMouseDown, OnMouseUp...), called as the engine would.
-    static void Send(Component c, string message) { c.GetType().GetMethod(message, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).Invoke(c, null); }
-
-    // Presses the mouse on a piece, moves it to a point for a frame and lets go there.
-    static void MouseDrag(Component piece, Vector3 to)
-    {
-        Input.mousePosition = piece.transform.position;
-        Input.SetMouseButton(0, true);
-        Send(piece, "OnMouseDown");
-        Input.mousePosition = to;
-        EngineHost.Frame();
-        Input.SetMouseButton(0, false);
-        Send(piece, "OnMouseUp");
-        EngineHost.Frame();
-    }
-
     static string CardTitle() { return GameObject.Find("2").GetComponentInChildren<Text>().text; }
 
     static Image[] Options() { return new[] { "BtnOption", "BtnOption 2", "BtnOption 3", "BtnOption 4" }.Select(n => GameObject.Find(n).GetComponent<Image>()).ToArray(); }

@@ -10,24 +10,6 @@ using Xunit;
 
 public class Games3Tests : GameTest
 {
-    // Messages that Unity sends itself (the mouse on a collider, two colliders meeting).
-    static void Send(Component c, string message, params object[] args)
-    {
-        c.GetType().GetMethod(message, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(c, args);
-    }
-
-    // The mouse presses on a piece, drags it to a point and lets go.
-    static void DragPiece(Component piece, Vector3 to)
-    {
-        Input.mousePosition = piece.transform.position;
-        Input.SetMouseButton(0, true);
-        Send(piece, "OnMouseDown");
-        Input.mousePosition = to;
-        EngineHost.Frame();
-        Input.SetMouseButton(0, false);
-        Send(piece, "OnMouseUp");
-    }
-
     static Vector3 Shape(Component piece) { return ((GameObject)piece.GetType().GetField("correctForm").GetValue(piece)).transform.position; }
     static T Find<T>(string name) { return GameObject.Find(name).GetComponent<T>(); }
 
@@ -37,13 +19,13 @@ public class Games3Tests : GameTest
         MoveSystemW[] countries = StartGame("WRLD").GetComponentsInChildren<MoveSystemW>(true);
         EngineHost.Frame();
         Vector3 start = countries[0].transform.position;
-        DragPiece(countries[0], Shape(countries[1]));
+        MouseDrag(countries[0], Shape(countries[1]));
         Assert.Equal(start, countries[0].transform.position);
 
         for (int i = 0; i < countries.Length; i++)
         {
             Assert.True(countries[i].gameObject.activeSelf);
-            DragPiece(countries[i], Shape(countries[i]) + new Vector3(2, -2, 0));
+            MouseDrag(countries[i], Shape(countries[i]) + new Vector3(2, -2, 0));
             Assert.Equal(Shape(countries[i]), countries[i].transform.position);
             if (i == countries.Length - 1) break;
             Assert.False(control.finishedGame);
@@ -67,12 +49,12 @@ public class Games3Tests : GameTest
         Assert.False(check.bag1.activeSelf || check.stage2.activeSelf || check.stage3.activeSelf || check.buttonWin.activeSelf);
         Assert.Contains("DoAnime", Find<Animator>("Tutorial").triggers);
 
-        DragPiece(pieces[0], Shape(pieces[1]));
+        MouseDrag(pieces[0], Shape(pieces[1]));
         Assert.True(pieces[0].gameObject.activeSelf);
         for (int i = 0; i < pieces.Length; i++)
         {
             Assert.True(pieces[i].gameObject.activeInHierarchy, pieces[i].name);
-            DragPiece(pieces[i], Shape(pieces[i]));
+            MouseDrag(pieces[i], Shape(pieces[i]));
             EngineHost.Frame();
             Assert.False(pieces[i].gameObject.activeSelf);
             if (i == 6) Assert.Equal((2, "MATCH THE SCHOOL SUPPLIES: Pencil, Pen, Sharpener, Stapler, Ruler, Eraser, Glue and Scissors"), (CheckWinMaterials.stage, title.text));

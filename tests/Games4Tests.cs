@@ -11,12 +11,6 @@ public class Games4Tests : GameTest
     static Transform Child(GameObject game, string name) { return game.GetComponentsInChildren<Transform>(true).First(t => t.name == name); }
     static string TextOf(GameObject game, string name) { return Child(game, name).GetComponent<Text>().text; }
 
-    // A physics message sent to a script as the engine would when two colliders meet.
-    static void Send(Component to, string message, Component other)
-    {
-        to.GetType().GetMethod(message, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).Invoke(to, new object[] { other });
-    }
-
     // GameControl took the game down and the card says it was won.
     void Won()
     {

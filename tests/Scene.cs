@@ -3,6 +3,7 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -75,6 +76,25 @@ public abstract class GameTest : ServerTest
         Assert.True(EngineHost.Until(() => GameObject.Find("GameLoad") != null || control.gameCreate != null, 30));
         Input.SetMouseButton(0, false);
         Assert.True(EngineHost.Until(() => control.gameCreate != null, 5));
+    }
+
+    // A message the engine sends (OnMouseDown, OnTriggerEnter2D...), called as the engine would.
+    protected static void Send(Component c, string message, params object[] args)
+    {
+        c.GetType().GetMethod(message, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).Invoke(c, args);
+    }
+
+    // The mouse presses on a piece, drags it to a point for a frame and lets go there.
+    protected static void MouseDrag(Component piece, Vector3 to)
+    {
+        Input.mousePosition = piece.transform.position;
+        Input.SetMouseButton(0, true);
+        Send(piece, "OnMouseDown");
+        Input.mousePosition = to;
+        EngineHost.Frame();
+        Input.SetMouseButton(0, false);
+        Send(piece, "OnMouseUp");
+        EngineHost.Frame();
     }
 
     protected GameObject StartGame(string tag)
