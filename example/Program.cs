@@ -45,6 +45,7 @@ public static class Program
         else if (step.GetComponent<VideoController>() != null) PlayVideo(step.GetComponent<VideoController>());
         else if (step.GetComponent<SlideController>() != null) PlaySlides(step.GetComponent<SlideController>());
         else if (step.GetComponent<AnimeControl>() != null) PlayAnimation(step.GetComponent<AnimeControl>());
+        else if (step.GetComponent<endController>() != null) PronunciationResults(step);
     }
 
     // What the engine does for a press on an object with a collider.
@@ -56,15 +57,24 @@ public static class Program
         return cv.CorpoRequisicao.Seq > seq && GameObject.Find("Micro") != null && (bool)typeof(Conversation).GetField("cansendAudio", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(cv);
     }
 
-    // Zoe's conversation: after each of her lines the user holds the microphone and answers (the first
-    // time in silence, and she asks again), until she ends it and the class goes on by itself.
+    // Zoe's conversation (or her pronunciation exercise): after each of her lines the user holds the
+    // microphone and answers (the first time in silence, and she asks again), until she ends it and the
+    // class goes on by itself.
     static void Talk(GameObject face)
+    {
+        Speak(face, () => GameObject.Find("2") != face);
+        if (GameObject.Find("2") == face) return;
+        Screen("Class: step " + (GeneralScript.instance.minExercises + 1) + " of " + GeneralScript.instance.maxExercises);
+        Play();
+    }
+
+    static void Speak(GameObject face, Func<bool> over)
     {
         Conversation cv = face.GetComponent<Conversation>();
         Click micro = face.GetComponentInChildren<Click>(true);
         string device = Microphone.devices[ReadingFile.micro];
         int seq = 0;
-        while (EngineHost.Until(() => GameObject.Find("2") != face || Listening(cv, seq), 30) && GameObject.Find("2") == face)
+        while (EngineHost.Until(() => over() || Listening(cv, seq), 30) && !over())
         {
             Screen("Zoe talks");
             if (seq == 0) Microphone.heard.Remove(device);
@@ -75,7 +85,16 @@ public static class Program
             EngineHost.Seconds(1.5f);
             Mouse(micro, "OnMouseUp");
         }
-        if (GameObject.Find("2") == face) return;
+    }
+
+    // The pronunciation's results: "Concluir" goes on at once.
+    static void PronunciationResults(GameObject results)
+    {
+        EngineHost.Seconds(2);
+        Screen("Pronunciation results");
+        Click("Concluir");
+        EngineHost.Until(() => GameObject.Find("2") != results, 10);
+        Changed();
         Screen("Class: step " + (GeneralScript.instance.minExercises + 1) + " of " + GeneralScript.instance.maxExercises);
         Play();
     }
@@ -174,15 +193,18 @@ public static class Program
         Screen("Slide " + strip.childCount + " of " + strip.childCount);
     }
 
-    // An animation, stopped at its exercises, played to its end.
+    // An animation, stopped at its exercises and its conversation with Zoe, played to its end.
     static void PlayAnimation(AnimeControl anime)
     {
         VideoPlayer player = anime.GetComponent<VideoPlayer>();
         while (EngineHost.Until(() => anime.endVideo || GameObject.Find("actualQuestion") != null, 20) && !anime.endVideo)
         {
             EngineHost.Seconds(1);
-            Screen("Animation stopped at " + player.time.ToString("0.0") + " s for its exercise");
-            Answer(GameObject.Find("actualQuestion"), anime.questions[0]);
+            GameObject overlay = GameObject.Find("actualQuestion");
+            bool face = overlay.GetComponent<Conversation>() != null;
+            Screen("Animation stopped at " + player.time.ToString("0.0") + " s for its " + (face ? "conversation" : "exercise"));
+            if (face) Speak(overlay, () => anime.GetComponent<Animator>().GetInteger("Question") == 2);
+            else Answer(overlay, anime.questions[0]);
             anime.DestroyQuestion(); // the question's closing animation's event
             EngineHost.Frame();
         }

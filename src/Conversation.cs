@@ -316,6 +316,7 @@ public class Conversation : MonoBehaviour
 		}
 
 		exerciseExample.text = "";
+		if (inExercise) setExerciseExample();
 		if (VezesErro == 0)
 		{
 			yield return new WaitForSecondsRealtime(0.3f);

@@ -100,6 +100,66 @@ public class SpeechTests : ServerTest
     }
 
     [Fact]
+    public void F10_Pronunciation_PhrasesSentInTurn_SilenceNotValidated_EndsOnItsResults()
+    {
+        QuestionsController.QAcertos = QuestionsController.QTotal = 0; // a fresh app's score
+        GameObject face = Reach(124);
+        Conversation cv = face.GetComponent<Conversation>();
+        Text phrase = face.transform.Find("txtError").GetComponent<Text>();
+        Assert.True(EngineHost.Until(() => Listening(cv, 0), 10));
+        Received first = LastRecognized();
+        Assert.Equal(("3", "Red and blue.", "704", "0"), (first.Form["Modo"], first.Form["Mensagem"], first.Form["IDExercicio"], first.Form["ChatTimeID"]));
+        Assert.Equal("Red and blue.", phrase.text);
+
+        HoldMicro(face);
+        Assert.True(EngineHost.Until(() => Listening(cv, 1), 10));
+        Assert.Equal((false, 1, 1), (cv.respostaZoe.Validou, cv.CorpoRequisicao.Vezes, cv.CorpoRequisicao.Ordem));
+        Assert.Equal("Red and blue.", phrase.text);
+
+        Microphone.heard["Microphone"] = Voice;
+        HoldMicro(face);
+        Assert.True(EngineHost.Until(() => Listening(cv, 2), 10));
+        Assert.Equal(("", "1"), (LastRecognized().Form["Mensagem"], LastRecognized().Form["Ordem"]));
+        Assert.Equal((true, 2), (cv.respostaZoe.Validou, cv.CorpoRequisicao.Ordem));
+        Assert.Equal("Yellow and green.", phrase.text);
+
+        HoldMicro(face);
+        Assert.True(EngineHost.Until(() => GameObject.Find("2") != face, 10));
+        Assert.Equal("2", LastRecognized().Form["Ordem"]);
+        Assert.True(GameObject.Find("2").GetComponent<endController>().pronuncia);
+        EngineHost.Seconds(2);
+        Assert.Equal("You got 2/2", GameObject.Find("txtAcertos").GetComponent<Text>().text);
+        Click("Concluir");
+        Assert.True(EngineHost.Until(() => GameObject.Find("2").GetComponent<GamePage>() != null, 10));
+    }
+
+    [Fact]
+    public void F10_AnimationConversationPoint_FaceOpensOverTheAnimation_AnimationResumesAfterIt()
+    {
+        server.Store.PontosDeAnimacao.RemoveAll(p => p.type == "Exercício"); // F9's
+        AnimeControl anime = Reach(104).GetComponent<AnimeControl>();
+        VideoPlayer player = anime.GetComponent<VideoPlayer>();
+        Animator anim = anime.GetComponent<Animator>();
+        Assert.True(EngineHost.Until(() => GameObject.Find("actualQuestion") != null, 10));
+        GameObject face = GameObject.Find("actualQuestion");
+        Conversation cv = face.GetComponent<Conversation>();
+        Assert.Equal((anime.transform, true, false), (face.transform.parent, anim.GetBool("Face"), player.isPlaying));
+        Assert.True(EngineHost.Until(() => Listening(cv, 0), 10));
+        Assert.Equal(("PaintWithZoe", "125"), (LastRecognized().Form["Mensagem"], LastRecognized().Form["ChatTimeID"]));
+        Assert.Equal("What colour should I paint the sun?", face.transform.Find("txtError").GetComponent<Text>().text);
+
+        Microphone.heard["Microphone"] = Voice;
+        HoldMicro(face);
+        Assert.True(EngineHost.Until(() => anim.GetInteger("Question") == 2, 10));
+        Assert.False(player.isPlaying);
+        anime.DestroyQuestion(); // the face's closing animation's event
+        EngineHost.Frame();
+        Assert.Null(GameObject.Find("actualQuestion"));
+        Assert.True(player.isPlaying);
+        Assert.True(EngineHost.Until(() => GameObject.Find("Avancar") != null, 5));
+    }
+
+    [Fact]
     public void F11_Dialogue_DownloadsItsFiles_ShowsTheCharactersFeelings_GoesLineByLine_UnlocksAvancar()
     {
         GameObject step = Reach(121);

@@ -187,6 +187,7 @@ public class StepTests : ServerTest
     [Fact]
     public void F9_Animation_Downloaded_StopsForItsExercise_ResumesAfterIt_EndUnlocksAvancar()
     {
+        lock (server.Store) server.Store.PontosDeAnimacao.RemoveAll(p => p.type == "Conversação"); // F10's (SpeechTests)
         AnimeControl anime = StartStep<AnimeControl>(14);
         VideoPlayer player = anime.GetComponent<VideoPlayer>();
         Assert.True(File.Exists(Path.Combine(Application.persistentDataPath, "anime_951.mp4")));

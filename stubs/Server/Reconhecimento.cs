@@ -2,7 +2,8 @@
 // cannot be had. It hears no words: it reads the WAV it is sent (silence is "not understood", sound is
 // "understood") and walks the conversation tree of the data file (Conversas) by Ordem and Vezes. The
 // first request of a conversation brings the tree's intent in Mensagem and gets Zoe's first line.
-// Only the directed conversation (Modo 1) is answered here.
+// The directed conversation (Modo 1) and the pronunciation exercise (Modo 3: the exercise's phrases in turn)
+// are answered here.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -12,7 +13,7 @@ namespace StubServer
 {
     public partial class ApiServer
     {
-        const int ConversacaoDirigida = 1;
+        const int ConversacaoDirigida = 1, ExercicioPronuncia = 3;
 
         Resposta ReconhecerAudio(Dictionary<string, string> f, Dictionary<string, byte[]> arquivos)
         {
@@ -20,6 +21,8 @@ namespace StubServer
             if (!arquivos.TryGetValue("Arquivo", out wav))
                 return Json(400, new { status = 400, message = "Sem o audio (Arquivo)" });
             int modo = Campo(f, "Modo", 0);
+            if (modo == ExercicioPronuncia)
+                return ReconhecerFrase(f, wav);
             if (modo != ConversacaoDirigida)
                 return Json(400, new { status = 400, message = "Modo " + modo + " nao atendido" });
             int arvore = Campo(f, "ChatTimeID", 0), ordem = Campo(f, "Ordem", 0), vezes = Campo(f, "Vezes", 0);
@@ -55,6 +58,45 @@ namespace StubServer
                 Modo = modo,
                 Seq = Campo(f, "Seq", 0) + 1,
                 img = fala.img == "" ? "" : pasta + fala.img
+            });
+        }
+
+        // Exercicio de pronuncia: as frases sao as perguntas do exercicio (IDExercicio), com Ordem de 1 em diante.
+        // A frase em Mensagem: a Zoe a diz primeiro. Sem ela, o audio repete a frase em Ordem: com som ela
+        // valida e ja diz a proxima (Final depois da ultima); em silencio pede de novo (Vezes + 1).
+        Resposta ReconhecerFrase(Dictionary<string, string> f, byte[] wav)
+        {
+            int exercicio = Campo(f, "IDExercicio", 0), vezes = Campo(f, "Vezes", 0);
+            string mensagem;
+            f.TryGetValue("Mensagem", out mensagem);
+            List<string> frases = Store.Perguntas.Where(p => p.idexercises == exercicio).OrderBy(p => p.idexercisequestions)
+                .Select(p => p.content.Split('<')[0]).ToList();
+            bool modelo = !string.IsNullOrEmpty(mensagem);
+            int ordem = modelo ? frases.IndexOf(mensagem) + 1 : Campo(f, "Ordem", 0);
+            if (ordem < 1 || ordem > frases.Count)
+                return Json(200, new { status = 404, message = "Nada a dizer no exercicio " + exercicio + ", ordem " + ordem });
+
+            bool validou = !modelo && TemSom(wav), final = validou && ordem == frases.Count;
+            int diz = validou && !final ? ordem + 1 : ordem;
+            string pasta = "http://localhost:" + Port + "/ixnenoGamesResources/chattime/";
+            return Json(200, new
+            {
+                status = 200,
+                url_audio = pasta + (final ? "verygood" : modelo || validou ? exercicio + "_" + diz : "sorry") + ".wav",
+                TextoAudio = (validou ? "Very good! " : modelo ? "" : "Sorry, I did not understand. ") + (final ? "" : "Say: " + frases[diz - 1]),
+                Vezes = modelo || validou ? 0 : vezes + 1,
+                ExemploResposta = frases[diz - 1],
+                Final = final,
+                Coerencia = validou ? 1.0 : 0.0,
+                Validou = validou,
+                ZoeEntendeu = validou ? frases[ordem - 1] : "",
+                Ordem = diz,
+                ZoeTalking = 1,
+                ProximoZoeTalking = 0,
+                Legenda = 0,
+                Modo = ExercicioPronuncia,
+                Seq = Campo(f, "Seq", 0) + 1,
+                img = ""
             });
         }
 

@@ -161,7 +161,7 @@ namespace StubServer
         public string phrase;
     }
 
-    // exercises, questions, answers: os exercicios das etapas "Exercício" (idexercisetype 1 e 5) e das animacoes
+    // exercises, questions, answers: os exercicios das etapas "Exercício" (idexercisetype 1 e 5; no 4, a pronuncia, as perguntas sao as frases) e das animacoes
     public class Exercicio
     {
         public int idexercises;
