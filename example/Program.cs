@@ -36,7 +36,6 @@ public static class Program
     static void Play()
     {
         GameObject step = GameObject.Find("2");
-        GeneralScript.instance.destroyNbrOne(); // the step change animation's event: the step before goes
         if (step.GetComponent<GamePage>() != null) PlayGame(step.GetComponent<GamePage>().tagGame);
         else if (step.GetComponent<Conversation>() != null) Talk(step);
         else if (step.GetComponent<ChConversations_Controller>() != null) Dialogue();
@@ -64,6 +63,7 @@ public static class Program
     {
         Speak(face, () => GameObject.Find("2") != face);
         if (GameObject.Find("2") == face) return;
+        Changed();
         Screen("Class: step " + (GeneralScript.instance.minExercises + 1) + " of " + GeneralScript.instance.maxExercises);
         Play();
     }
