@@ -7,8 +7,6 @@ using Xunit;
 
 public class Games2Tests : GameTest
 {
-    static string CardTitle() { return GameObject.Find("2").GetComponentInChildren<Text>().text; }
-
     static Image[] Options() { return new[] { "BtnOption", "BtnOption 2", "BtnOption 3", "BtnOption 4" }.Select(n => GameObject.Find(n).GetComponent<Image>()).ToArray(); }
 
     [Fact]

@@ -11,13 +11,6 @@ public class Games4Tests : GameTest
     static Transform Child(GameObject game, string name) { return game.GetComponentsInChildren<Transform>(true).First(t => t.name == name); }
     static string TextOf(GameObject game, string name) { return Child(game, name).GetComponent<Text>().text; }
 
-    // GameControl took the game down and the card says it was won.
-    void Won()
-    {
-        Assert.True(EngineHost.Until(() => GameObject.Find("2").GetComponentsInChildren<Text>()[0].text == "Congratulations!", 10));
-        Assert.False(control.failedGame);
-    }
-
     [Fact]
     public void G35_FruitSalad_AFruitIsChopped_FourFruitsShowTheWinButton_ItEndsTheGame()
     {

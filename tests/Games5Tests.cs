@@ -7,10 +7,8 @@ using Xunit;
 
 public class Games5Tests : GameTest
 {
-    static string Card() { return GameObject.Find("2").GetComponentsInChildren<Text>()[0].text; }
     static string[] Texts(Transform t) { return t.GetComponentsInChildren<Text>().Select(x => x.text).ToArray(); }
     static void Drag(Component dragged, Component target) { ExecuteEvents.Drag(dragged.gameObject, target.gameObject); }
-    void Won() { Assert.True(EngineHost.Until(() => control.gameCreate == null && Card() == "Congratulations!", 10)); }
 
     [Fact]
     public void G46_PictureAnswers_WrongPictureIsMarked_RightOnesAdvance_LastOneWins()

@@ -11,8 +11,6 @@ using Xunit;
 
 public class Games6Tests : GameTest
 {
-    static string CardTitle() { return GameObject.Find("2").GetComponentsInChildren<Text>()[0].text; }
-    static bool Won() { return EngineHost.Until(() => CardTitle() == "Congratulations!", 5); }
     static HashSet<string> Triggers(Component c) { return c.GetComponent<Animator>().triggers; }
     T Find<T>(string path) { return control.gameCreate.transform.Find(path).GetComponent<T>(); }
 
@@ -71,7 +69,7 @@ public class Games6Tests : GameTest
         Assert.Equal(new[] { "dog", "bird" }, zones.Select(z => z.GetComponentInChildren<Text>().text));
         maze.StartStage();
         WalkTo(zones[0]);
-        Assert.True(Won());
+        Won(5);
     }
 
     [Fact]
@@ -140,7 +138,7 @@ public class Games6Tests : GameTest
             if (id == 1) Assert.False(control.finishedGame);
         }
         Assert.Contains("Success", memory.finishAnim.triggers);
-        Assert.True(Won());
+        Won(5);
     }
 
     [Fact]
@@ -188,7 +186,7 @@ public class Games6Tests : GameTest
         Click(options[2]);
         EngineHost.Seconds(2.4f);
         Assert.False(control.finishedGame);
-        Assert.True(Won());
+        Won(5);
     }
 
     [Fact]
@@ -230,7 +228,7 @@ public class Games6Tests : GameTest
         Click(answers[0]);
         Click(doors[2]);
         Click(answers[2]);
-        Assert.True(Won());
+        Won(5);
     }
 
     // The object's EventTrigger: Drag follows the pointer, EndDrag drops it.
@@ -262,7 +260,7 @@ public class Games6Tests : GameTest
             Assert.True(game.GetComponent<AudioSource>().isPlaying);
             typeof(ProfGame_GameController).GetMethod("StartAQuestion", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(game.GetComponent<ProfGame_GameController>(), null); // the "right" clip's animation event
         }
-        Assert.True(Won());
+        Won(5);
     }
 
     static void Pick(QFP_QuestionObject card, int answer) { Click(card.answersHolder.GetChild(answer).GetComponent<Button>()); }
@@ -286,7 +284,7 @@ public class Games6Tests : GameTest
         Assert.False(cards[2].answersHolder.GetChild(0).GetComponent<Button>().interactable);
         Assert.False(control.finishedGame);
         Click(end);
-        Assert.True(Won());
+        Won(5);
     }
 
     [Fact]
@@ -322,7 +320,7 @@ public class Games6Tests : GameTest
         Assert.False(control.finishedGame);
         Click(buttons[0]);
         Assert.Equal("500", quiz.pScoreTxt.text);
-        Assert.True(Won());
+        Won(5);
     }
 
     [Fact]
@@ -346,7 +344,7 @@ public class Games6Tests : GameTest
             Assert.Equal("", tile.GetComponentInChildren<Text>().text);
         }
         Assert.Equal("I am ten.", boxes.Single(b => b.transform.Find("QuestionPart/Text").GetComponent<Text>().text == "How old are you?").transform.Find("AnswerPart/Text").GetComponent<Text>().text);
-        Assert.True(Won());
+        Won(5);
     }
 
     [Fact]
@@ -393,7 +391,7 @@ public class Games6Tests : GameTest
         Click(answers[right[1 - first]]);
         Assert.Contains("Correct", Triggers(game.transform));
         Assert.Equal("Points : 1", Find<Text>("PointsText").text);
-        Assert.True(Won());
+        Won(5);
     }
 
     // The chip's EventTrigger (BeginDrag, Drag, EndDrag) around the drop that the EventSystem sends.
@@ -433,7 +431,7 @@ public class Games6Tests : GameTest
         Assert.Equal((0f, 1f), (days.GetComponent<CanvasGroup>().alpha, Find<Image>("CharacterHead").color.a));
         Assert.False(control.finishedGame);
         Click("BtnFinish");
-        Assert.True(Won());
+        Won(5);
     }
 
     [Fact]

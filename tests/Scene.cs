@@ -5,6 +5,7 @@ using System.IO;
 using System.Linq;
 using System.Reflection;
 using UnityEngine;
+using UnityEngine.UI;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -95,6 +96,16 @@ public abstract class GameTest : ServerTest
         Input.SetMouseButton(0, false);
         Send(piece, "OnMouseUp");
         EngineHost.Frame();
+    }
+
+    // The card's title: the game's name, then what its end says.
+    protected static string CardTitle() { return GameObject.Find("2").GetComponentInChildren<Text>().text; }
+
+    // GameControl took the game down and the card says it was won.
+    protected void Won(float cap = 10)
+    {
+        Assert.True(EngineHost.Until(() => control.gameCreate == null && CardTitle() == "Congratulations!", cap));
+        Assert.False(control.failedGame);
     }
 
     protected GameObject StartGame(string tag)
