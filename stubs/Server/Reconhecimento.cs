@@ -15,6 +15,9 @@ namespace StubServer
     {
         const int ConversacaoDirigida = 1, ExercicioPronuncia = 3;
 
+        // onde ficam os audios e as imagens das falas da Zoe
+        string pasta { get { return "http://localhost:" + Port + "/ixnenoGamesResources/chattime/"; } }
+
         Resposta ReconhecerAudio(Dictionary<string, string> f, Dictionary<string, byte[]> arquivos)
         {
             byte[] wav;
@@ -38,7 +41,6 @@ namespace StubServer
             if (fala == null)
                 return Json(200, new { status = 404, message = "Nada a dizer na conversa " + arvore + ", ordem " + ordem });
 
-            string pasta = "http://localhost:" + Port + "/ixnenoGamesResources/chattime/";
             bool repete = string.IsNullOrEmpty(mensagem) && !entendeu;
             return Json(200, new
             {
@@ -78,7 +80,6 @@ namespace StubServer
 
             bool validou = !modelo && TemSom(wav), final = validou && ordem == frases.Count;
             int diz = validou && !final ? ordem + 1 : ordem;
-            string pasta = "http://localhost:" + Port + "/ixnenoGamesResources/chattime/";
             return Json(200, new
             {
                 status = 200,
