@@ -22,6 +22,12 @@ public abstract class EngineTest : IDisposable
 
     public static void Click(Component c) { UnityEngine.EventSystems.ExecuteEvents.Click(c.gameObject); }
     public static void Click(string name) { UnityEngine.EventSystems.ExecuteEvents.Click(GameObject.Find(name)); }
+
+    // A message the engine sends (OnMouseDown, OnTriggerEnter2D...), called as the engine would.
+    protected static void Send(Component c, string message, params object[] args)
+    {
+        c.GetType().GetMethod(message, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).Invoke(c, args);
+    }
 }
 
 // A test against the server stand-in, with the scenes of the start registered.
@@ -77,12 +83,6 @@ public abstract class GameTest : ServerTest
         Assert.True(EngineHost.Until(() => GameObject.Find("GameLoad") != null || control.gameCreate != null, 30));
         Input.SetMouseButton(0, false);
         Assert.True(EngineHost.Until(() => control.gameCreate != null, 5));
-    }
-
-    // A message the engine sends (OnMouseDown, OnTriggerEnter2D...), called as the engine would.
-    protected static void Send(Component c, string message, params object[] args)
-    {
-        c.GetType().GetMethod(message, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).Invoke(c, args);
     }
 
     // The mouse presses on a piece, drags it to a point for a frame and lets go there.

@@ -39,9 +39,9 @@ public class SpeechTests : ServerTest
     static void HoldMicro(GameObject face)
     {
         Click micro = face.GetComponentInChildren<Click>();
-        typeof(Click).GetMethod("OnMouseDown", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(micro, null);
+        Send(micro, "OnMouseDown");
         EngineHost.Seconds(1.5f);
-        typeof(Click).GetMethod("OnMouseUp", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(micro, null);
+        Send(micro, "OnMouseUp");
     }
 
     Received LastRecognized() { return server.Store.ReceivedAt("/api/chattime/recognizeAudio").Last(); }
