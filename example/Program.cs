@@ -175,6 +175,10 @@ public static class Program
         VideoPlayer player = video.GetComponent<VideoPlayer>();
         EngineHost.Until(() => player.isPlaying, 10);
         Screen("Video playing: " + player.url);
+        Input.SetMouseButton(0, true);
+        video.videoTime.value = video.videoTime.maxValue / 2; // dragged to the middle of the line
+        Input.SetMouseButton(0, false);
+        Screen("Video seeked to " + player.time.ToString("0.0") + " s");
         EngineHost.Until(() => video.endVideo, 10);
         Screen("Video ended at " + player.time.ToString("0.0") + " s");
     }

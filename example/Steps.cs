@@ -79,7 +79,9 @@ public static class LessonSteps
         VideoController vc = v.GetComponent<VideoController>();
         vc.pause = Resources.Load<Sprite>("Class/Video/Pause");
         vc.unpause = Resources.Load<Sprite>("Class/Video/Play");
+        Scenes.Btn("Screen", v.transform, vc, "ShowHide");
         vc.videoTime = Scenes.Obj("VideoTime", v.transform, typeof(Slider)).GetComponent<Slider>();
+        vc.videoTime.onValueChanged.AddPersistentListener(vc, "changeValue");
         Button pause = Scenes.Btn("BtnPause", v.transform, vc, "pauseVideo");
         ChangeBtnImg swap = pause.gameObject.AddComponent<ChangeBtnImg>();
         swap.pause = vc.unpause;
@@ -111,8 +113,9 @@ public static class LessonSteps
         player.playOnAwake = false;
         player.source = VideoSource.Url;
         AnimeControl ac = a.GetComponent<AnimeControl>();
-        Transform screen = Scenes.Obj("Screen", a.transform, typeof(Image)).transform;
+        Transform screen = Scenes.Btn("Screen", a.transform, ac, "ShowHide").transform;
         ac.videoTime = Scenes.Obj("VideoTime", screen, typeof(Slider)).GetComponent<Slider>();
+        ac.videoTime.onValueChanged.AddPersistentListener(ac, "changeValue");
         Scenes.Btn("BtnPause", screen, ac, "pauseVideo");
         Scenes.Obj("Effect", screen);
         Scenes.Obj("Loading", screen, typeof(Image));

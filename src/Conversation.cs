@@ -157,18 +157,18 @@ public class Conversation : MonoBehaviour
 		inExercise = exercise;
 		token = PlayerPrefs.GetString("token");
 		faceAnime = GetComponentInParent<Animator>();
-		microAnime = GameObject.Find("Micro").GetComponent<Animator>();
-		BotaoMicrofone = GameObject.Find("Micro").GetComponent<Image>();
+		microAnime = transform.Find("Micro").GetComponent<Animator>();
+		BotaoMicrofone = transform.Find("Micro").GetComponent<Image>();
 		if (inExercise)
 		{
-			GameObject txt = GameObject.Find("txtError");
+			GameObject txt = transform.Find("txtError").gameObject;
 			exerciseExample = txt.GetComponent<Text>();
 			exerciseExample.color = Color.black;
 			setExerciseExample();
 		}
 		else
 		{
-			GameObject txt = GameObject.Find("txtError");
+			GameObject txt = transform.Find("txtError").gameObject;
 			exerciseExample = txt.GetComponent<Text>();
 			exerciseExample.color = Color.black;
 			exerciseExample.text = "";
@@ -176,7 +176,7 @@ public class Conversation : MonoBehaviour
 			txtExemploResposta.SetActive(false);
 		}
 
-		GameObject btnAvance = GameObject.Find("btnAvancar");
+		GameObject btnAvance = transform.Find("btnAvancar").gameObject;
 		BotaoPularEtapa = btnAvance.GetComponent<Button>();
 		BotaoPularEtapa.gameObject.SetActive(false);
 		BotaoPularEtapa.onClick.AddListener(() => ProximaFrase());

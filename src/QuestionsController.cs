@@ -43,14 +43,14 @@ public class QuestionsController : MonoBehaviour
             g.addanswerdb(answerID.ToString());
 
             g.LiberarAvanco(rightt);
+            QAcertos += rightt ? 1 : 0;
+            QTotal += 1;
         }
         else
         {
             AnimeControl animeControl = this.GetComponentInParent<AnimeControl>();
             animeControl.endQuestion(answerID);
         }
-        QAcertos += rightt ? 1 : 0;
-        QTotal += 1;
 
         ReproduzirAudio(rightt);
         if (rightt && completeSentence == true)
@@ -186,7 +186,16 @@ public class QuestionsController : MonoBehaviour
     }
     private string RemoverTagsHtml(string Texto)
     {
-        return GlobalClasses.TratarTexto(Texto);
+        Texto = Texto.Replace("<p>", "");
+        Texto = Texto.Replace("</p>", "");
+        Texto = Texto.Replace("<br />", "\n");
+        Texto = Texto.Replace("&gt;", ">");
+        Texto = Texto.Replace("&lt;", "<");
+        Texto = Texto.Replace("<strong>", "<b>");
+        Texto = Texto.Replace("</strong>", "</b>");
+        Texto = Texto.Replace("<em>", "<i>");
+        Texto = Texto.Replace("</em>", "</i>");
+        return Texto;
     }
 
     private string TakeIpFromHTML(string textImg)

@@ -100,6 +100,23 @@ public class SpeechTests : ServerTest
     }
 
     [Fact]
+    public void F10_ConversationThenChatTime_TheSecondFaceShowsItsOwnLines()
+    {
+        server.Store.Etapas.First(e => e.idclassescontent == 121).enabled = 0; // the dialogue between them
+        GameObject face = Reach(120);
+        Conversation cv = face.GetComponent<Conversation>();
+        Microphone.heard["Microphone"] = Voice;
+        Assert.True(EngineHost.Until(() => Listening(cv, 0), 10));
+        HoldMicro(face);
+        Assert.True(EngineHost.Until(() => Listening(cv, 1), 10));
+        HoldMicro(face);
+        Assert.True(EngineHost.Until(() => GameObject.Find("2") != face, 10));
+        Transform chat = GameObject.Find("2").transform;
+        Assert.True(EngineHost.Until(() => chat.Find("txtError").GetComponent<Text>().text == "Let's chat! What colour is the sky?", 10));
+        Assert.Equal("Blue is a beautiful colour. Goodbye!", face.transform.Find("txtError").GetComponent<Text>().text);
+    }
+
+    [Fact]
     public void F10_Pronunciation_PhrasesSentInTurn_SilenceNotValidated_EndsOnItsResults()
     {
         QuestionsController.QAcertos = QuestionsController.QTotal = 0; // a fresh app's score

@@ -142,10 +142,11 @@ public class StepTests : ServerTest
         Assert.Equal((true, video.pause), (player.isPlaying, video.buttonPause.sprite));
 
         Input.SetMouseButton(0, true);
-        video.videoTime.value = 0.2f;
-        video.changeValue(); // the slider's event on the press
+        video.videoTime.value = 0.2f; // the press on the time slider
         Input.SetMouseButton(0, false);
         Assert.Equal(0.2, player.time, 3);
+        Click(video.transform.Find("Screen"));
+        Assert.True(video.GetComponent<Animator>().GetBool("show"));
         Assert.Null(GameObject.Find("Avancar"));
         Assert.True(EngineHost.Until(() => GameObject.Find("Avancar") != null, 5));
         Assert.True(video.endVideo);
@@ -188,6 +189,7 @@ public class StepTests : ServerTest
     public void F9_Animation_Downloaded_StopsForItsExercise_ResumesAfterIt_EndUnlocksAvancar()
     {
         lock (server.Store) server.Store.PontosDeAnimacao.RemoveAll(p => p.type == "Conversação"); // F10's (SpeechTests)
+        QuestionsController.QAcertos = QuestionsController.QTotal = 0; // a fresh app's score
         AnimeControl anime = StartStep<AnimeControl>(14);
         VideoPlayer player = anime.GetComponent<VideoPlayer>();
         Assert.True(File.Exists(Path.Combine(Application.persistentDataPath, "anime_951.mp4")));
@@ -206,10 +208,16 @@ public class StepTests : ServerTest
         Click(anime.GetComponentsInChildren<QuestOptionControl>()[0]);
         Assert.Equal(2, anime.GetComponent<Animator>().GetInteger("Question"));
         Assert.Contains("70311", general.api.updateStep.answersdb);
+        Assert.Equal(0, QuestionsController.QTotal); // not counted in the next exercise's results
         anime.DestroyQuestion(); // the question's closing animation's event
         EngineHost.Frame();
         Assert.Null(GameObject.Find("actualQuestion"));
         Assert.True(player.isPlaying);
+        Input.SetMouseButton(0, true);
+        anime.videoTime.value = 0.5f; // the press on the time slider (back to 0.5 s)
+        Input.SetMouseButton(0, false);
+        Click(anime.transform.Find("Screen"));
+        Assert.Equal((0.5, true), (player.time, anime.GetComponent<Animator>().GetBool("show")));
         Assert.Null(GameObject.Find("Avancar"));
         Assert.True(EngineHost.Until(() => GameObject.Find("Avancar") != null, 5));
         Assert.Contains("end", anime.GetComponent<Animator>().triggers);

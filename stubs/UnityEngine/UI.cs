@@ -173,9 +173,15 @@ namespace UnityEngine.UI
 
     public class Slider : Selectable
     {
+        [Serializable] public class SliderEvent : UnityEvent<float> { }
         public float minValue = 0f, maxValue = 1f;
+        public SliderEvent onValueChanged = new SliderEvent();
         [SerializeField] float m_Value;
-        public float value { get { return m_Value; } set { m_Value = Mathf.Clamp(value, minValue, maxValue); } }
+        public float value
+        {
+            get { return m_Value; }
+            set { float v = Mathf.Clamp(value, minValue, maxValue); if (v == m_Value) return; m_Value = v; onValueChanged.Invoke(v); }
+        }
     }
 
     public class InputField : Selectable
