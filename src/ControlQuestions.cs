@@ -2,8 +2,9 @@
  * Runs a multiple-choice quiz with lives. Start finds the option, prompt, life and panel objects
  * by name and shows the first entry of Questoes. Each answer button passes its own Text to
  * VerificaResposta, which advances Etapa on a right answer or costs a life on a wrong one. The
- * last right answer or the last life triggers the win or game-over animator, and Ended blocks
- * further answers.
+ * last right answer or the last life triggers the win or game-over animator and tells GameControl
+ * the game is won or lost, and Ended blocks further answers. Start first clears GameControl's
+ * flags of the game before.
  */
 using System.Collections.Generic;
 using UnityEngine;
@@ -51,6 +52,7 @@ public class ControlQuestions : MonoBehaviour
     {
         ended = false;
         finishedGame = false;
+        GameControl.instance.StartedGame();
         WinPanel = GameObject.Find("YouWinPanel").GetComponent<Animator>();
         LostPanel = GameObject.Find("GameOverPanel").GetComponent<Animator>();
 
@@ -149,10 +151,12 @@ public class ControlQuestions : MonoBehaviour
 
     void win()
     {
+        GameObject.Find("GameControl").GetComponent<GameControl>().finishedGame = true;
     }
 
     void Lost()
     {
+        GameObject.Find("GameControl").GetComponent<GameControl>().failedGame = true;
     }
 
 }

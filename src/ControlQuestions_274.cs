@@ -30,6 +30,7 @@ public class ControlQuestions_274 : MonoBehaviour
 
     void Start()
     {
+        GameControl.instance.StartedGame();
         Op1 = GameObject.Find("TextOp1").GetComponent<Text>();
         Op2 = GameObject.Find("TextOp2").GetComponent<Text>();
         Op3 = GameObject.Find("TextOp3").GetComponent<Text>();
@@ -57,7 +58,9 @@ public class ControlQuestions_274 : MonoBehaviour
 
                 if (Etapa + 1 == Questoes.Count)
                 {
+                    WinPanel.SetBool("done", true);
                     Ended = true;
+                    GameObject.Find("GameControl").GetComponent<GameControl>().finishedGame = true;
                 }
                 else
                 {
@@ -78,7 +81,9 @@ public class ControlQuestions_274 : MonoBehaviour
 
                 if (Lifes == 0)
                 {
+                    LostPanel.SetBool("done", true);
                     Ended = true;
+                    GameObject.Find("GameControl").GetComponent<GameControl>().failedGame = true;
                 }
             }
         }

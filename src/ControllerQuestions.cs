@@ -58,6 +58,15 @@ public class ControllerQuestions : MonoBehaviour
         game.failedGame = false;
     }
 
+    void Update()
+    {
+        //TimerScript ended the game when the time ran out: lost
+        if (ended && !finishedGame)
+        {
+            Lost();
+        }
+    }
+
     void ChangeQuestion()
     {
         changeButtonState(false);

@@ -36,6 +36,7 @@ public class QuestionManager : MonoBehaviour
 
     private void Awake()
     {
+        GameControl.instance.StartedGame();
         finishedGame = false;
         failedGame = false;
         ControllerQuestions.ended = false;

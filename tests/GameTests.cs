@@ -36,8 +36,9 @@ public class GameTests : GameTest
     [Fact]
     public void F13_GameStep_LostGameSaysTooBad()
     {
-        StartGame("A10G");
-        control.FinishGame(true);
+        StartGame("CQ");
+        EngineHost.Frame();
+        foreach (string wrong in new[] { "Op1", "Op3", "Op1" }) Click(wrong); // the quiz's last life
         Assert.True(EngineHost.Until(() => CardTexts()[0] == "Too bad", 5));
         Assert.Equal("Better luck next time", CardTexts()[1]);
         Assert.NotNull(GameObject.Find("Avancar"));

@@ -261,7 +261,7 @@ public class Games2Tests : GameTest
     }
 
     [Fact]
-    public void G21_TimedPictureQuiz_WrongDoesNothing_RightAnswersWinInTime()
+    public void G21_TimedPictureQuiz_WrongDoesNothing_RightAnswersWinInTime_StartAgainWinsAgain()
     {
         QuestionManager quiz = StartGame("QM").GetComponent<QuestionManager>();
         Button[] answers = quiz.buttons.Select(b => b.GetComponent<Button>()).ToArray();
@@ -278,7 +278,17 @@ public class Games2Tests : GameTest
         Assert.Equal("lemon", answers[0].GetComponentInChildren<Text>().text);
         Click(answers[0]);
         Assert.True(anim.GetBool("Finished"));
-        Assert.True(control.finishedGame);
+        Won();
+        Assert.NotNull(GameObject.Find("Avancar"));
+        Assert.True(EngineHost.Until(() => server.Store.NotasDeJogos.Count == 1, 5));
+
+        PressStart();
+        answers = control.gameCreate.GetComponent<QuestionManager>().buttons.Select(b => b.GetComponent<Button>()).ToArray();
+        Click(answers[1]);
+        EngineHost.Seconds(2.5f);
+        Click(answers[0]);
+        Won();
+        Assert.True(EngineHost.Until(() => server.Store.NotasDeJogos.Count == 2, 5));
     }
 
     [Fact]
@@ -293,6 +303,8 @@ public class Games2Tests : GameTest
         Assert.True(EngineHost.Until(() => control.failedGame, 25));
         Assert.True(game.transform.Find("GameOverPanel").GetComponent<Animator>().GetBool("done"));
         Assert.True(EngineHost.Until(() => CardTitle() == "Too bad", 5));
+        Assert.NotNull(GameObject.Find("Avancar"));
+        Assert.True(EngineHost.Until(() => server.Store.NotasDeJogos.Count == 1, 5));
     }
 
     [Fact]

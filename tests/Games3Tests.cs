@@ -13,6 +13,9 @@ public class Games3Tests : GameTest
     static Vector3 Shape(Component piece) { return ((GameObject)piece.GetType().GetField("correctForm").GetValue(piece)).transform.position; }
     static T Find<T>(string name) { return GameObject.Find(name).GetComponent<T>(); }
 
+    // After the end on the card: Avancar is back and the server has the game's one note.
+    void Noted() { Assert.NotNull(GameObject.Find("Avancar")); Assert.True(EngineHost.Until(() => server.Store.NotasDeJogos.Count == 1, 5)); }
+
     [Fact]
     public void G23_WorldMap_EachCountrySnapsOntoItsShape_TheNextAppears_TheLastWins()
     {
@@ -89,7 +92,7 @@ public class Games3Tests : GameTest
     }
 
     [Fact]
-    public void G26_LivesQuiz_WrongCostsALife_RightAdvances_LastRightShowsTheWinPanel()
+    public void G26_LivesQuiz_WrongCostsALife_RightAdvances_LastRightWins()
     {
         StartGame("CQ");
         EngineHost.Frame();
@@ -101,11 +104,12 @@ public class Games3Tests : GameTest
         Assert.Equal(("How much is two plus two?", "Ten", 1), (Find<Text>("Enunciado").text, Find<Text>("TextOp1").text, Find<Animator>("MainAnimation").GetInteger("Etapa")));
         Click("Op3");
         Assert.True(Find<Animator>("YouWinPanel").GetBool("done"));
-        Assert.True(ControlQuestions.finishedGame);
+        Won();
+        Noted();
     }
 
     [Fact]
-    public void G26_LivesQuiz_LastLifeShowsGameOver_AndTakesNoMoreAnswers()
+    public void G26_LivesQuiz_LastLifeShowsGameOver_TakesNoMoreAnswers_LosesTheGame()
     {
         StartGame("CQ");
         EngineHost.Frame();
@@ -115,6 +119,8 @@ public class Games3Tests : GameTest
         Click("Op2");
         Assert.Equal(0, Find<Animator>("MainAnimation").GetInteger("Etapa"));
         Assert.False(Find<Animator>("YouWinPanel").GetBool("done"));
+        Assert.True(EngineHost.Until(() => CardTitle() == "Too bad", 5));
+        Noted();
     }
 
     [Theory]
@@ -139,7 +145,7 @@ public class Games3Tests : GameTest
     }
 
     [Fact]
-    public void G28_Quiz274_WrongCostsALife_RightAdvances_TheLastRightEndsTheAnswers()
+    public void G28_Quiz274_WrongCostsALife_RightAdvances_TheLastRightWins()
     {
         Animator anime = StartGame("CQ274").GetComponent<ControlQuestions_274>().MainAnime;
         EngineHost.Frame();
@@ -150,20 +156,26 @@ public class Games3Tests : GameTest
         Click("Op1");
         Assert.Equal(("They was", 1), (op1.text, anime.GetInteger("Etapa")));
         Click("Op2");
+        Assert.True(Find<Animator>("YouWinPanel").GetBool("done"));
         Click("Op1");
         Assert.Equal(("They was", "01"), (op1.text, lives.text));
+        Won();
+        Noted();
     }
 
     [Fact]
-    public void G28_Quiz274_NoLivesLeftTakesNoMoreAnswers()
+    public void G28_Quiz274_NoLivesLeftShowsGameOver_TakesNoMoreAnswers_LosesTheGame()
     {
         StartGame("CQ274");
         EngineHost.Frame();
         Click("Op2");
         Click("Op3");
         Assert.Equal("00", Find<Text>("Lifes").text);
+        Assert.True(Find<Animator>("GameOverPanel").GetBool("done"));
         Click("Op1");
         Assert.Equal(("I am", 0), (Find<Text>("TextOp1").text, Find<Animator>("MainAnimation").GetInteger("Etapa")));
+        Assert.True(EngineHost.Until(() => CardTitle() == "Too bad", 5));
+        Noted();
     }
 
     [Fact]
@@ -225,11 +237,12 @@ public class Games3Tests : GameTest
 
         Click("Q4");
         Assert.True(Find<Animator>("YouWinPanel").GetBool("done"));
-        Assert.True(EngineHost.Until(() => control.finishedGame, 1));
+        Won(1);
+        Noted();
     }
 
     [Fact]
-    public void G30_TimedQuiz_TimeRunningOutShowsGameOver_CallsThePage_TakesNoMoreAnswers()
+    public void G30_TimedQuiz_TimeRunningOutShowsGameOver_CallsThePage_TakesNoMoreAnswers_LosesTheGame()
     {
         GameObject game = StartGame("CQT");
         EngineHost.Frame();
@@ -237,12 +250,14 @@ public class Games3Tests : GameTest
         StringWriter log = new StringWriter();
         TextWriter stdout = Console.Out;
         Console.SetOut(log);
-        try { EngineHost.Seconds(30.5f); }
+        try { Assert.True(EngineHost.Until(() => control.failedGame, 31)); }
         finally { Console.SetOut(stdout); }
         Assert.DoesNotContain("Exception", log.ToString()); // FailedGame is found in lib__Internal
         Assert.True(Find<Animator>("GameOverPanel").GetBool("done"));
         Click("Q2");
         Assert.Equal(1, game.GetComponent<Animator>().GetInteger("index"));
+        Assert.True(EngineHost.Until(() => CardTitle() == "Too bad", 5));
+        Noted();
     }
 
     static void Turn(string arrow, Text reel, string to)
