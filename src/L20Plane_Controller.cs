@@ -4,7 +4,8 @@
  * suitcase and plane pair, shows the next pair through its Appear flag and rewrites the three
  * labels. A wrong press marks that label red and costs one of five lives. Update watches Encerrar:
  * at 1 (lives gone) or 2 (last answer right) it hands the fail or win panel to
- * STARTENDING.Encerrar and calls the host page's function.
+ * STARTENDING.Encerrar and calls the host page's function. The press that sets Encerrar tells
+ * GameControl, once.
  */
 using UnityEngine;
 using UnityEngine.UI;
@@ -49,6 +50,7 @@ public class L20Plane_Controller : MonoBehaviour
     {
         Anime1.SetBool("Appear", true);
         AnimeA1.SetBool("Appear", true);
+        GameControl.instance.StartedGame();
     }
 
     void Update()
@@ -118,8 +120,9 @@ public class L20Plane_Controller : MonoBehaviour
                     break;
 
                 case 4:
-                    // Question 4 has no next pair; the win is handled entirely by Update.
+                    // Question 4 has no next pair; Update shows the win panel.
                     Encerrar = 2;
+                    GameObject.Find("GameControl").GetComponent<GameControl>().finishedGame = true;
                     break;
             }
         }
@@ -167,6 +170,7 @@ public class L20Plane_Controller : MonoBehaviour
         {
             Encerrar = 1;
             Ended = true;
+            GameObject.Find("GameControl").GetComponent<GameControl>().failedGame = true;
         }
 
         // The prefix zero makes 4 lives show as "04", and the losing press shows "00".

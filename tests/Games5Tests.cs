@@ -114,7 +114,7 @@ public class Games5Tests : GameTest
     }
 
     [Fact]
-    public void G48_PlaneDestinations_WrongLabelCostsALife_RightOnesBringTheNextPlane_LastOneShowsWin()
+    public void G48_PlaneDestinations_WrongLabelCostsALife_RightOnesBringTheNextPlane_LastOneWins()
     {
         GameObject game = StartGame("L20");
         L20Plane_Controller plane = game.GetComponent<L20Plane_Controller>();
@@ -138,22 +138,20 @@ public class Games5Tests : GameTest
         Assert.Equal("Indonesia", plane.Btn2.text);
         Assert.True(plane.Anime4.GetBool("Appear"));
         Click("Game/Option2");
-        Assert.True(EngineHost.Until(() => plane.Win.alpha >= 1, 2));
-        Click("Game/Option1"); // over: no more answers
-        Assert.Equal(("04", 0f), (plane.Vidas.text, plane.Fail.alpha));
-        Assert.False(control.finishedGame); // the page is told (FinishedGame), not the class
+        Won();
+        Assert.True(GameObject.Find("Avancar") != null && EngineHost.Until(() => server.Store.NotasDeJogos.Count == 1, 5));
     }
 
     [Fact]
-    public void G48_PlaneDestinations_FifthWrongAnswerShowsFail()
+    public void G48_PlaneDestinations_FifthWrongAnswerLoses()
     {
         GameObject game = StartGame("L20");
         L20Plane_Controller plane = game.GetComponent<L20Plane_Controller>();
+        EngineHost.Frame();
         for (int i = 0; i < 5; i++) Click("Game/Option3");
         Assert.Equal("00", plane.Vidas.text);
-        Assert.True(EngineHost.Until(() => plane.Fail.alpha >= 1, 2));
-        Click("Game/Option1");
-        Assert.Equal(("Brazil", 0f), (plane.Btn1.text, plane.Win.alpha));
+        Assert.True(EngineHost.Until(() => CardTitle() == "Too bad", 5));
+        Assert.True(GameObject.Find("Avancar") != null && EngineHost.Until(() => server.Store.NotasDeJogos.Count == 1, 5));
     }
 
     [Fact]
