@@ -5,7 +5,7 @@
  * CompareButtons, which holds up to two cards; matching ids retire both after 0.75 s and count a
  * pair, otherwise both flip back. Play is locked for the first 11.5 real-time seconds. Finding
  * every pair plays the success animation, sets GameControl.finishedGame if that object exists, and
- * loads Menu two seconds later.
+ * loads Menu two seconds later. The countdown's end (GameOver) sets GameControl.failedGame.
  */
 using UnityEngine;
 using UnityEngine.Events;
@@ -85,7 +85,7 @@ public class MemoryManager : MonoBehaviour
         StartCoroutine(StartTimer());
 
 
-    GameControl gameClient = new GameControl();
+    GameControl gameClient = GameObject.Find("GameControl").GetComponent<GameControl>();
         gameClient.ended = false;
         gameClient.finishedGame = false;
         gameClient.failedGame = false;
@@ -209,13 +209,14 @@ public class MemoryManager : MonoBehaviour
     }
 
     /// <summary>
-    /// Called by TimerBehaviour when its countdown ends; it blocks further clicks but reports
-    /// nothing to GameControl.
+    /// Called by TimerBehaviour when its countdown ends; it blocks further clicks and ends the game
+    /// as lost.
     /// </summary>
     public void GameOver()
     {
         canPlay = false;
         finishAnim.SetTrigger("GameOver");
+        GameObject.Find("GameControl").GetComponent<GameControl>().failedGame = true;
     }
 
     /// <summary>

@@ -109,7 +109,7 @@ public class Games6Tests : GameTest
     }
 
     [Fact]
-    public void G56_Memory_PicturesFromTheServer_LockedAtFirst_WrongPairFlipsBack_AllPairsFinish()
+    public void G56_Memory_PicturesFromTheServer_LockedAtFirst_WrongPairFlipsBack_AllPairsWin_AgainAfterAWin()
     {
         GameObject game = StartGame("MEMO");
         MemoryManager memory = game.GetComponent<MemoryManager>();
@@ -139,24 +139,30 @@ public class Games6Tests : GameTest
         }
         Assert.Contains("Success", memory.finishAnim.triggers);
         Won(5);
+        Assert.True(GameObject.Find("Avancar") != null && EngineHost.Until(() => server.Store.NotasDeJogos.Count == 1, 5));
+
+        PressStart(); // again on the card: its start clears the end of the game before
+        game = control.gameCreate;
+        Assert.True(EngineHost.Until(() => game.GetComponent<MemoryManager>().canPlay, 20));
+        for (int id = 0; id < 3; id++) { Click(Card(game, id, true)); Click(Card(game, id, false)); EngineHost.Seconds(1); }
+        Won(5);
+        Assert.True(EngineHost.Until(() => server.Store.NotasDeJogos.Count == 2, 5));
     }
 
     [Fact]
-    public void G56_Memory_TimerRunsOutAfter31Seconds_GameOverStopsPlay()
+    public void G56_Memory_TimerRunsOutAfter31Seconds_GameOverLoses()
     {
         GameObject game = StartGame("MEMO");
         MemoryManager memory = game.GetComponent<MemoryManager>();
         Assert.True(EngineHost.Until(() => memory.canPlay, 20));
-        TimerBehaviour.instance.StartTimer(); // nothing in the code starts it: the board's animation event
         EngineHost.Seconds(15.05f);
         Assert.Equal(0.5f, Find<Slider>("Timer/TimeSlider").value, 3);
         EngineHost.Seconds(15.5f);
         Assert.True(memory.canPlay);
         Assert.True(EngineHost.Until(() => !memory.canPlay, 1));
         Assert.Contains("GameOver", memory.finishAnim.triggers);
-        Click(Card(game, 0, true));
-        Assert.Empty(Triggers(Card(game, 0, true)));
-        Assert.False(control.finishedGame || control.failedGame);
+        Assert.True(EngineHost.Until(() => CardTitle() == "Too bad", 5));
+        Assert.True(GameObject.Find("Avancar") != null && EngineHost.Until(() => server.Store.NotasDeJogos.Count == 1, 5));
     }
 
     [Fact]
