@@ -42,6 +42,7 @@ public class GameTests : GameTest
         Assert.True(EngineHost.Until(() => CardTexts()[0] == "Too bad", 5));
         Assert.Equal("Better luck next time", CardTexts()[1]);
         Assert.NotNull(GameObject.Find("Avancar"));
+        Assert.True(EngineHost.Until(() => server.Store.NotasDeJogos.Count == 1, 5));
     }
 
     [Fact]

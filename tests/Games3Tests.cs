@@ -109,7 +109,7 @@ public class Games3Tests : GameTest
     }
 
     [Fact]
-    public void G26_LivesQuiz_LastLifeShowsGameOver_TakesNoMoreAnswers_LosesTheGame()
+    public void G26_LivesQuiz_LastLifeShowsGameOver_TakesNoMoreAnswers()
     {
         StartGame("CQ");
         EngineHost.Frame();
@@ -118,9 +118,7 @@ public class Games3Tests : GameTest
         Assert.True(Find<Animator>("GameOverPanel").GetBool("done"));
         Click("Op2");
         Assert.Equal(0, Find<Animator>("MainAnimation").GetInteger("Etapa"));
-        Assert.False(Find<Animator>("YouWinPanel").GetBool("done"));
-        Assert.True(EngineHost.Until(() => CardTitle() == "Too bad", 5));
-        Noted();
+        Assert.False(Find<Animator>("YouWinPanel").GetBool("done")); // the card's end: F13's loss test
     }
 
     [Theory]
