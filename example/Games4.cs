@@ -113,10 +113,10 @@ public static partial class Games
         return root;
     }
 
-    // G37: a grid of 21 x 10 letter cells, the words to hide and their list.
+    // G37: a grid of 21 x 10 letter cells, the words to hide and their list, the drag over the grid.
     static GameObject WordSearch()
     {
-        GameObject root = Scenes.Obj("CROSS", null, typeof(Canvas), typeof(CrosswordManager));
+        GameObject root = Scenes.Obj("CROSS", null, typeof(Canvas), typeof(CrosswordManager), typeof(CrosswordDrag));
         CrosswordManager grid = root.GetComponent<CrosswordManager>();
         grid.lettersOrganizer = Scenes.Obj("Letters", root.transform).transform;
         for (int i = 0; i < 21 * 10; i++) Scenes.Obj("Cell", grid.lettersOrganizer, typeof(CrosswordLetter)).AddComponent<Text>();

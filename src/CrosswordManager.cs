@@ -4,6 +4,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using TMPro;
 using System;
+using System.Linq;
 
 [Serializable]
 public class CrosswordSlotClass
@@ -35,6 +36,8 @@ public class CrosswordManager : MonoBehaviour
 
     List<Text> allChildren = new List<Text>();
     List<Text> reservedSlots = new List<Text>();
+    // the letters of each phrase where it was placed, until it is found
+    List<List<Text>> hiddenWords = new List<List<Text>>();
 
     CrosswordSlotClass startingPoint;
 
@@ -47,6 +50,8 @@ public class CrosswordManager : MonoBehaviour
 
     public void Awake()
     {
+        GameControl.instance.StartedGame();
+
         for (int i = 0; i < lettersOrganizer.childCount; i++)
         {
             freeSlots.Add(i);
@@ -65,6 +70,43 @@ public class CrosswordManager : MonoBehaviour
 
     public void Update()
     {
+        CrosswordDrag drag = GetComponent<CrosswordDrag>();
+        if (drag.first == null || drag.last == null)
+        {
+            return;
+        }
+        // the names (A01...) give the column and the line of each letter
+        int x = alphabet.IndexOf(drag.first.name[0]);
+        int y = int.Parse(drag.first.name.Substring(1)) - 1;
+        int toX = alphabet.IndexOf(drag.last.name[0]);
+        int toY = int.Parse(drag.last.name.Substring(1)) - 1;
+        if (x != toX && y != toY) // a row or a column only
+        {
+            return;
+        }
+        List<Text> selected = new List<Text> { columns[x][y].text };
+        while (x != toX || y != toY)
+        {
+            x += Math.Sign(toX - x);
+            y += Math.Sign(toY - y);
+            selected.Add(columns[x][y].text);
+        }
+        for (int i = 0; i < hiddenWords.Count; i++)
+        {
+            if (hiddenWords[i].SequenceEqual(selected))
+            {
+                foreach (Text letter in hiddenWords[i])
+                {
+                    letter.color = Color.green;
+                }
+                textsOrganizer.GetChild(i).GetComponent<Text>().color = Color.green;
+                hiddenWords[i].Clear();
+                if (hiddenWords.TrueForAll(w => w.Count == 0))
+                {
+                    GameControl.instance.FinishGame(false);
+                }
+            }
+        }
     }
 
     public void CountLines()
@@ -128,6 +170,7 @@ public class CrosswordManager : MonoBehaviour
             reservedSlots[i].text = toSpawn[i].ToString();
             reservedSlots[i].color = Color.red;
         }
+        hiddenWords.Add(new List<Text>(reservedSlots));
         spawnIndex++;
         yield return null;
     }

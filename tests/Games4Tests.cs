@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
 using UnityEngine;
+using UnityEngine.EventSystems;
 using UnityEngine.UI;
 using UnityEngine.Video;
 using Xunit;
@@ -96,7 +97,7 @@ public class Games4Tests : GameTest
     }
 
     [Fact]
-    public void G37_WordSearch_HidesEachWordInRedInTheGrid_ListsTheWords_AndHasNoEnd()
+    public void G37_WordSearch_HidesEachWordInRed_AWrongDragFindsNothing_EachWordDraggedIsFound_AllFoundWins()
     {
         GameObject game = StartGame("CROSS");
         EngineHost.Seconds(1);
@@ -104,15 +105,29 @@ public class Games4Tests : GameTest
         Assert.Equal(("A01", "U01", "A02", "U10"), (cells[0].name, cells[20].name, cells[21].name, cells[209].name));
         Assert.All(cells, c => Assert.Matches("^[A-Z]$", c.text));
         string[] words = { "CAT", "HOUSE", "TREE", "BALL" };
-        Assert.Equal(words.Select(w => "• " + w), Child(game, "Words").GetComponentsInChildren<Text>().Select(t => t.text));
+        Text[] list = Child(game, "Words").GetComponentsInChildren<Text>();
+        Assert.Equal(words.Select(w => "• " + w), list.Select(t => t.text));
 
-        string Reds(IEnumerable<Text> line) { return string.Concat(line.Select(c => c.color == Color.red ? c.text : ".")); }
-        List<string> lines = Enumerable.Range(0, 10).Select(y => Reds(cells.Skip(21 * y).Take(21)))
-            .Concat(Enumerable.Range(0, 21).Select(x => Reds(cells.Where((c, i) => i % 21 == x)))).ToList();
-        Assert.All(words, w => Assert.Contains(lines, l => l.Contains(w)));
+        string Reds(Text[] line) { return string.Concat(line.Select(c => c.color == Color.red ? c.text : ".")); }
+        List<Text[]> lines = Enumerable.Range(0, 10).Select(y => cells.Skip(21 * y).Take(21).ToArray())
+            .Concat(Enumerable.Range(0, 21).Select(x => cells.Where((c, i) => i % 21 == x).ToArray())).ToList();
+        Text[][] placed = words.Select(w => lines.Where(l => Reds(l).Contains(w)).Select(l => l.Skip(Reds(l).IndexOf(w)).Take(w.Length).ToArray()).First()).ToArray();
         Assert.Equal(words.Sum(w => w.Length), cells.Count(c => c.color == Color.red));
-        EngineHost.Seconds(5);
-        Assert.False(control.finishedGame);
+
+        ExecuteEvents.Drag(placed[0][0].gameObject, placed[0][1].gameObject);
+        EngineHost.Frame();
+        Assert.Equal(words.Sum(w => w.Length), cells.Count(c => c.color == Color.red));
+        Assert.DoesNotContain(list, t => t.color == Color.green);
+        for (int w = 0; w < words.Length; w++)
+        {
+            ExecuteEvents.Drag(placed[w][0].gameObject, placed[w].Last().gameObject);
+            EngineHost.Frame();
+            Assert.All(placed[w].Append(list[w]), t => Assert.Equal(Color.green, t.color));
+            Assert.Equal(w == words.Length - 1, control.finishedGame);
+        }
+        Won();
+        Assert.NotNull(GameObject.Find("Avancar"));
+        Assert.True(EngineHost.Until(() => server.Store.NotasDeJogos.Count == 1, 5));
     }
 
     [Fact]

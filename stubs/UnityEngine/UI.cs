@@ -77,6 +77,7 @@ namespace UnityEngine.EventSystems
     {
         public Vector2 position;
         public GameObject pointerDrag;
+        public GameObject pointerEnter;
     }
 
     public static class ExecuteEvents
@@ -106,9 +107,10 @@ namespace UnityEngine.EventSystems
         // The host's drag of one object onto another (null: dropped on nothing): begin, drag, drop, end.
         public static void Drag(GameObject dragged, GameObject dropTarget)
         {
-            PointerEventData data = new PointerEventData { position = dragged.transform.position };
+            PointerEventData data = new PointerEventData { position = dragged.transform.position, pointerEnter = dragged };
             data.pointerDrag = ExecuteHierarchy<IBeginDragHandler>(dragged, data, (h, d) => h.OnBeginDrag(d)) ?? dragged;
             data.position = dropTarget != null ? (Vector2)dropTarget.transform.position : data.position + new Vector2(500, 500);
+            data.pointerEnter = dropTarget;
             ExecuteHierarchy<IDragHandler>(dragged, data, (h, d) => h.OnDrag(d));
             if (dropTarget != null) ExecuteHierarchy<IDropHandler>(dropTarget, data, (h, d) => h.OnDrop(d));
             ExecuteHierarchy<IEndDragHandler>(dragged, data, (h, d) => h.OnEndDrag(d));
