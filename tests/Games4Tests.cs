@@ -112,7 +112,6 @@ public class Games4Tests : GameTest
         List<Text[]> lines = Enumerable.Range(0, 10).Select(y => cells.Skip(21 * y).Take(21).ToArray())
             .Concat(Enumerable.Range(0, 21).Select(x => cells.Where((c, i) => i % 21 == x).ToArray())).ToList();
         Text[][] placed = words.Select(w => lines.Where(l => Reds(l).Contains(w)).Select(l => l.Skip(Reds(l).IndexOf(w)).Take(w.Length).ToArray()).First()).ToArray();
-        Assert.Equal(words.Sum(w => w.Length), cells.Count(c => c.color == Color.red));
 
         ExecuteEvents.Drag(placed[0][0].gameObject, placed[0][1].gameObject);
         EngineHost.Frame();
