@@ -41,8 +41,7 @@ public class GameTests : GameTest
         foreach (string wrong in new[] { "Op1", "Op3", "Op1" }) Click(wrong); // the quiz's last life
         Assert.True(EngineHost.Until(() => CardTexts()[0] == "Too bad", 5));
         Assert.Equal("Better luck next time", CardTexts()[1]);
-        Assert.NotNull(GameObject.Find("Avancar"));
-        Assert.True(EngineHost.Until(() => server.Store.NotasDeJogos.Count == 1, 5));
+        Noted();
     }
 
     [Fact]

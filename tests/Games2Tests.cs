@@ -279,8 +279,7 @@ public class Games2Tests : GameTest
         Click(answers[0]);
         Assert.True(anim.GetBool("Finished"));
         Won();
-        Assert.NotNull(GameObject.Find("Avancar"));
-        Assert.True(EngineHost.Until(() => server.Store.NotasDeJogos.Count == 1, 5));
+        Noted();
 
         PressStart();
         answers = control.gameCreate.GetComponent<QuestionManager>().buttons.Select(b => b.GetComponent<Button>()).ToArray();
@@ -288,7 +287,7 @@ public class Games2Tests : GameTest
         EngineHost.Seconds(2.5f);
         Click(answers[0]);
         Won();
-        Assert.True(EngineHost.Until(() => server.Store.NotasDeJogos.Count == 2, 5));
+        Noted(2);
     }
 
     [Fact]
@@ -302,9 +301,8 @@ public class Games2Tests : GameTest
         Assert.False(control.failedGame);
         Assert.True(EngineHost.Until(() => control.failedGame, 25));
         Assert.True(game.transform.Find("GameOverPanel").GetComponent<Animator>().GetBool("done"));
-        Assert.True(EngineHost.Until(() => CardTitle() == "Too bad", 5));
-        Assert.NotNull(GameObject.Find("Avancar"));
-        Assert.True(EngineHost.Until(() => server.Store.NotasDeJogos.Count == 1, 5));
+        Lost();
+        Noted();
     }
 
     [Fact]

@@ -13,9 +13,6 @@ public class Games3Tests : GameTest
     static Vector3 Shape(Component piece) { return ((GameObject)piece.GetType().GetField("correctForm").GetValue(piece)).transform.position; }
     static T Find<T>(string name) { return GameObject.Find(name).GetComponent<T>(); }
 
-    // After the end on the card: Avancar is back and the server has the game's one note.
-    void Noted() { Assert.NotNull(GameObject.Find("Avancar")); Assert.True(EngineHost.Until(() => server.Store.NotasDeJogos.Count == 1, 5)); }
-
     [Fact]
     public void G23_WorldMap_EachCountrySnapsOntoItsShape_TheNextAppears_TheLastWins()
     {
@@ -172,7 +169,7 @@ public class Games3Tests : GameTest
         Assert.True(Find<Animator>("GameOverPanel").GetBool("done"));
         Click("Op1");
         Assert.Equal(("I am", 0), (Find<Text>("TextOp1").text, Find<Animator>("MainAnimation").GetInteger("Etapa")));
-        Assert.True(EngineHost.Until(() => CardTitle() == "Too bad", 5));
+        Lost();
         Noted();
     }
 
@@ -254,7 +251,7 @@ public class Games3Tests : GameTest
         Assert.True(Find<Animator>("GameOverPanel").GetBool("done"));
         Click("Q2");
         Assert.Equal(1, game.GetComponent<Animator>().GetInteger("index"));
-        Assert.True(EngineHost.Until(() => CardTitle() == "Too bad", 5));
+        Lost();
         Noted();
     }
 

@@ -125,8 +125,7 @@ public class Games4Tests : GameTest
             Assert.Equal(w == words.Length - 1, control.finishedGame);
         }
         Won();
-        Assert.NotNull(GameObject.Find("Avancar"));
-        Assert.True(EngineHost.Until(() => server.Store.NotasDeJogos.Count == 1, 5));
+        Noted();
     }
 
     [Fact]

@@ -139,7 +139,7 @@ public class Games5Tests : GameTest
         Assert.True(plane.Anime4.GetBool("Appear"));
         Click("Game/Option2");
         Won();
-        Assert.True(GameObject.Find("Avancar") != null && EngineHost.Until(() => server.Store.NotasDeJogos.Count == 1, 5));
+        Noted();
     }
 
     [Fact]
@@ -150,8 +150,8 @@ public class Games5Tests : GameTest
         EngineHost.Frame();
         for (int i = 0; i < 5; i++) Click("Game/Option3");
         Assert.Equal("00", plane.Vidas.text);
-        Assert.True(EngineHost.Until(() => CardTitle() == "Too bad", 5));
-        Assert.True(GameObject.Find("Avancar") != null && EngineHost.Until(() => server.Store.NotasDeJogos.Count == 1, 5));
+        Lost();
+        Noted();
     }
 
     [Fact]

@@ -139,14 +139,14 @@ public class Games6Tests : GameTest
         }
         Assert.Contains("Success", memory.finishAnim.triggers);
         Won(5);
-        Assert.True(GameObject.Find("Avancar") != null && EngineHost.Until(() => server.Store.NotasDeJogos.Count == 1, 5));
+        Noted();
 
         PressStart(); // again on the card: its start clears the end of the game before
         game = control.gameCreate;
         Assert.True(EngineHost.Until(() => game.GetComponent<MemoryManager>().canPlay, 20));
         for (int id = 0; id < 3; id++) { Click(Card(game, id, true)); Click(Card(game, id, false)); EngineHost.Seconds(1); }
         Won(5);
-        Assert.True(EngineHost.Until(() => server.Store.NotasDeJogos.Count == 2, 5));
+        Noted(2);
     }
 
     [Fact]
@@ -161,8 +161,8 @@ public class Games6Tests : GameTest
         Assert.True(memory.canPlay);
         Assert.True(EngineHost.Until(() => !memory.canPlay, 1));
         Assert.Contains("GameOver", memory.finishAnim.triggers);
-        Assert.True(EngineHost.Until(() => CardTitle() == "Too bad", 5));
-        Assert.True(GameObject.Find("Avancar") != null && EngineHost.Until(() => server.Store.NotasDeJogos.Count == 1, 5));
+        Lost();
+        Noted();
     }
 
     [Fact]
@@ -304,7 +304,7 @@ public class Games6Tests : GameTest
         Click(end);
         Assert.Equal(("1/3", ""), (Find<Text>("Total/Text").text, cards[2].playerAnswerText.text));
         Click(end);
-        Assert.True(EngineHost.Until(() => CardTitle() == "Too bad", 5));
+        Lost();
     }
 
     [Fact]

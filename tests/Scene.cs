@@ -108,6 +108,12 @@ public abstract class GameTest : ServerTest
         Assert.False(control.failedGame);
     }
 
+    // The card says the game was lost.
+    protected static void Lost() { Assert.True(EngineHost.Until(() => CardTitle() == "Too bad", 5)); }
+
+    // After the end on the card: Avancar is back and the server has the game's notes.
+    protected void Noted(int notes = 1) { Assert.NotNull(GameObject.Find("Avancar")); Assert.True(EngineHost.Until(() => server.Store.NotasDeJogos.Count == notes, 5)); }
+
     protected GameObject StartGame(string tag)
     {
         OpenGameCard(tag);
