@@ -80,6 +80,7 @@ public class CrosswordManager : MonoBehaviour
         int y = int.Parse(drag.first.name.Substring(1)) - 1;
         int toX = alphabet.IndexOf(drag.last.name[0]);
         int toY = int.Parse(drag.last.name.Substring(1)) - 1;
+        drag.last = null; // each move of the drag is checked once
         if (x != toX && y != toY) // a row or a column only
         {
             return;
