@@ -39,6 +39,7 @@ public class Aula3_ChooseAlt_Control : MonoBehaviour
 
     void Start()
     {
+        GameControl.instance.StartedGame();
         imgsBtn = new List<Image>()
         {
             GameObject.Find("BtnOption").GetComponent<Image>(),

@@ -23,6 +23,7 @@ public class Check : MonoBehaviour
 
     void Awake()
     {
+        GameControl.instance.StartedGame();
         ended = false;
         finishedGame = false;
         StartCoroutine(playAudioSequentially());

@@ -70,9 +70,17 @@ public class Games2Tests : GameTest
     }
 
     [Fact]
-    public void G14_ChooseTheAlternative_WrongTurnsRed_RightTurnsGreenAndShowsTheNext()
+    public void G14_ChooseTheAlternative_AfterFillTheGaps_WrongTurnsRed_RightTurnsGreenAndShowsTheNext_LastWins()
     {
-        StartGame("Aula3");
+        GameObject gaps = StartGame("A9G"); // the step before it in class 302, played to its end
+        Transform sentence = gaps.transform.Find("CanvasA9/Sentence");
+        foreach ((string word, int at) in new[] { ("sits", 2), ("mat", 5), ("have", 1), ("car", 4) })
+        {
+            ExecuteEvents.Drag(gaps.GetComponentsInChildren<A9GDrag>().First(c => c.dragTxt.text == word).gameObject, sentence.GetChild(at).gameObject);
+            if (word == "mat") EngineHost.Seconds(1.5f);
+        }
+        Won();
+        NextGame("Aula3");
         EngineHost.Frame();
         Image picture = GameObject.Find("ImgShowing").GetComponent<Image>();
         Image[] options = Options();
@@ -90,7 +98,8 @@ public class Games2Tests : GameTest
         Assert.Equal(Color.white, options[0].color);
         Assert.False(control.finishedGame);
         Click(options[0]);
-        Assert.True(EngineHost.Until(() => control.finishedGame, 5));
+        Won();
+        Noted(2);
     }
 
     [Fact]
@@ -159,9 +168,13 @@ public class Games2Tests : GameTest
     }
 
     [Fact]
-    public void G18_TapAndListen_OnePanelAtATime_EveryPictureHeardWins()
+    public void G18_TapAndListen_AfterChooseTheFood_OnePanelAtATime_EveryPictureHeardWins()
     {
-        GameObject game = StartGame("Check");
+        GameObject food = StartGame("la5"); // the step before it in class 302, played to its end
+        Assert.True(EngineHost.Until(() => food.GetComponentsInChildren<Aula5ChooseFood_Bolha>().Length == 3, 10));
+        foreach (int bubble in new[] { 1, 0, 2 }) Send(food.GetComponentsInChildren<Aula5ChooseFood_Bolha>().First(b => b.thisIndex == bubble), "OnMouseDown");
+        Won();
+        GameObject game = NextGame("Check");
         AudioSource voice = game.GetComponent<AudioSource>();
         Transform dog = game.transform.Find("Pictures/dog"), cat = game.transform.Find("Pictures/cat");
         EngineHost.Frame();
@@ -184,7 +197,8 @@ public class Games2Tests : GameTest
 
         Click(cat);
         Click(cat.Find("Panel/Listen"));
-        Assert.True(EngineHost.Until(() => control.finishedGame, 10));
+        Won();
+        Noted(2);
     }
 
     [Fact]

@@ -242,13 +242,7 @@ public class Games5Tests : GameTest
         first.SetupQuestion();
         Click(first.answerOrganizer.GetChild(2).GetComponent<Button>());
         Won();
-        GeneralScript.instance.destroyNbrOne(); // the animation event of each step change
-        Click("Avancar");
-        Assert.True(EngineHost.Until(() => GameObject.Find("2")?.GetComponent<GamePage>()?.tagGame == "LGB", 10));
-        GeneralScript.instance.destroyNbrOne();
-        EngineHost.Frame();
-        PressStart();
-        LGB_QuestionManager quiz = control.gameCreate.GetComponent<LGB_QuestionManager>();
+        LGB_QuestionManager quiz = NextGame("LGB").GetComponent<LGB_QuestionManager>();
         Drag(quiz.answersHolder.GetChild(1), quiz.questionHolder.GetComponentInChildren<LGB_QuestionDropper>());
         quiz.ChangeQuestion();
         EngineHost.Frame();

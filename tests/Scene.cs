@@ -114,6 +114,18 @@ public abstract class GameTest : ServerTest
     // After the end on the card: Avancar is back and the server has the game's notes.
     protected void Noted(int notes = 1) { Assert.NotNull(GameObject.Find("Avancar")); Assert.True(EngineHost.Until(() => server.Store.NotasDeJogos.Count == notes, 5)); }
 
+    // From a game's end, Avancar to the next step's game and its Start; the step change's animation event as the host.
+    protected GameObject NextGame(string tag)
+    {
+        GeneralScript.instance.destroyNbrOne();
+        Click("Avancar");
+        Assert.True(EngineHost.Until(() => GameObject.Find("2")?.GetComponent<GamePage>()?.tagGame == tag, 10));
+        GeneralScript.instance.destroyNbrOne();
+        EngineHost.Frame();
+        PressStart();
+        return control.gameCreate;
+    }
+
     protected GameObject StartGame(string tag)
     {
         OpenGameCard(tag);
