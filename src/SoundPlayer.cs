@@ -1,8 +1,8 @@
 /*
  * Plays the memory game's music and effects from one AudioSource at a base volume of 0.5, reached
  * through the static instance. PlaySong fades out in 0.05 steps every 0.1 real-time seconds, about
- * one second in all, then swaps to musics[i] and fades back in the same way. Effects play at 0.7
- * of the current volume, so muting also silences them.
+ * one second in all, then swaps to musics[i] and fades back in the same way; while muted the fades
+ * keep the volume at 0. Effects play at 0.7 of the current volume, so muting also silences them.
  */
 using System.Collections;
 using System.Collections.Generic;
@@ -14,6 +14,7 @@ public class SoundPlayer : MonoBehaviour
     public List<AudioClip> sfx;
     public AudioSource thisAS;
     public static SoundPlayer instance;
+    bool muted;
     
     private void Awake()
     {
@@ -36,23 +37,24 @@ public class SoundPlayer : MonoBehaviour
 
     public void ToggleMute()
     {
-        thisAS.volume = (thisAS.volume == 0) ? .5f : 0;
+        muted = !muted;
+        thisAS.volume = muted ? 0 : .5f;
     }
 
     IEnumerator Fadein()
     {
         for (float i = 0; i < .5f; i+= .05f)
         {
-            thisAS.volume = i;
+            thisAS.volume = muted ? 0 : i;
             yield return new WaitForSecondsRealtime(.1f);
         }
-        thisAS.volume = .5f;
+        thisAS.volume = muted ? 0 : .5f;
     }
     IEnumerator FadeOut()
     {
         for (float i = .5f; i > 0; i -= .05f)
         {
-            thisAS.volume = i;
+            thisAS.volume = muted ? 0 : i;
             yield return new WaitForSecondsRealtime(.1f);
         }
         thisAS.volume = 0f;

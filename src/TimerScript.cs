@@ -45,7 +45,7 @@ public class TimerScript : MonoBehaviour
         {
             pauseTime = true;
         }
-        if(limitTime <= 0)
+        if(limitTime <= 0 && !ControllerQuestions.ended)
         {
             lose.SetBool("done", true);
             ControllerQuestions.ended = true;
@@ -81,6 +81,8 @@ public class TimerScript : MonoBehaviour
     public void ResetTimer()
     {
         limitTime = initialTimer;
+        minutes = Mathf.Floor(limitTime / 60);
+        seconds = limitTime % 60;
     }
 
     private void Timer()

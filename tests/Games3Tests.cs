@@ -229,6 +229,10 @@ public class Games3Tests : GameTest
         game.GetComponent<TimerSpy>().ResumeTimer();
         EngineHost.Frame();
         Assert.True(timer.limitTime < left);
+        EngineHost.Seconds(2);
+        game.GetComponent<TimerSpy>().RestartTimer();
+        EngineHost.Frame();
+        Assert.Equal("000 30", timer.display.text);
 
         Click("Q4");
         Assert.True(Find<Animator>("YouWinPanel").GetBool("done"));

@@ -107,6 +107,9 @@ public class Games5Tests : GameTest
         AudioSource music = SoundPlayer.instance.thisAS;
         Click("Game/Start/Mute");
         Assert.Equal((0f, 0.5f), (music.volume, game.transform.Find("Start/Mute").GetComponent<Image>().color.a));
+        SoundPlayer.instance.PlaySong(1); // the music change the winner's call makes
+        EngineHost.Seconds(2.5f);
+        Assert.Equal(("Games/JPB/winner", 0f), (music.clip.name, music.volume));
         Click("Game/Sound");
         Assert.Equal((0.5f, 1f), (music.volume, game.transform.Find("Sound").GetComponent<Image>().color.a));
         Click("Game/Replay");
