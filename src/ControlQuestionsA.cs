@@ -68,6 +68,7 @@ public class ControlQuestionsA : MonoBehaviour
                 if (Etapa + 1 == Questoes.Count)
                 {
                     CorrectSound();
+                    Ended = true;
                     StartCoroutine(endgame(2.5f));
                 }
                 else

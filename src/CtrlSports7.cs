@@ -65,6 +65,7 @@ public class CtrlSports7 : MonoBehaviour
                 if (Etapa + 1 == Questoes.Count)
                 {
                     CorrectSound();
+                    Ended = true;
                     StartCoroutine(win(2));
                 }
                 else

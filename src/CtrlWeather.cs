@@ -48,6 +48,7 @@ public class CtrlWeather : MonoBehaviour
                 if(Etapa +1 == Questoes.Count)
                 {                    
                     CorrectSound();
+                    Ended = true;
                     GameControl.instance.FinishGame(false);
                 }
                 else

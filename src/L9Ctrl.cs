@@ -22,6 +22,7 @@ public class L9Ctrl : MonoBehaviour
 
 
     private bool Ended = false;
+    private Coroutine dialogo;
 
     private void Awake()
     {
@@ -61,7 +62,7 @@ public class L9Ctrl : MonoBehaviour
             Enunciado.color += defaultA; // Reaparece enunciado verdadeiro com a cor amarela.
             Enunciado.text = Questoes[Etapa].Enunciado;
             Enunciado.color = Questoes[Etapa].cenn;
-            StartCoroutine(playAudioSequentially());
+            dialogo = StartCoroutine(playAudioSequentially());
 
         }
 
@@ -83,6 +84,7 @@ public class L9Ctrl : MonoBehaviour
                 if (Etapa + 1 == Questoes.Count)
                 {
                     CorrectSound();
+                    Ended = true;
                     if(Game11)
                     {
                         win();
@@ -198,7 +200,8 @@ public class L9Ctrl : MonoBehaviour
 
     public void Audio()
     {
-        StartCoroutine(playAudioSequentially());
+        StopCoroutine(dialogo);
+        dialogo = StartCoroutine(playAudioSequentially());
     }
 
     IEnumerator playAudioSequentially()
