@@ -27,6 +27,7 @@ public class A3FT_Dragger : MonoBehaviour, UnityEngine.EventSystems.IDragHandler
 
 	public void SetupThis (int rIndex, A3FT_Answer receivedA) {
 		thisAnswer = receivedA;
+		thisText = GetComponentInChildren<Text>(); // the manager's Awake may come before this one's
 		thisText.text = thisAnswer.answer;
 		index = rIndex;
 	}

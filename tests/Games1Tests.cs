@@ -233,6 +233,15 @@ public class Games1Tests : GameTest
     }
 
     [Fact]
+    public void G10_FamilyTree_QuestionManagerAwakeBeforeTheCards_StillNamesEachCard()
+    {
+        Resources.Load<GameObject>("Games/A3FT/Game").transform.Find("QuestionManager").SetSiblingIndex(0); // Unity's Awake order is not given
+        A3FT_Dragger[] cards = StartGame("A3FT").GetComponentsInChildren<A3FT_Dragger>();
+        Assert.Equal(new[] { 0, 1, 2, 3, 4 }, cards.Select(c => c.index).OrderBy(i => i));
+        Assert.DoesNotContain(cards, c => c.toMove.GetComponent<Text>().text == "");
+    }
+
+    [Fact]
     public void G11_WordToPicture_WrongWordIsIgnored_RightWordsChangeThePictureAndFinish()
     {
         GameObject game = StartGame("A3LA");
