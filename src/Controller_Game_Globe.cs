@@ -27,6 +27,10 @@ public class Controller_Game_Globe : MonoBehaviour
 
     public VideoPlayer videoPlayer;
 
+    // The camera's move (to a country or back) still running, stopped when the other one starts:
+    // two moves toward opposite targets would never end.
+    Coroutine cameraMove;
+
     private void Awake()
     {
         instance = this;
@@ -40,7 +44,8 @@ public class Controller_Game_Globe : MonoBehaviour
         }
         else
         {
-            StartCoroutine(GoBackCor());
+            if (cameraMove != null) StopCoroutine(cameraMove);
+            cameraMove = StartCoroutine(GoBackCor());
         }
     }
     IEnumerator GoBackCor()
@@ -95,7 +100,8 @@ public class Controller_Game_Globe : MonoBehaviour
             {
                 canMove = false;
 
-                StartCoroutine(SelectCountryCoroutine());
+                if (cameraMove != null) StopCoroutine(cameraMove);
+                cameraMove = StartCoroutine(SelectCountryCoroutine());
             }
         }
     }

@@ -67,7 +67,7 @@ public class RotateGlobo : MonoBehaviour
             if (!Controller_Game_Globe.canMove)
             {
                 mouseOn = false;
-                yield break;
+                break;
             }
             Vector2 mouseposNow = Input.mousePosition;
 
