@@ -181,6 +181,11 @@ public class CrosswordManager : MonoBehaviour
         for (int z = 0; z < phrases.Count; z++)
         {
             yield return StartCoroutine(PrepareSlots());
+            // no free run from that start: another start, while the phrase fits in a line
+            while (reservedSlots.Count != phrases[spawnIndex].Length && phrases[spawnIndex].Length < columns.Count)
+            {
+                yield return StartCoroutine(PrepareSlots());
+            }
             yield return StartCoroutine(SpawnWord());
         }
        
