@@ -52,6 +52,11 @@ public class MoveSystemGameAudio : MonoBehaviour
     }
     private void OnMouseUp()
     {
+        //An object already in the right position is not scored again
+        if (finish == true)
+        {
+            return;
+        }
         //When the mouse is up will give false for the movement
         moving = false;
         //If the distance betwen the correct form and te game object is less the 3

@@ -1,7 +1,7 @@
 /*
  * Lets the player drag one shape with the mouse and drop it on its outline. OnMouseDown stores the
  * pointer offset, Update follows the pointer while moving is set, and OnMouseUp either snaps and
- * scores the piece or sends it back. After a snap, a coroutine hides both objects and activates
+ * scores the piece (once) or sends it back. After a snap, a coroutine hides both objects and activates
  * nextCountry, so the pieces appear one after another.
  */
 using System.Collections;
@@ -65,6 +65,11 @@ public class MoveSystemW : MonoBehaviour
 
     void OnMouseUp()
     {
+        // a snapped piece clicked again while it waits is not scored again
+        if (finish)
+        {
+            return;
+        }
         moving = false;
 
 
