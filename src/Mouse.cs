@@ -43,7 +43,8 @@ public class Mouse : MonoBehaviour
 
         rig.position = m;
 
-        float speed = (m - lastPos).magnitude * Time.deltaTime;
+        float speed = (m - lastPos).magnitude / Time.deltaTime;
+        lastPos = m;
 
         if (speed > minspeedcut)
         {
