@@ -2,7 +2,7 @@
  * Plays the quiz's background music and one-shot effects from one AudioSource, reached through a
  * static instance, with a child button toggling mute. Mute is represented by the source volume
  * being exactly 0, and the button sprite shows which state is active. Changing music while
- * something is playing fades out, swaps the clip and fades back in to the configured volume, in
+ * something is playing unmuted fades out, swaps the clip and fades back in to the configured volume, in
  * 0.1 steps every 0.1 real-time seconds.
  */
 using System.Collections;
@@ -61,7 +61,7 @@ public class LGB_SoundPlayer : MonoBehaviour
     
     public void PlayMusic(int n)
     {
-        if (thisAS.isPlaying)
+        if (thisAS.isPlaying && thisAS.volume != 0)
         {
             StartCoroutine(DoChangeMusic(n));
         }

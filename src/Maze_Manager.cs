@@ -64,7 +64,7 @@ public class Maze_Manager : MonoBehaviour
 
     IEnumerator WaitToRestart()
     {
-        player.canMove = false;
+        player.Kill();
         yield return new WaitForSeconds(3f);
         currentLevel.RestartLevel();
         anim.SetTrigger("ByePresentation");

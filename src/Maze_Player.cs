@@ -43,5 +43,6 @@ public class Maze_Player : MonoBehaviour
     public void Kill()
     {
         canMove = false;
+        thisRB.velocity = Vector2.zero;
     }
 }
