@@ -28,6 +28,7 @@ public class Games3Tests : GameTest
             MouseDrag(countries[i], Shape(countries[i]) + new Vector3(2, -2, 0));
             Assert.Equal(Shape(countries[i]), countries[i].transform.position);
             if (i == countries.Length - 1) break;
+            MouseDrag(countries[i], Shape(countries[i])); // clicked again while it waits: no second point
             Assert.False(control.finishedGame);
             EngineHost.Seconds(2.1f);
             Assert.False(countries[i].gameObject.activeSelf || countries[i].correctForm.activeSelf);
@@ -353,6 +354,11 @@ public class Games3Tests : GameTest
         Input.SetMouseButton(0, true);
         EngineHost.Frame();
         Assert.True(blade.GetComponent<Mouse>().iscut);
+        Input.mousePosition = new Vector3(20, 200, 0); // a cut of 20 units in a frame
+        EngineHost.Frame();
+        Assert.True(blade.enabled);
+        EngineHost.Frame(); // the pointer held still
+        Assert.False(blade.enabled);
 
         Fruit other = null;
         Assert.True(EngineHost.Until(() => (other = UnityEngine.Object.FindObjectsOfType<Fruit>().FirstOrDefault(f => f.name != Target())) != null, 10));

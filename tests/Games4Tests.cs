@@ -85,6 +85,10 @@ public class Games4Tests : GameTest
             Assert.Equal((Vector3.zero, new Vector3(-3.5f, 1, -10)), (video.localScale, camera.position));
 
             Click(Child(game, "BtnGoBack"));
+            EngineHost.Frame();
+            Click(Child(game, "BtnSelect")); // chosen again while the camera goes back
+            Assert.True(EngineHost.Until(() => camera.position == new Vector3(-3.5f, 1, -10), 5));
+            Click(Child(game, "BtnGoBack"));
             Assert.True(EngineHost.Until(() => Controller_Game_Globe.canMove, 5));
             Assert.Equal(new Vector3(0, 1, -10), camera.position);
             Send(focus, "OnTriggerExit", point.GetComponent<Collider>());
@@ -126,6 +130,15 @@ public class Games4Tests : GameTest
         }
         Won();
         Noted();
+    }
+
+    [Fact]
+    public void G37_WordSearch_TenLetterWordsFitOnlyInARow_EachIsHidden()
+    {
+        string[] words = { "MOTORCYCLE", "BASKETBALL", "STRAWBERRY", "TELEVISION", "WATERMELON", "PLAYGROUND" };
+        Resources.Load<GameObject>("Games/CROSS/Game").GetComponent<CrosswordManager>().phrases = words.ToList();
+        Text[] cells = Child(StartGame("CROSS"), "Letters").GetComponentsInChildren<Text>();
+        Assert.True(EngineHost.Until(() => cells.Count(c => c.color == Color.red) == 60, 10));
     }
 
     [Fact]
