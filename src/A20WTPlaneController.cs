@@ -26,7 +26,7 @@ public class A20WTPlaneController : MonoBehaviour
         Vector2 currentPos = transform.position;
         float sin = Mathf.Sin(Time.time);
 
-        transform.position = currentPos + (Vector2)transform.right * -1f * sin;
+        transform.position = currentPos + (Vector2)transform.right * -1f * sin * Time.deltaTime;
     }
 
     public void SineWaveSize()

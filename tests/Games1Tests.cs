@@ -206,9 +206,10 @@ public class Games1Tests : GameTest
         float x = plane.position.x;
         EngineHost.Frame();
         float sin = Mathf.Sin(Time.time);
-        Assert.Equal(x - sin, plane.position.x, 4);
+        Assert.Equal(x - sin * Time.deltaTime, plane.position.x, 4);
         Assert.Equal(new Vector3(1 + sin, 1 + sin, 0), plane.localScale);
         EngineHost.Seconds(10);
+        Assert.InRange(plane.position.x, x - 2.1f, x + 2.1f); // sways about a point, does not drift
         Assert.False(control.finishedGame || control.failedGame);
     }
 
