@@ -56,7 +56,7 @@ public class EasterRun_Player : MonoBehaviour
             rb.velocity = Vector2.zero;
         }
 
-        if (previousStateGround && !isGrounded() && running == null)
+        if (previousStateGround && !isGrounded() && running == null && canJump)
         {
             running = StartCoroutine(CoyoteTime());
         }
@@ -76,6 +76,7 @@ public class EasterRun_Player : MonoBehaviour
             if (canJump)
             {
                 anim.SetTrigger("Jump");
+                coyote = false;
 
                 rb.AddForce(Vector2.up * 1250, ForceMode2D.Force);
 

@@ -308,6 +308,9 @@ public class Games4Tests : GameTest
         Click(Child(game, "JumpBtn"));
         Assert.Equal(25f, body.velocity.y, 3);
         Assert.Contains("Jump", player.GetComponent<Animator>().triggers);
+        EngineHost.Seconds(0.4f);
+        Click(Child(game, "JumpBtn")); // in the air after the cooldown: no second jump
+        Assert.Equal(25f, body.velocity.y, 3);
 
         EasterRun_Spike spike = Child(game, "Chunk0").GetComponentInChildren<EasterRun_Spike>();
         spike.OnTriggerEnter2D(player.GetComponent<Collider2D>());
@@ -322,6 +325,12 @@ public class Games4Tests : GameTest
         Assert.Equal(("02X", "03X"), (manager.livesTxt.text, manager.oldTxt.text));
         EngineHost.Seconds(1);
         Assert.True(player.GetComponent<EasterRun_Player>().canGo);
+        player.position += Vector3.up; // off the ground's edge: a jump in its coyote time, one only
+        EngineHost.Frame();
+        Click(Child(game, "JumpBtn"));
+        EngineHost.Seconds(0.4f);
+        Click(Child(game, "JumpBtn"));
+        Assert.Equal(25f, body.velocity.y, 3);
 
         GameObject chunk0 = Child(game, "Chunk0").gameObject;
         Child(game, "TheSleeper").GetComponent<EasterRun_TheSleeper>().OnTriggerEnter2D(chunk0.transform.Find("Ground").GetComponent<Collider2D>());
