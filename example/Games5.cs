@@ -231,7 +231,7 @@ public static partial class Games
             new LGB_QuestionClass { question = "I * a student.", answers = new List<LGB_AnswerClass>
                 { new LGB_AnswerClass { answer = "is" }, new LGB_AnswerClass { answer = "am", isCorrect = true, order = 1 } } },
             new LGB_QuestionClass { question = "She * from Brazil.+They * from Peru.", multiAnswer = true, answers = new List<LGB_AnswerClass>
-                { new LGB_AnswerClass { answer = "are", isCorrect = true, order = 2 }, new LGB_AnswerClass { answer = "is", isCorrect = true, order = 1 } } },
+                { new LGB_AnswerClass { answer = "are", isCorrect = true, order = 2 }, new LGB_AnswerClass { answer = "is", isCorrect = true, order = 1 }, new LGB_AnswerClass { answer = "am" } } },
         };
         LGB_SoundPlayer sound = Scenes.Obj("SoundPlayer", root.transform, typeof(AudioSource), typeof(LGB_SoundPlayer)).GetComponent<LGB_SoundPlayer>();
         sound.sfxs = Clips5("LGB/right", "LGB/next", "LGB/wrong");

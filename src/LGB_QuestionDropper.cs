@@ -9,7 +9,7 @@ public class LGB_QuestionDropper : MonoBehaviour, IDropHandler
 
     public void OnDrop(PointerEventData data)
     {
-        if (order == data.pointerDrag.GetComponent<LGB_AnswerDragger>().order)
+        if (order == data.pointerDrag.GetComponent<LGB_AnswerDragger>().order && !data.pointerDrag.GetComponent<LGB_AnswerDragger>().isAnswered)
         {
             LGB_SoundPlayer.instance.PlaySfx(0);
 

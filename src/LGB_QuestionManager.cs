@@ -43,7 +43,7 @@ public class LGB_QuestionManager : MonoBehaviour
 
     public void CheckAnswers(bool ic)
     {
-        // A false report changes nothing. For a multi-answer question with 3 answers, the third
+        // A false report changes nothing. For a multi-answer question with 3 gaps, the third
         // true report calls CorrectAnswer; every true report is counted, whichever gap it came
         // from.
         if (ic)
@@ -55,7 +55,7 @@ public class LGB_QuestionManager : MonoBehaviour
             else
             {
                 cqCorrectAnswers++;
-                if (cqCorrectAnswers == questions[currentIndex].answers.Count)
+                if (cqCorrectAnswers == questions[currentIndex].question.Split('*').Length - 1)
                 {
                     CorrectAnswer();
                 }

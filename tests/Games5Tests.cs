@@ -220,6 +220,7 @@ public class Games5Tests : GameTest
         words = quiz.answersHolder.GetComponentsInChildren<LGB_AnswerDragger>();
         Drag(words[0], gaps[0]); // "are" belongs in the second gap
         Drag(words[1], gaps[0]);
+        Drag(words[1], gaps[0]); // again: one gap is still empty
         EngineHost.Seconds(0.5f);
         Assert.False(control.finishedGame);
 
@@ -267,6 +268,7 @@ public class Games5Tests : GameTest
         Assert.Equal(("is your name?", false, "Where"), (name.GetComponentInChildren<Text>().text, name.greenTick.activeSelf, Chip("Where").thisTxt.text));
         Drag(Chip("What"), name);
         Assert.Equal(("What is your name?", true, ""), (name.GetComponentInChildren<Text>().text, name.greenTick.activeSelf, Chip("What").thisTxt.text));
+        Drag(Chip("What"), name); // again: counted once
         Drag(Chip("Where"), sentences.First(s => s.thisQuestion == "are you from?"));
         Assert.False(control.finishedGame);
         Drag(Chip("How"), sentences.First(s => s.thisQuestion == "old are you?"));
