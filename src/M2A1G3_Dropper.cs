@@ -27,7 +27,7 @@ public class M2A1G3_Dropper : MonoBehaviour, IDropHandler
 
     public void OnDrop(PointerEventData data)
     {
-        if (data.pointerDrag.GetComponent<M2A1G3_Dragger>())
+        if (data.pointerDrag.GetComponent<M2A1G3_Dragger>() && !data.pointerDrag.GetComponent<M2A1G3_Dragger>().isAnswered)
         {
             M2A1G3_Dragger thisDragger = data.pointerDrag.GetComponent<M2A1G3_Dragger>();
             for (int i = 0; i < correctAnswer.Count; i++)

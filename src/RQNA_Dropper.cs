@@ -33,7 +33,7 @@ public class RQNA_Dropper : MonoBehaviour, IDropHandler
 
     public void OnDrop(PointerEventData data)
     {
-        if (data.pointerDrag.GetComponent<RQNA_Dragger>())
+        if (data.pointerDrag.GetComponent<RQNA_Dragger>() && !data.pointerDrag.GetComponent<RQNA_Dragger>().isAnswered)
         {
             RQNA_Dragger dragger = data.pointerDrag.GetComponent<RQNA_Dragger>();
 

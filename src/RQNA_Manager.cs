@@ -10,6 +10,7 @@ public class RQNA_Manager : MonoBehaviour
     public Transform answerPanel;
     public Transform questionPanel;
     public int answered = 0;
+    int totalAnswers = 0;
 
     public void Awake()
     {
@@ -36,6 +37,7 @@ public class RQNA_Manager : MonoBehaviour
             var question = Instantiate(questionPrefab, questionPanel, false);
             RQNA_Dropper dropper = question.GetComponent<RQNA_Dropper>();
             dropper.Setup(questions[indx].questionStr, indx, questions[indx].answer.Count);
+            totalAnswers += questions[indx].answer.Count;
             auxiliar.RemoveAt(temp);
         }
     }
@@ -43,7 +45,7 @@ public class RQNA_Manager : MonoBehaviour
     public void SetupAnswer()
     {
         List<int> auxiliar = new List<int>();
-        if (questions[0].answer.Count > 1)
+        if (totalAnswers > questions.Count)
         {
             List<List<int>> dataSortFilter = new List<List<int>>();
             for (int i = 0; i < questions.Count; i++)
@@ -60,7 +62,7 @@ public class RQNA_Manager : MonoBehaviour
             {
                 mainListFilter.Add(i);
             }
-            for (int i = 0; i < questions[0].answer.Count * questions.Count; i++)
+            for (int i = 0; i < totalAnswers; i++)
             {
                 int temp = Random.Range(0, mainListFilter.Count);
                 int indx = mainListFilter[temp];
@@ -101,7 +103,7 @@ public class RQNA_Manager : MonoBehaviour
     public void CorrectAnswer()
     {
         answered++;
-        if (answered == (questions.Count * (questions[0].answer.Count)))
+        if (answered == totalAnswers)
         {
             GameControl.instance.FinishGame(false);
         }

@@ -62,6 +62,7 @@ public class Games6Tests : GameTest
 
         maze.StartStage();
         WalkTo(zones[0]);
+        zones[0].OnTriggerEnter2D(GameObject.Find("Player").GetComponent<Collider2D>()); // Zoe steps on it again
         Assert.Equal(("Correct! Next Question", "Go to the animal that barks"), (feedback.text, title.text));
         EngineHost.Seconds(5.1f);
         Assert.False(enemy);
@@ -345,7 +346,9 @@ public class Games6Tests : GameTest
 
         foreach (RQNA_Dragger tile in tiles)
         {
+            Assert.False(control.finishedGame);
             ExecuteEvents.Drag(tile.gameObject, BoxOf(tile).gameObject);
+            ExecuteEvents.Drag(tile.gameObject, BoxOf(tile).gameObject); // again: counted once
             Assert.Contains("CorrectAnswer", Triggers(BoxOf(tile)));
             Assert.Equal("", tile.GetComponentInChildren<Text>().text);
         }
@@ -362,6 +365,7 @@ public class Games6Tests : GameTest
         for (int k = 0; k < 10; k++)
         {
             GameObject game = UnityEngine.Object.Instantiate(template);
+            Assert.Equal(4, game.GetComponentsInChildren<RQNA_Dragger>().Length); // "Ten." too
             foreach (RQNA_Dropper box in game.GetComponentsInChildren<RQNA_Dropper>())
                 Assert.Equal(box.index == 1 ? 2 : 1, box.nAnswers);
             UnityEngine.Object.Destroy(game);
