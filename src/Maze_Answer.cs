@@ -39,7 +39,7 @@ public class Maze_Answer : MonoBehaviour
 
 	public void OnTriggerEnter2D(Collider2D col)
 	{
-		if (canActivate)
+		if (canActivate && !alreadySentR)
 		{
 			if (col.name == "Player")
 			{
