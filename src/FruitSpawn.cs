@@ -21,7 +21,7 @@ public class FruitSpawn : MonoBehaviour
         while (true)
         {
             float timer = Random.Range(mins, max);
-            yield return new WaitForSeconds(0.65f);
+            yield return new WaitForSeconds(timer);
 
             int spawnIndex = Random.Range(0, spawnrandom.Length);
 

@@ -108,13 +108,13 @@ public class MemoryManager : MonoBehaviour
 
             GameObject go1 = Instantiate(memoryPrefab, memoryOrg, false);
             go1.GetComponent<MemoryButtonBehaviour>().SetupButton(possibleImgId[img], sprite, memories[possibleImgId[img]].textInsImg);
-            go1.name = memories[img].answer + " Image ";
+            go1.name = memories[possibleImgId[img]].answer + " Image ";
             possibleImgId.RemoveAt(img);
 
             int str = UnityEngine.Random.Range(0, possibleStrId.Count);
             GameObject go2 = Instantiate(memoryPrefab, memoryOrg, false);
             go2.GetComponent<MemoryButtonBehaviour>().SetupButton(possibleStrId[str], null, memories[possibleStrId[str]].answer);
-            go2.name = memories[str].answer;
+            go2.name = memories[possibleStrId[str]].answer;
             possibleStrId.RemoveAt(str);
         }
     }
