@@ -38,9 +38,11 @@ public class AudioPlay : MonoBehaviour
     /// </summary>
     public Sprite[] images;
 
+    Coroutine running;
+
     void Start()
     {
-        StartCoroutine(playAudioSequentially());
+        running = StartCoroutine(playAudioSequentially());
 
     }
     
@@ -70,7 +72,8 @@ public class AudioPlay : MonoBehaviour
     /// </summary>
     public void ButtonAction()
     {
-        StartCoroutine(playAudioSequentially());
+        StopCoroutine(running);
+        running = StartCoroutine(playAudioSequentially());
 
     }
 

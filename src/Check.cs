@@ -20,13 +20,14 @@ public class Check : MonoBehaviour
     public static bool ended = false;
     public AudioSource audioSource;
     public AudioClip[] audioClips;
+    Coroutine running;
 
     void Awake()
     {
         GameControl.instance.StartedGame();
         ended = false;
         finishedGame = false;
-        StartCoroutine(playAudioSequentially());
+        running = StartCoroutine(playAudioSequentially());
 
         WinPanel = GameObject.Find("YouWinPanel").GetComponent<Animator>();
         cronometro = 0;
@@ -111,7 +112,8 @@ public class Check : MonoBehaviour
     
     public void ButtonAction()
     {
-        StartCoroutine(playAudioSequentially());
+        StopCoroutine(running);
+        running = StartCoroutine(playAudioSequentially());
     }
 
 }

@@ -18,6 +18,7 @@ public class GameClothe09 : MonoBehaviour
     public AudioClip correct, wrong;
 
     private bool Ended = false;
+    Coroutine running;
 
     // Create List, create Class --> Each one is a question..
     [System.Serializable]
@@ -32,21 +33,22 @@ public class GameClothe09 : MonoBehaviour
 
     private void Awake()
     {
-        StartCoroutine(playAudioSequentially());
+        running = StartCoroutine(playAudioSequentially());
 
         GameControl.instance.StartedGame();
     }
 
     public void ButtonReplay()
     {
+        StopCoroutine(running);
         int etapa = GetComponent<Animator>().GetInteger("etapa");
         if(etapa == 0)
         {
-            StartCoroutine(playAudioSequentially());
+            running = StartCoroutine(playAudioSequentially());
         }
         else
         {
-            StartCoroutine(playAudioSequentially2());
+            running = StartCoroutine(playAudioSequentially2());
         }
         
     }
@@ -108,16 +110,17 @@ public class GameClothe09 : MonoBehaviour
 
     public void ChangeEtapa()
     {
+        StopCoroutine(running);
         int etapa = GetComponent<Animator>().GetInteger("etapa");
         if (etapa == 0)
         {
             GetComponent<Animator>().SetInteger("etapa", 1);
-            StartCoroutine(playAudioSequentially2());
+            running = StartCoroutine(playAudioSequentially2());
         }
         else
         {
             GetComponent<Animator>().SetInteger("etapa", 0);
-           StartCoroutine(playAudioSequentially());
+           running = StartCoroutine(playAudioSequentially());
             
         }
         

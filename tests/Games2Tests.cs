@@ -129,9 +129,14 @@ public class Games2Tests : GameTest
     [Fact]
     public void G16_ChooseFood_DownloadedPicturesInBubbles_WrongShakes_RightBursts()
     {
+        System.IO.TextWriter console = System.Console.Out;
+        System.IO.StringWriter log = new System.IO.StringWriter();
+        System.Console.SetOut(log);
         GameObject game = StartGame("la5");
         Aula5ChooseFood_Bolha Bubble(int food) => game.GetComponentsInChildren<Aula5ChooseFood_Bolha>().First(b => b.thisIndex == food);
-        Assert.True(EngineHost.Until(() => game.GetComponentsInChildren<Aula5ChooseFood_Bolha>().Length == 3, 10));
+        try { Assert.True(EngineHost.Until(() => game.GetComponentsInChildren<Aula5ChooseFood_Bolha>().Length == 3, 10)); }
+        finally { System.Console.SetOut(console); }
+        Assert.DoesNotContain("Exception", log.ToString()); // the bubbles wait for the downloaded pictures
         Text label = GameObject.Find("lblFood").GetComponent<Text>();
         Animator canvas = label.GetComponentInParent<Animator>();
         Assert.Equal("Bread", label.text);
@@ -180,6 +185,9 @@ public class Games2Tests : GameTest
         EngineHost.Frame();
         Assert.Equal("Games/Check/listen", voice.clip.name);
         Assert.True(voice.isPlaying);
+        Click(game.transform.Find("Replay")); // while it plays: listen and tap again, once
+        EngineHost.Seconds(2.5f);
+        Assert.False(voice.isPlaying);
 
         Click(dog);
         Click(cat);
@@ -337,6 +345,10 @@ public class Games2Tests : GameTest
         EngineHost.Frame();
         Assert.Equal("one", play.text.text);
         Assert.True(play.audioSource.isPlaying);
+        EngineHost.Seconds(1);
+        Click(game.transform.Find("Replay")); // while "two" plays: "one" and "two" again, in turn
+        EngineHost.Seconds(1.5f);
+        Assert.Equal("two", play.text.text);
         Assert.False(control.finishedGame); // the slideshow has no end of its own
     }
 }

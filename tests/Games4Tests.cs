@@ -247,6 +247,9 @@ public class Games4Tests : GameTest
         Click(Child(game, "BtnNext"));
         EngineHost.Frame();
         Assert.Equal((1, "Games/CLO9/tom1"), (game.GetComponent<Animator>().GetInteger("etapa"), dialogue.clip.name));
+        Click(Child(game, "BtnReplay")); // while it plays: tom1 and tom2 again, once
+        EngineHost.Seconds(2.5f);
+        Assert.False(dialogue.isPlaying);
         for (int i = 6; i < 10; i++) Click(Child(game, "Tom" + i));
         Assert.Equal("4 / 5", TextOf(game, "Acertos 2"));
         Assert.False(control.finishedGame);
