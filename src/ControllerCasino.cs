@@ -214,8 +214,9 @@ public class ControllerCasino : MonoBehaviour
     //Waits a second and then goes to the next stage
     IEnumerator NextStage()
     {
+        int next = stage + 1;
         yield return new WaitForSecondsRealtime(1f);
-        stage++;
+        stage = next;
     }
     private void win()
     {

@@ -21,6 +21,7 @@ public class ControllerShadows : MonoBehaviour
     public GameObject go5;
 
     public static int stage;
+    bool changingStage = false;
 
     void Awake()
     {
@@ -39,6 +40,7 @@ public class ControllerShadows : MonoBehaviour
 
     public void buttonAction()
     {
+        if (changingStage) return;
         if (stage == 1)
         {
             image1.color = new Color(255, 255, 255);
@@ -71,8 +73,10 @@ public class ControllerShadows : MonoBehaviour
 
     IEnumerator NextStage(float time)
     {
+        changingStage = true;
         yield return new WaitForSeconds(time);
         stage++;
+        changingStage = false;
         if(stage == 6)
         {
             win();

@@ -281,6 +281,7 @@ public class Games3Tests : GameTest
             Turn(i % 2 == 0 ? "NumberUp" : "NumberDown", number, numbers[i]);
             Turn("WordUp", word, words[i]);
             Click("CheckButton");
+            if (i == 0) Click("CheckButton"); // twice: still one stage on
             Assert.Equal("Sounds/correct", sound.clip.name);
             if (i == 6) break;
             EngineHost.Seconds(1.1f);
@@ -326,6 +327,7 @@ public class Games3Tests : GameTest
         {
             Image picture = Find<Image>("Round" + (i + 1) + "/Picture");
             Click(names[i]);
+            if (i == 0) Click(names[i]); // twice: still one round on
             Assert.Equal(new Color(255, 255, 255), picture.color);
             EngineHost.Seconds(2.1f);
             if (i < 4) Assert.Equal((i + 2, false), (ControllerShadows.stage, picture.gameObject.activeInHierarchy));
