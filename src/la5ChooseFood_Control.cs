@@ -32,7 +32,6 @@ public class la5ChooseFood_Control : MonoBehaviour
     void Start()
     {
         StartCoroutine(WaitDownloads());
-        FakeStart();
     }
 
     void FakeStart()
@@ -109,7 +108,7 @@ public class la5ChooseFood_Control : MonoBehaviour
 
     public bool ChooseBubble(int indexChosen)
     {
-        if(indexChosen== questions[actualQuestion].idFood)
+        if(!end && indexChosen== questions[actualQuestion].idFood)
         {
             actualQuestion++;
             ShowQuestion();
