@@ -4,8 +4,8 @@
  * suitcase and plane pair, shows the next pair through its Appear flag and rewrites the three
  * labels. A wrong press marks that label red and costs one of five lives. Update watches Encerrar:
  * at 1 (lives gone) or 2 (last answer right) it hands the fail or win panel to
- * STARTENDING.Encerrar and calls the host page's function. The press that sets Encerrar tells
- * GameControl, once.
+ * STARTENDING.Encerrar each frame until the panel is shown. The press that sets Encerrar tells
+ * GameControl and the host page's function, once.
  */
 using UnityEngine;
 using UnityEngine.UI;
@@ -38,7 +38,8 @@ public class L20Plane_Controller : MonoBehaviour
     private int Question = 1;
     private int VidasN = 5;
     /// <summary>
-    /// 0 while playing, 1 after losing, 2 after winning; read every frame by Update.
+    /// 0 while playing, 1 after losing, 2 after winning; read every frame by Update, which sets it
+    /// back to 0 once the end panel is shown.
     /// </summary>
     private int Encerrar = 0;
     /// <summary>
@@ -55,19 +56,18 @@ public class L20Plane_Controller : MonoBehaviour
 
     void Update()
     {
-        // Encerrar is not changed back here, so the matching branch runs again on every later
-        // frame.
+        // Each frame raises the panel's alpha by 0.1 until it is shown.
         if (Encerrar == 1) //GameOver
         {
             STARTENDING.Encerrar(Fail);
-            FailedGame();
+            if (Fail.alpha >= 1) Encerrar = 0;
         }
 
         if (Encerrar == 2) //VITORIA
         {
             Ended = true;
             STARTENDING.Encerrar(Win);
-            FinishedGame(); //Função para JS
+            if (Win.alpha >= 1) Encerrar = 0;
         }
     }
 
@@ -123,6 +123,7 @@ public class L20Plane_Controller : MonoBehaviour
                     // Question 4 has no next pair; Update shows the win panel.
                     Encerrar = 2;
                     GameObject.Find("GameControl").GetComponent<GameControl>().finishedGame = true;
+                    FinishedGame(); //Função para JS
                     break;
             }
         }
@@ -171,6 +172,7 @@ public class L20Plane_Controller : MonoBehaviour
             Encerrar = 1;
             Ended = true;
             GameObject.Find("GameControl").GetComponent<GameControl>().failedGame = true;
+            FailedGame();
         }
 
         // The prefix zero makes 4 lives show as "04", and the losing press shows "00".
