@@ -56,6 +56,8 @@ public class A19M_Questionmanager : MonoBehaviour
 
     public void CorrectAnswer()
     {
+        if (currentQuestion == null) return;
+        currentQuestion = null;
         A10D1AudioSystem.instance.Correct();
 
         anim.SetTrigger("Correct");

@@ -94,8 +94,8 @@ public class JPB_TeamController : MonoBehaviour
 
     public void UpdateWhosPlaying()
     {
-        teams[currentlyPlayingTeam].anim.SetBool("Playing", true);
         teams[currentlyPlayingTeam == 0 ? teams.Count - 1 : currentlyPlayingTeam - 1].anim.SetBool("Playing", false);
+        teams[currentlyPlayingTeam].anim.SetBool("Playing", true);
     }
 
     public class TeamNames

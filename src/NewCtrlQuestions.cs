@@ -68,7 +68,7 @@ public class NewCtrlQuestions : MonoBehaviour
         ctrljooj.failedGame = false;
         imgOp_01 = GameObject.Find("Op1").GetComponent<Image>();
         imgOp_02 = GameObject.Find("Op2").GetComponent<Image>();
-        imgOp_03 = GameObject.Find("Op2").GetComponent<Image>();
+        imgOp_03 = GameObject.Find("Op3").GetComponent<Image>();
         
         Op1 = GameObject.Find("TextOp1").GetComponent<Text>();
         Op2 = GameObject.Find("TextOp2").GetComponent<Text>();

@@ -79,6 +79,7 @@ public class R2S_QuestionManager : MonoBehaviour
         playerScore += defaultQScore * currentTip;
         UpdateScore();
         anim.SetTrigger("Correct");
+        foreach (R2S_AnswerButton b in buttons) b.GetComponent<Button>().interactable = false;
         StartCoroutine(WaitToNext());
         A10D1AudioSystem.instance.Correct();
     }
