@@ -32,10 +32,12 @@ public class la5ChooseFood_Control : MonoBehaviour
     void Start()
     {
         StartCoroutine(WaitDownloads());
+        FakeStart();
     }
 
     void FakeStart()
     {
+        if (spritesFood == null) return; // the pictures are not in yet: WaitDownloads starts it
         StartCoroutine(SpawnBubbles());
         txtFood = GameObject.Find("lblFood").GetComponent<Text>();
         animeCanvas = GetComponent<Animator>();
