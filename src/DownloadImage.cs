@@ -55,7 +55,7 @@ public class DownloadImage : MonoBehaviour
 
     IEnumerator WaitForImages()
     {
-        while (!GamesResourcesFinder.instance.gameReady)
+        while (!GamesResourcesFinder.instance || !GamesResourcesFinder.instance.gameReady)
         {
             yield return new WaitForEndOfFrame();
         }

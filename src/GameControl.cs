@@ -97,7 +97,8 @@ public class GameControl : MonoBehaviour
     }
     void CreateWaitScene()
     {
-        GameObject d = Instantiate(new GameObject(), originalCanvas.transform);
+        GameObject d = new GameObject();
+        d.transform.SetParent(originalCanvas.transform, false);
         Image img = d.AddComponent<Image>();
 
         img.color = new Color(0, 0, 0, 0.75f);
@@ -153,7 +154,7 @@ public class GameControl : MonoBehaviour
         if (!ended)
         {
 
-            if (finishedGame)
+            if (finishedGame && !failedGame)
             {
                 StartCoroutine(endWin());
 

@@ -45,6 +45,17 @@ public class GameTests : GameTest
     }
 
     [Fact]
+    public void F13_GameStep_FinishedAsFailed_IsALossAlone()
+    {
+        StartGame("A10G");
+        control.FinishGame(true);
+        Lost();
+        Noted();
+        EngineHost.Seconds(1);
+        Assert.Single(server.Store.NotasDeJogos);
+    }
+
+    [Fact]
     public void F13_GameStep_LeavingDuringAGameGoesToTheMenu()
     {
         StartGame("A10G");
@@ -57,9 +68,11 @@ public class GameTests : GameTest
     [Fact]
     public void F13_GameResources_DownloadImageAndAudioGetThem_FinishedAudioEndsTheGame()
     {
+        GamesResourcesFinder.instance = null; // a fresh app's: no game's finder yet
         Games.Game("RES", "Sounds and pictures", "Listen", GameInfo.Music.nenhuma, () =>
         {
-            GameObject root = Scenes.Obj("RES", null, typeof(GamesResourcesFinder), typeof(FinishedAudio));
+            GameObject root = Scenes.Obj("RES", null, typeof(SpriteRenderer), typeof(DownloadImage), typeof(GamesResourcesFinder), typeof(FinishedAudio));
+            root.GetComponent<DownloadImage>().namesresources = "RES/picture"; // awakes before the finder
             GamesResourcesFinder finder = root.GetComponent<GamesResourcesFinder>();
             finder.archives.Add(new GamesResourcesFinder.ArchiveDownload { resource = "RES/picture", isImg = true });
             finder.archives.Add(new GamesResourcesFinder.ArchiveDownload { resource = "RES/sound", isImg = false });
@@ -75,6 +88,7 @@ public class GameTests : GameTest
         Assert.True(EngineHost.Until(() => game.GetComponent<GamesResourcesFinder>().gameReady, 10));
         EngineHost.Seconds(1);
         Assert.Equal("RES/picture", game.transform.Find("Picture").GetComponent<SpriteRenderer>().sprite.name);
+        Assert.Equal("RES/picture", game.GetComponent<SpriteRenderer>().sprite.name);
         AudioSource sound = game.transform.Find("Sound").GetComponent<AudioSource>();
         Assert.Equal(("RES/sound", 0.5f), (sound.clip.name, sound.clip.length));
         Assert.True(sound.isPlaying);
