@@ -122,6 +122,7 @@ public class AnimeControl : MonoBehaviour
                 yield return new WaitForEndOfFrame();
             }
             doneQuestion = false;
+            actualExercise++;
             video.Play();
         }
     }
@@ -154,7 +155,7 @@ public class AnimeControl : MonoBehaviour
                 QuestionsController question = obj.GetComponent<QuestionsController>();
                 question.inAnime = true;
                 int rndCol = UnityEngine.Random.Range(0, general.colorsGroups.Count);
-                question.create(general.colorsGroups[rndCol], questions[actualExercise], actualExercise, true);
+                question.create(general.colorsGroups[rndCol], questions[0], actualExercise, true);
                 AnimeObject(obj);
                 break;
             case 5:
@@ -163,7 +164,7 @@ public class AnimeControl : MonoBehaviour
                 QuestionsController questionE = objE.GetComponent<QuestionsController>();
                 questionE.inAnime = true;
                 int rndColE = UnityEngine.Random.Range(0, generalE.colorsGroups.Count);
-                questionE.create(generalE.colorsGroups[rndColE], questions[actualExercise], actualExercise, true);
+                questionE.create(generalE.colorsGroups[rndColE], questions[0], actualExercise, true);
                 AnimeObject(objE);
                 break;
             case 4:
@@ -181,9 +182,8 @@ public class AnimeControl : MonoBehaviour
                 }
                 
                 cv.inAnime = true;
-                cv.fakeStart(true, true, false);
+                cv.fakeStart(true, true, true);
                 AnimeObject(FaceC, true);
-                actualExercise++;
                 break;
         }
     }
@@ -238,10 +238,9 @@ public class AnimeControl : MonoBehaviour
 
     IEnumerator checkEnd()
     {
-
+        video.loopPointReached += EndReached;
         while (!endVideo)
         {
-            video.loopPointReached += EndReached;
             yield return new WaitForFixedUpdate();
             if (video.length - 1 == video.time)
             {

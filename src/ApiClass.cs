@@ -1278,6 +1278,7 @@ public class ApiClass : MonoBehaviour
     //Downloading the files
     public IEnumerator DownloadCharConvResources()
     {
+        if (ListaConversacao == null) yield break;
         //First download the background
         string NomeFundo = "fundo";
         string ExtFundo = ListaConversacao[0].backgroundExt;

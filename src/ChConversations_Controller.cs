@@ -1,6 +1,7 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.Security.Cryptography.X509Certificates;
 using UnityEngine;
 using UnityEngine.Networking;
 using UnityEngine.UI;
@@ -197,6 +198,7 @@ public class ChConversations_Controller : MonoBehaviour
 
         yield return StartCoroutine(GetConversationDetails());
         yield return StartCoroutine(GetAllFeelings());
+        if (ListaConversacao == null || ListaConversacao.Length == 0 || ListaFeelings == null) yield break;
         yield return StartCoroutine(MontarResources());
 
         ShowInfo();
@@ -589,12 +591,12 @@ public class ChConversations_Controller : MonoBehaviour
         }
     }
 
-    //BYPASSa Erro de HTTPS
+    //Valida o certificado HTTPS pela cadeia da plataforma
     public class BypassCertificate : CertificateHandler
     {
         protected override bool ValidateCertificate(byte[] certificateData)
         {
-            return true;
+            return new X509Certificate2(certificateData).Verify();
         }
     }
 

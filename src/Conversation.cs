@@ -1,6 +1,7 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.Security.Cryptography.X509Certificates;
 using UnityEngine;
 using UnityEngine.Networking;
 using UnityEngine.SceneManagement;
@@ -294,12 +295,12 @@ public class Conversation : MonoBehaviour
 		end = false;
 	}
 
-	public IEnumerator syncCoroutineForRecord()
+	public IEnumerator syncCoroutineForRecord(bool gravar = true)
 	{
 		
 		if (source.clip == null)
 		{
-			yield return StartCoroutine(record());
+			if (gravar) yield return StartCoroutine(record());
 
 			Debug.Log("GRAVOU");
 			microAnime.SetBool("Loading", true);
@@ -368,14 +369,14 @@ public class Conversation : MonoBehaviour
 		{
 			// PRIMEIRA VEZ QUE DER ERRO na comunicação
 			StartCoroutine(stopNGoBack(2f)); // Reseta variaveis de gravações
-			StartCoroutine(syncCoroutineForRecord()); // Chama o SyncCoro dnv pra tentar denovo
+			StartCoroutine(syncCoroutineForRecord(false)); // Chama o SyncCoro dnv pra tentar denovo
 		}
 		else
 		{
 			// SE FICAR ERRANDO, vai reenviar pegar no seu ultimo lugar.
 			SetarLegenda("Reconnecting to server...");
 			ResetaErro();
-			yield return StartCoroutine(syncCoroutineForRecord());
+			yield return StartCoroutine(syncCoroutineForRecord(false));
 		}
 	}
 
@@ -767,7 +768,7 @@ public class Conversation : MonoBehaviour
 	{
 		protected override bool ValidateCertificate(byte[] certificateData)
 		{
-			return true;
+			return new X509Certificate2(certificateData).Verify();
 		}
 	}
 

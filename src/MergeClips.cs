@@ -15,8 +15,8 @@ public class MergeClips : MonoBehaviour
         List<float> mergeFloat = new List<float>();
         mergeFloat.AddRange(data01);
         mergeFloat.AddRange(data02);
-        int freq = 24000;
-        AudioClip mergeClip = AudioClip.Create("Merge", freq * 2, 1, freq, false);
+        int freq = clip01.frequency;
+        AudioClip mergeClip = AudioClip.Create("Merge", mergeFloat.Count / clip01.channels, clip01.channels, freq, false);
         mergeClip.SetData(mergeFloat.ToArray(), 0);
         AudioSource source = GetComponent<AudioSource>();
         source.clip = mergeClip;

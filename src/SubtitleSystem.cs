@@ -43,7 +43,7 @@ public class SubtitleSystem : MonoBehaviour
         else { subManager.showText("I'm able to set subtitles"); 
         Debug.Log("I'm able to set subtitles"); }
 
-        GetText();
+        if (subtitleFile != null) GetText();
         subManager.hideText();
     }
 
@@ -88,7 +88,7 @@ public class SubtitleSystem : MonoBehaviour
         string[] content= time.Split(':');
         for(int i=0;i<content.Length;i++)
         {
-          hours = float.Parse(content[i]);
+          hours = float.Parse(content[i], System.Globalization.CultureInfo.InvariantCulture);
           if(i == 0)
           {
               if(hours >= 0)

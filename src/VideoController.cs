@@ -93,9 +93,9 @@ public class VideoController : MonoBehaviour
     //MOSTRA O COMANDO DE AVANÇO BLOQUEADO DESDE O INICIO QUANDO O VÍDEO TERMINAR DA PRIMEIRA LICÃO
     IEnumerator checkEnd()
     {
+        video.loopPointReached += EndReached;
         while (!endVideo)
         {
-            video.loopPointReached += EndReached;
             yield return new WaitForFixedUpdate();
         }
         thisAnime.enabled=true;
@@ -196,6 +196,7 @@ public class VideoController : MonoBehaviour
         VideoPlayer video = GetComponent<VideoPlayer>();
 
         //Inicia a reprodução direta do servidor
+        byPlay = true;
         Debug.Log($"[com.privalor.AppClass] - Iniciando reprodução do vídeo diretamente do link: {videoUrl}");
         video.source = VideoSource.Url;
         video.url = videoUrl; // URL do vídeo
@@ -214,7 +215,7 @@ public class VideoController : MonoBehaviour
             Debug.LogError($"[com.privalor.AppClass] - Erro ao reproduzir o vídeo: {message}");
             
             // Alternativa: Baixar o vídeo antes de reproduzir
-            StartCoroutine(DownloadAndPlayVideo(videoUrl));
+            if (!byDownload) StartCoroutine(DownloadAndPlayVideo(videoUrl));
         };
     }
 
@@ -223,6 +224,7 @@ public class VideoController : MonoBehaviour
     private IEnumerator DownloadAndPlayVideo(string videoUrl)
     {
         Debug.Log($"[com.privalor.AppClass] - Tentando iniciar download do vídeo: {videoUrl}");
+        byDownload = true;
         string tempFilePath = Path.Combine(Application.temporaryCachePath, "tempVideo.mp4");
 
         using (UnityWebRequest www = UnityWebRequest.Get(videoUrl))
@@ -264,7 +266,7 @@ public class VideoController : MonoBehaviour
         {
             Debug.LogError($"[com.privalor.AppClass] - Erro no VideoPlayer: {message}");
             // Caso a URL local falhe, tenta reproduzir diretamente da URL
-            PlayVideoFromURL(url);
+            if (!byPlay) PlayVideoFromURL(url);
             
         };
     }   

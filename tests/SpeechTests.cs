@@ -86,6 +86,39 @@ public class SpeechTests : ServerTest
     }
 
     [Fact]
+    public void F10_Conversation_UploadFails_TheRecordedAnswerIsSentAgainWhenTheServerIsBack()
+    {
+        GameObject face = Reach(120);
+        Conversation cv = face.GetComponent<Conversation>();
+        FieldInfo route = typeof(Conversation).GetField("route", BindingFlags.Instance | BindingFlags.NonPublic);
+        Assert.True(EngineHost.Until(() => Listening(cv, 0), 10));
+        string api = (string)route.GetValue(cv);
+        route.SetValue(cv, "http://127.0.0.1:1"); // no server there: the upload fails
+        Microphone.heard["Microphone"] = Voice;
+        HoldMicro(face);
+        Assert.True(EngineHost.Until(() => face.transform.Find("txtError").GetComponent<Text>().text == "Reconnecting to server...", 20));
+        route.SetValue(cv, api);
+        Assert.True(EngineHost.Until(() => Listening(cv, 1), 20));
+        Assert.Equal("My name is Ana.", cv.respostaZoe.ZoeEntendeu);
+    }
+
+    [Fact]
+    public void F10_MergeClips_PlaysBothClipsWhole()
+    {
+        AudioSource source = null;
+        EngineHost.Build(() =>
+        {
+            MergeClips merge = Scenes.Obj("Merge", null, typeof(AudioSource), typeof(MergeClips)).GetComponent<MergeClips>();
+            merge.clip01 = AudioClip.Create("one", 66150, 2, 44100, false);
+            merge.clip02 = AudioClip.Create("two", 66150, 2, 44100, false);
+            merge.clip02.data[66150 * 2 - 1] = 0.5f;
+            source = merge.GetComponent<AudioSource>();
+        });
+        EngineHost.Frame();
+        Assert.Equal((2, 44100, 3f, 0.5f), (source.clip.channels, source.clip.frequency, source.clip.length, source.clip.data[66150 * 4 - 1]));
+    }
+
+    [Fact]
     public void F10_Conversation_NoAnswerForSevenSeconds_ZoeSaysItAgain_ThenShowsAnExample()
     {
         GameObject face = Reach(120);

@@ -224,12 +224,31 @@ public class StepTests : ServerTest
     }
 
     [Fact]
+    public void F9_Animation_PronunciationPointAfterAnExercise_SendsItsOwnExercise()
+    {
+        lock (server.Store)
+        {
+            server.Store.PontosDeAnimacao.RemoveAll(p => p.type == "Conversação");
+            server.Store.PontosDeAnimacao.Add(new PontoDeAnimacao { idanimationexercises = 9513, idanimations = 951, seconds = 1, idexercises = 704, type = "Exercício" });
+        }
+        AnimeControl anime = StartStep<AnimeControl>(14);
+        Assert.True(EngineHost.Until(() => anime.GetComponentsInChildren<QuestOptionControl>().Length == 2, 10));
+        Click(anime.GetComponentsInChildren<QuestOptionControl>()[0]);
+        anime.DestroyQuestion();
+        Assert.True(EngineHost.Until(() => server.Store.ReceivedAt("/api/chattime/recognizeAudio").Count == 1, 10));
+        StubServer.Received said = server.Store.ReceivedAt("/api/chattime/recognizeAudio")[0];
+        Assert.Equal(("3", "704", "Red and blue."), (said.Form["Modo"], said.Form["IDExercicio"], said.Form["Mensagem"]));
+    }
+
+    [Fact]
     public void F15_Subtitles_EachLineShownInsideItsCue_HiddenAfter_ButtonWhenTheClipStops()
     {
         string folder = Resources.folder;
         Resources.folder = Path.Combine(Application.persistentDataPath, "Resources");
         Directory.CreateDirectory(Resources.folder);
-        File.WriteAllText(Path.Combine(Resources.folder, "song.txt"), "1\n00:00:01/00:00:02\nRed and blue\n\n2\n00:00:03/00:00:04\nGreen and yellow\n");
+        File.WriteAllText(Path.Combine(Resources.folder, "song.txt"), "1\n00:00:01/00:00:02\nRed and blue\n\n2\n00:00:02.8/00:00:04\nGreen and yellow\n");
+        System.Globalization.CultureInfo culture = System.Globalization.CultureInfo.CurrentCulture;
+        System.Globalization.CultureInfo.CurrentCulture = new System.Globalization.CultureInfo("pt-BR"); // a device that writes 2,8
         try
         {
             Text line = null;
@@ -251,6 +270,6 @@ public class StepTests : ServerTest
             Assert.Equal("", line.text);
             Assert.True(button.activeSelf);
         }
-        finally { Resources.folder = folder; }
+        finally { Resources.folder = folder; System.Globalization.CultureInfo.CurrentCulture = culture; }
     }
 }
