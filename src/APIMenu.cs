@@ -132,7 +132,7 @@ public class APIMenu : MonoBehaviour
                                 newResponseForDemo.Add(classess.response[i]);
                             }
                         }
-                        classess.response.AddRange(newResponseForDemo.ToArray());
+                        classess.response = newResponseForDemo;
                     }
 
                     MenuController menu = MenuController.instance;
@@ -173,7 +173,7 @@ public class APIMenu : MonoBehaviour
                         newResponseForDemo.Add(classess.response[i]);
                     }
                 }
-                classess.response.AddRange(newResponseForDemo.ToArray());
+                classess.response = newResponseForDemo;
             }
 
             MenuController menu = MenuController.instance;

@@ -85,7 +85,7 @@ public class MenuTests : ServerTest
         RobotOf(3001); // demo: only the demo classes that are not disabled
         var tiles = OpenMenuTiles();
         Assert.False(tiles["Lesson 1"].Item2);
-        Assert.True(tiles["Lesson 3"].Item2);
+        Assert.Equal(new[] { "Lesson 1", "Lesson 2" }, tiles.Keys); // the demo classes alone, once each
     }
 
     static System.Collections.Generic.Dictionary<string, (string, bool)> OpenMenuTiles() { OpenMenu(); return Tiles(); }

@@ -210,6 +210,10 @@ public class SpeechTests : ServerTest
         Tap();
         Assert.True(EngineHost.Until(() => GameObject.Find("Avancar") != null, 5));
         Assert.Contains("end", step.GetComponent<Animator>().triggers);
+
+        ApiClass.instance.StartCoroutine(ApiClass.instance.getBackgroundVideo(1, "Bg"));
+        Assert.True(EngineHost.Until(() => cc.videos.Any(v => v.nameCaller == "Bg"), 5));
+        Assert.True(File.Exists(cc.videos.Last().path));
     }
 
     [Fact]
