@@ -1030,7 +1030,7 @@ public class ApiClass : MonoBehaviour
     //Download resources regarding the conversations
     public IEnumerator getBackgroundVideo(int idcharactersBackground, string nameCaller)
     {
-        yield return StartCoroutine(DownloadResource("/backgrounds/" + idcharactersBackground + ".m4v", nameCaller, true));
+        yield return StartCoroutine(DownloadResource("/backgrounds/" + idcharactersBackground + ".m4v", "videoFile" + nameCaller + ".mp4", true));
 
         //Add to list
         string savepath = Application.persistentDataPath + "/videoFile" + nameCaller + ".mp4";
