@@ -452,7 +452,7 @@ public class ApiClass : MonoBehaviour
             www.SetRequestHeader("token", Uri.EscapeUriString(token));
 
             yield return www.SendWebRequest();
-            if (www.isNetworkError && www.isHttpError)
+            if (www.isNetworkError || www.isHttpError)
             {
                 Debug.Log(www.error);
             }
@@ -542,7 +542,8 @@ public class ApiClass : MonoBehaviour
             yield return www.SendWebRequest();
             if (www.isNetworkError || www.isHttpError)
             {
-                //Something went wrong
+                //Something went wrong: no questions of the previous exercise
+                createquestion = new List<TypesClass.Questions>();
             }
             else
             {
@@ -1103,8 +1104,9 @@ public class ApiClass : MonoBehaviour
         if(Baixar == true){
             WWW guardarite = new WWW(path);
             yield return guardarite;
-            //save bytes to file
-            File.WriteAllBytes(savepath, guardarite.bytes);
+            //save bytes to file, if they came
+            if (string.IsNullOrEmpty(guardarite.error))
+                File.WriteAllBytes(savepath, guardarite.bytes);
             yield return new WaitForEndOfFrame();
             yield break;
         }
