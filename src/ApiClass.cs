@@ -7,6 +7,7 @@ using System;
 using System.Linq;
 using UnityEngine.Video;
 using Newtonsoft.Json;
+using System.Security.Cryptography.X509Certificates;
 
 //Main class of the main api i.e. everything
 public class ApiClass : MonoBehaviour
@@ -1370,12 +1371,12 @@ public class ApiClass : MonoBehaviour
     }
     #endregion
 
-    //Bypass certificate authority
+    //Check the certificate against the platform's chain
     public class BypassCertificate : CertificateHandler
     {
         protected override bool ValidateCertificate(byte[] certificateData)
         {
-            return true;
+            return new X509Certificate2(certificateData).Verify();
         }
     }
 }

@@ -1,13 +1,14 @@
 using UnityEngine;
 using UnityEngine.Networking;
+using System.Security.Cryptography.X509Certificates;
 
 /// <summary>
-/// Classe para ignorar o erro de certificado SSL do XAMPP
+/// Classe para validar o certificado SSL pela cadeia da plataforma
 /// </summary>
 public class BypassCertificateHandler : CertificateHandler
 {
     protected override bool ValidateCertificate(byte[] certificateData)
     {
-        return true;
+        return new X509Certificate2(certificateData).Verify();
     }
 }
