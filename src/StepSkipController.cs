@@ -3,6 +3,8 @@ using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
 using UnityEngine.SceneManagement;
+using System.Security.Cryptography;
+using System.Text;
 
 public class StepSkipController : MonoBehaviour
 {
@@ -35,8 +37,9 @@ public class StepSkipController : MonoBehaviour
     }
     public void EnterPassword()
     {
-        string pw = inputPassword.text;
-        if (pw == "151613")
+        //Only the SHA-256 hash of the password is kept
+        string pw = System.BitConverter.ToString(SHA256.Create().ComputeHash(Encoding.UTF8.GetBytes(inputPassword.text))).Replace("-", "");
+        if (pw == "6D3BFD1083FE3421EB5CC5CB478923C75D4CA6A4AA0165BA4CF861E68458617F")
         {
             GetComponent<Animator>().SetTrigger("open");
             general = GeneralScript.instance;
