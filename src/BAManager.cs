@@ -43,6 +43,8 @@ public class BAManager : MonoBehaviour
             }
 
             loadedObject = remoteAS.LoadAsset<GameObject>(aN);
+            //Release the bundle, keeping the loaded object, so the same bundle loads again
+            remoteAS.Unload(false);
 
 
 
