@@ -59,10 +59,11 @@ public class CacheController : MonoBehaviour
     /// <returns>Retorna uma lista com todos os dados do Json que estava no arquivo</returns>
     public List<ClassContents> LoadCache(string filePath)
     {
-        StreamReader file = File.OpenText(path + "/" + filePath);
-        List<ClassContents> cash = (List<ClassContents>) serializer.Deserialize(file, typeof(List<ClassContents>));
-        file.Close();
-        return cash;
+        using (StreamReader file = File.OpenText(path + "/" + filePath))
+        {
+            List<ClassContents> cash = (List<ClassContents>) serializer.Deserialize(file, typeof(List<ClassContents>));
+            return cash;
+        }
     }
 
 }

@@ -173,7 +173,8 @@ public class MenuController : MonoBehaviour
         }
         yield return new WaitForEndOfFrame();
         canvasAnime.SetBool("start", true);
-        Debug.Log(classInfos[0].infos.Count);
+        if (classInfos.Count > 0)
+            Debug.Log(classInfos[0].infos.Count);
     }
 
     IEnumerator waitToClickAgain()
