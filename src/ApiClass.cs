@@ -7,6 +7,7 @@ using System;
 using System.Linq;
 using UnityEngine.Video;
 using Newtonsoft.Json;
+using System.Security.Cryptography.X509Certificates;
 
 //Main class of the main api i.e. everything
 public class ApiClass : MonoBehaviour
@@ -452,7 +453,7 @@ public class ApiClass : MonoBehaviour
             www.SetRequestHeader("token", Uri.EscapeUriString(token));
 
             yield return www.SendWebRequest();
-            if (www.isNetworkError && www.isHttpError)
+            if (www.isNetworkError || www.isHttpError)
             {
                 Debug.Log(www.error);
             }
@@ -542,7 +543,8 @@ public class ApiClass : MonoBehaviour
             yield return www.SendWebRequest();
             if (www.isNetworkError || www.isHttpError)
             {
-                //Something went wrong
+                //Something went wrong: no questions of the previous exercise
+                createquestion = new List<TypesClass.Questions>();
             }
             else
             {
@@ -1030,7 +1032,7 @@ public class ApiClass : MonoBehaviour
     //Download resources regarding the conversations
     public IEnumerator getBackgroundVideo(int idcharactersBackground, string nameCaller)
     {
-        yield return StartCoroutine(DownloadResource("/backgrounds/" + idcharactersBackground + ".m4v", nameCaller, true));
+        yield return StartCoroutine(DownloadResource("/backgrounds/" + idcharactersBackground + ".m4v", "videoFile" + nameCaller + ".mp4", true));
 
         //Add to list
         string savepath = Application.persistentDataPath + "/videoFile" + nameCaller + ".mp4";
@@ -1103,8 +1105,9 @@ public class ApiClass : MonoBehaviour
         if(Baixar == true){
             WWW guardarite = new WWW(path);
             yield return guardarite;
-            //save bytes to file
-            File.WriteAllBytes(savepath, guardarite.bytes);
+            //save bytes to file, if they came
+            if (string.IsNullOrEmpty(guardarite.error))
+                File.WriteAllBytes(savepath, guardarite.bytes);
             yield return new WaitForEndOfFrame();
             yield break;
         }
@@ -1369,12 +1372,12 @@ public class ApiClass : MonoBehaviour
     }
     #endregion
 
-    //Bypass certificate authority
+    //Check the certificate against the platform's chain
     public class BypassCertificate : CertificateHandler
     {
         protected override bool ValidateCertificate(byte[] certificateData)
         {
-            return true;
+            return new X509Certificate2(certificateData).Verify();
         }
     }
 }
