@@ -129,14 +129,13 @@ public class Games2Tests : GameTest
     [Fact]
     public void G16_ChooseFood_DownloadedPicturesInBubbles_WrongShakes_RightBursts()
     {
-        System.IO.TextWriter console = System.Console.Out;
-        System.IO.StringWriter log = new System.IO.StringWriter();
-        System.Console.SetOut(log);
-        GameObject game = StartGame("la5");
+        GameObject game = null;
         Aula5ChooseFood_Bolha Bubble(int food) => game.GetComponentsInChildren<Aula5ChooseFood_Bolha>().First(b => b.thisIndex == food);
-        try { Assert.True(EngineHost.Until(() => game.GetComponentsInChildren<Aula5ChooseFood_Bolha>().Length == 3, 10)); }
-        finally { System.Console.SetOut(console); }
-        Assert.DoesNotContain("Exception", log.ToString()); // the bubbles wait for the downloaded pictures
+        Assert.DoesNotContain("Exception", Log(() => // the bubbles wait for the downloaded pictures
+        {
+            game = StartGame("la5");
+            Assert.True(EngineHost.Until(() => game.GetComponentsInChildren<Aula5ChooseFood_Bolha>().Length == 3, 10));
+        }));
         Text label = GameObject.Find("lblFood").GetComponent<Text>();
         Animator canvas = label.GetComponentInParent<Animator>();
         Assert.Equal("Bread", label.text);

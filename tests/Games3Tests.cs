@@ -247,12 +247,7 @@ public class Games3Tests : GameTest
         GameObject game = StartGame("CQT");
         EngineHost.Frame();
         game.GetComponent<ControllerQuestions>().SetQuestion();
-        StringWriter log = new StringWriter();
-        TextWriter stdout = Console.Out;
-        Console.SetOut(log);
-        try { Assert.True(EngineHost.Until(() => control.failedGame, 31)); }
-        finally { Console.SetOut(stdout); }
-        Assert.DoesNotContain("Exception", log.ToString()); // FailedGame is found in lib__Internal
+        Assert.DoesNotContain("Exception", Log(() => Assert.True(EngineHost.Until(() => control.failedGame, 31)))); // FailedGame is found in lib__Internal
         Assert.True(Find<Animator>("GameOverPanel").GetBool("done"));
         Click("Q2");
         Assert.Equal(1, game.GetComponent<Animator>().GetInteger("index"));

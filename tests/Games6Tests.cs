@@ -14,16 +14,6 @@ public class Games6Tests : GameTest
     static HashSet<string> Triggers(Component c) { return c.GetComponent<Animator>().triggers; }
     T Find<T>(string path) { return control.gameCreate.transform.Find(path).GetComponent<T>(); }
 
-    // What the console shows while the action runs.
-    static string Log(Action action)
-    {
-        TextWriter console = Console.Out;
-        StringWriter log = new StringWriter();
-        Console.SetOut(log);
-        try { action(); } finally { Console.SetOut(console); }
-        return log.ToString();
-    }
-
     // Holds the joystick toward the zone until Zoe stands on it, lets go, and sends the trigger that
     // the physics would.
     static void WalkTo(Maze_Answer zone)

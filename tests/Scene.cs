@@ -23,6 +23,16 @@ public abstract class EngineTest : IDisposable
     public static void Click(Component c) { UnityEngine.EventSystems.ExecuteEvents.Click(c.gameObject); }
     public static void Click(string name) { UnityEngine.EventSystems.ExecuteEvents.Click(GameObject.Find(name)); }
 
+    // What the console shows while the action runs.
+    protected static string Log(Action action)
+    {
+        TextWriter console = Console.Out;
+        StringWriter log = new StringWriter();
+        Console.SetOut(log);
+        try { action(); } finally { Console.SetOut(console); }
+        return log.ToString();
+    }
+
     // A message the engine sends (OnMouseDown, OnTriggerEnter2D...), called as the engine would.
     protected static void Send(Component c, string message, params object[] args)
     {
