@@ -175,7 +175,7 @@ public class ClassControl : MonoBehaviour
         using (WWW www = new WWW(url))
         {
             yield return www;
-            img.sprite = Sprite.Create(www.texture, new Rect(0.0f, 0.0f, www.texture.width, www.texture.height), new Vector2(0, 0)) as Sprite;
+            img.sprite = Sprite.Create(www.texture, new Rect(0.0f, 0.0f, www.texture.width, www.texture.height), new Vector2(0, 0));
         }
     }
 

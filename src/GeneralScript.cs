@@ -103,7 +103,7 @@ public class GeneralScript : MonoBehaviour
 
     public void SetSlider()
     {
-        sliderProgress.maxValue = (float)maxExercises;
+        sliderProgress.maxValue = maxExercises;
 
         StartCoroutine(SliderPos(minExercises));
     }
@@ -112,7 +112,7 @@ public class GeneralScript : MonoBehaviour
     {
 
         float startingvalue = sliderProgress.value;
-        float toFillValue = (float)value - sliderProgress.value;
+        float toFillValue = value - sliderProgress.value;
 
         float time = 0;
         while (time < 1f)
@@ -122,7 +122,7 @@ public class GeneralScript : MonoBehaviour
             yield return waitFrame;
         }
 
-        sliderProgress.value = (float)value;
+        sliderProgress.value = value;
     }
 
     void Awake()

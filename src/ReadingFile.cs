@@ -86,7 +86,7 @@ public class ReadingFile : MonoBehaviour
             File.Delete(p);
 
         }
-        File.WriteAllText(p, ((int)newMic).ToString());
+        File.WriteAllText(p, newMic.ToString());
     }
 
     public static Texture2D LoadPNG(string filePath)
