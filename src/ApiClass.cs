@@ -1350,7 +1350,7 @@ public class ApiClass : MonoBehaviour
         downloadLog.state = false;
         downloadLogs.Add(downloadLog);
         int indexThis = downloadLogs.Count - 1;
-        Coroutine corDownloadFile = StartCoroutine(ActuallyDownloadFile(publishid, idmedia, indexThis));
+        StartCoroutine(ActuallyDownloadFile(publishid, idmedia, indexThis));
 
         //start timer - the thing is it keeps going because it slows down with the slow connection and leads to *deadly slowdown*
         float time = 0;

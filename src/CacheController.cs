@@ -61,8 +61,7 @@ public class CacheController : MonoBehaviour
     {
         using (StreamReader file = File.OpenText(path + "/" + filePath))
         {
-            List<ClassContents> cash = (List<ClassContents>) serializer.Deserialize(file, typeof(List<ClassContents>));
-            return cash;
+            return (List<ClassContents>) serializer.Deserialize(file, typeof(List<ClassContents>));
         }
     }
 

@@ -330,7 +330,7 @@ public class GeneralScript : MonoBehaviour
                 yield return new WaitForSecondsRealtime(1.0f);
             }
         }
-        GameObject creation = Instantiate(objCreate);
+        Instantiate(objCreate);
     }
 
     public void Avancar()

@@ -62,7 +62,6 @@ public class StepSkipController : MonoBehaviour
     private IEnumerator SkipProgressCor()
     {
         ApiClass api = ApiClass.instance;
-        int compareStep = actualStep + 1;
 
         Debug.Log("Updating");
         api.updateStep.actualexercise = actualStep;

@@ -58,8 +58,7 @@ public class WriteFile : MonoBehaviour
 
     public WWW getAudioFile(string path)
     {
-        WWW www = new WWW(path);
-        return www;
+        return new WWW(path);
     }
 
     public IEnumerator loadVideo(string NomeArquivo)
@@ -73,7 +72,6 @@ public class WriteFile : MonoBehaviour
 
     public WWW getVideoFile(string path)
     {
-        WWW www = new WWW(path);
-        return www;
+        return new WWW(path);
     }
 }
