@@ -54,7 +54,7 @@ public class GeneralScript : MonoBehaviour
 
     private WaitForEndOfFrame waitFrame = new WaitForEndOfFrame();
 
-    GameObject joojObject;
+    GameObject gameControlObject;
     public bool ExercicioPronunciaFinalizado = false;
 
     #region Mics
@@ -129,8 +129,8 @@ public class GeneralScript : MonoBehaviour
     {
         load = transform.Find("Load").gameObject;
         load.SetActive(false);
-        joojObject = GameObject.Find("GameControl");
-        joojObject.SetActive(false);
+        gameControlObject = GameObject.Find("GameControl");
+        gameControlObject.SetActive(false);
 
         sairAula = GameObject.Find("GoOutScreen");
         sairAula.SetActive(false);
@@ -152,8 +152,8 @@ public class GeneralScript : MonoBehaviour
 
     public void destroyNbrOne()
     {
-        GameObject toA = GameObject.Find("1");
-        Destroy(toA);
+        GameObject oldObj = GameObject.Find("1");
+        Destroy(oldObj);
         StartCoroutine(resetBundle());
     }
 
@@ -380,8 +380,8 @@ public class GeneralScript : MonoBehaviour
 
     public void GlobalchangeofNames(GameObject newObj)
     {
-        GameObject toA = GameObject.Find("2");
-        toA.name = "1";
+        GameObject oldObj = GameObject.Find("2");
+        oldObj.name = "1";
         newObj.name = "2";
         newObj.transform.SetParent(transform);
         RectTransform rect = newObj.GetComponent<RectTransform>();
@@ -494,8 +494,8 @@ public class GeneralScript : MonoBehaviour
                 StartCoroutine(SpawnConversationFace(etapa[minExercises].idexercises));
                 break;
             case "Jogo":
-                joojObject.SetActive(true);
-                StartCoroutine(SpawnJooj(etapa[minExercises].description, etapa[minExercises].description));
+                gameControlObject.SetActive(true);
+                StartCoroutine(SpawnGame(etapa[minExercises].description, etapa[minExercises].description));
                 break;
             case "Diálogo":
                 StartCoroutine(SpawnCharactersConversation(etapa[minExercises].idexercises));
@@ -583,7 +583,7 @@ public class GeneralScript : MonoBehaviour
         yield return null;
     }
 
-    IEnumerator SpawnJooj(string descGame, string description)
+    IEnumerator SpawnGame(string descGame, string description)
     {
         if(checkGame(descGame) == false)
         {
