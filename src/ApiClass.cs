@@ -1103,11 +1103,11 @@ public class ApiClass : MonoBehaviour
         }
 
         if(Baixar == true){
-            WWW guardarite = new WWW(path);
-            yield return guardarite;
+            WWW request = new WWW(path);
+            yield return request;
             //save bytes to file, if they came
-            if (string.IsNullOrEmpty(guardarite.error))
-                File.WriteAllBytes(savepath, guardarite.bytes);
+            if (string.IsNullOrEmpty(request.error))
+                File.WriteAllBytes(savepath, request.bytes);
             yield return new WaitForEndOfFrame();
             yield break;
         }
@@ -1330,15 +1330,15 @@ public class ApiClass : MonoBehaviour
 
     public bool hasDownloadedVideo(string publishID)
 	{
-        bool a = false;
-        foreach (ApiClass.DownloadLogs b in downloadLogs)
+        bool downloaded = false;
+        foreach (ApiClass.DownloadLogs log in downloadLogs)
 		{
-            if(b.name == publishID)
+            if(log.name == publishID)
 			{
-                a = b.state;
+                downloaded = log.state;
             }
 		}
-        return a;
+        return downloaded;
     }
 
     //Download file
