@@ -9,7 +9,7 @@ public class ClassControl : MonoBehaviour
 {
     public GlobalClasses.ClassInfo thisClasInfo;
     private int thisIndex;
-    private Transform trWhich;
+    private Transform trDistance;
     private Transform group;
     public Transform maskTran;
     private Color colorThis;
@@ -22,7 +22,7 @@ public class ClassControl : MonoBehaviour
     private void Awake()
     {
         //Get
-        trWhich = GameObject.Find("ImgDistance").transform;
+        trDistance = GameObject.Find("ImgDistance").transform;
         group = transform.Find("Group");
     }
 
@@ -34,7 +34,7 @@ public class ClassControl : MonoBehaviour
         }else
         {
 
-            float distance = Vector2.Distance(transform.position, trWhich.position);
+            float distance = Vector2.Distance(transform.position, trDistance.position);
             if (distance < 500)
             {
                 distance = distance / 500;

@@ -13,8 +13,8 @@ public class Step_Control : MonoBehaviour
         int first = name.IndexOf("<<");
         if (first >= 0)
         {
-            int last = (name.IndexOf(">>") - first) + 2;
-            name = name.Remove(first, last);
+            int length = (name.IndexOf(">>") - first) + 2;
+            name = name.Remove(first, length);
         }
         name = name.Trim();
 

@@ -47,10 +47,10 @@ public class StepsShow_Control : MonoBehaviour
     {
 
 
-        GeneralScript startClass = GeneralScript.instance;
-        startClass.minExercises = selectedStep;
-        startClass.SetSlider();
-        startClass.StartDownloadVideosVoid();
+        GeneralScript general = GeneralScript.instance;
+        general.minExercises = selectedStep;
+        general.SetSlider();
+        general.StartDownloadVideosVoid();
         GameObject.Find("Canvas").GetComponent<Animator>().SetTrigger("closeStep");
         Destroy(gameObject, 1);
     }
