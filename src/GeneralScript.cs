@@ -415,7 +415,7 @@ public class GeneralScript : MonoBehaviour
 
     int GetQuantityOfCoins(string tipoEtapa)
     {
-        switch ((etapa[minExercises].type))
+        switch (etapa[minExercises].type)
         {
             case "Mídia":
                 return 10;
@@ -470,7 +470,7 @@ public class GeneralScript : MonoBehaviour
             firstQuestion = false;
         }
         Debug.Log("ANTES");
-        switch ((etapa[minExercises].type))
+        switch (etapa[minExercises].type)
         {
             case "Mídia":
                 Debug.Log("MIDIA");
@@ -509,7 +509,7 @@ public class GeneralScript : MonoBehaviour
     public IEnumerator CheckNUnuseAssets(int nbrEtapa)
     {
         yield return new WaitForSecondsRealtime(1.0f);
-        switch ((etapa[nbrEtapa].type))
+        switch (etapa[nbrEtapa].type)
         {
             case "Mídia":
                 string pathToFile = Application.persistentDataPath + "/videoFile_" + (etapa[nbrEtapa].idexercises) + ".mp4";

@@ -63,7 +63,7 @@ public class WriteFile : MonoBehaviour
 
     public IEnumerator loadVideo(string NomeArquivo)
     {
-        WWW request = getVideoFile(("file://" + Application.persistentDataPath + "/" + NomeArquivo));
+        WWW request = getVideoFile("file://" + Application.persistentDataPath + "/" + NomeArquivo);
         yield return request;
         
         Debug.Log(videoLoaded.length);
