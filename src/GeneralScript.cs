@@ -54,7 +54,7 @@ public class GeneralScript : MonoBehaviour
 
     private WaitForEndOfFrame waitFrame = new WaitForEndOfFrame();
 
-    GameObject joojObject;
+    GameObject gameControlObject;
     public bool ExercicioPronunciaFinalizado = false;
 
     #region Mics
@@ -103,7 +103,7 @@ public class GeneralScript : MonoBehaviour
 
     public void SetSlider()
     {
-        sliderProgress.maxValue = (float)maxExercises;
+        sliderProgress.maxValue = maxExercises;
 
         StartCoroutine(SliderPos(minExercises));
     }
@@ -112,7 +112,7 @@ public class GeneralScript : MonoBehaviour
     {
 
         float startingvalue = sliderProgress.value;
-        float toFillValue = (float)value - sliderProgress.value;
+        float toFillValue = value - sliderProgress.value;
 
         float time = 0;
         while (time < 1f)
@@ -122,15 +122,15 @@ public class GeneralScript : MonoBehaviour
             yield return waitFrame;
         }
 
-        sliderProgress.value = (float)value;
+        sliderProgress.value = value;
     }
 
     void Awake()
     {
         load = transform.Find("Load").gameObject;
         load.SetActive(false);
-        joojObject = GameObject.Find("GameControl");
-        joojObject.SetActive(false);
+        gameControlObject = GameObject.Find("GameControl");
+        gameControlObject.SetActive(false);
 
         sairAula = GameObject.Find("GoOutScreen");
         sairAula.SetActive(false);
@@ -152,8 +152,8 @@ public class GeneralScript : MonoBehaviour
 
     public void destroyNbrOne()
     {
-        GameObject toA = GameObject.Find("1");
-        Destroy(toA);
+        GameObject oldObj = GameObject.Find("1");
+        Destroy(oldObj);
         StartCoroutine(resetBundle());
     }
 
@@ -330,7 +330,7 @@ public class GeneralScript : MonoBehaviour
                 yield return new WaitForSecondsRealtime(1.0f);
             }
         }
-        GameObject creation = Instantiate(objCreate);
+        Instantiate(objCreate);
     }
 
     public void Avancar()
@@ -380,8 +380,8 @@ public class GeneralScript : MonoBehaviour
 
     public void GlobalchangeofNames(GameObject newObj)
     {
-        GameObject toA = GameObject.Find("2");
-        toA.name = "1";
+        GameObject oldObj = GameObject.Find("2");
+        oldObj.name = "1";
         newObj.name = "2";
         newObj.transform.SetParent(transform);
         RectTransform rect = newObj.GetComponent<RectTransform>();
@@ -415,7 +415,7 @@ public class GeneralScript : MonoBehaviour
 
     int GetQuantityOfCoins(string tipoEtapa)
     {
-        switch ((etapa[minExercises].type))
+        switch (etapa[minExercises].type)
         {
             case "Mídia":
                 return 10;
@@ -470,7 +470,7 @@ public class GeneralScript : MonoBehaviour
             firstQuestion = false;
         }
         Debug.Log("ANTES");
-        switch ((etapa[minExercises].type))
+        switch (etapa[minExercises].type)
         {
             case "Mídia":
                 Debug.Log("MIDIA");
@@ -494,8 +494,8 @@ public class GeneralScript : MonoBehaviour
                 StartCoroutine(SpawnConversationFace(etapa[minExercises].idexercises));
                 break;
             case "Jogo":
-                joojObject.SetActive(true);
-                StartCoroutine(SpawnJooj(etapa[minExercises].description, etapa[minExercises].description));
+                gameControlObject.SetActive(true);
+                StartCoroutine(SpawnGame(etapa[minExercises].description, etapa[minExercises].description));
                 break;
             case "Diálogo":
                 StartCoroutine(SpawnCharactersConversation(etapa[minExercises].idexercises));
@@ -509,7 +509,7 @@ public class GeneralScript : MonoBehaviour
     public IEnumerator CheckNUnuseAssets(int nbrEtapa)
     {
         yield return new WaitForSecondsRealtime(1.0f);
-        switch ((etapa[nbrEtapa].type))
+        switch (etapa[nbrEtapa].type)
         {
             case "Mídia":
                 string pathToFile = Application.persistentDataPath + "/videoFile_" + (etapa[nbrEtapa].idexercises) + ".mp4";
@@ -583,7 +583,7 @@ public class GeneralScript : MonoBehaviour
         yield return null;
     }
 
-    IEnumerator SpawnJooj(string descGame, string description)
+    IEnumerator SpawnGame(string descGame, string description)
     {
         if(checkGame(descGame) == false)
         {

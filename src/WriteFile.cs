@@ -58,13 +58,12 @@ public class WriteFile : MonoBehaviour
 
     public WWW getAudioFile(string path)
     {
-        WWW www = new WWW(path);
-        return www;
+        return new WWW(path);
     }
 
     public IEnumerator loadVideo(string NomeArquivo)
     {
-        WWW request = getVideoFile(("file://" + Application.persistentDataPath + "/" + NomeArquivo));
+        WWW request = getVideoFile("file://" + Application.persistentDataPath + "/" + NomeArquivo);
         yield return request;
         
         Debug.Log(videoLoaded.length);
@@ -73,7 +72,6 @@ public class WriteFile : MonoBehaviour
 
     public WWW getVideoFile(string path)
     {
-        WWW www = new WWW(path);
-        return www;
+        return new WWW(path);
     }
 }
