@@ -53,10 +53,9 @@ public class Enunciado : MonoBehaviour
         List<RectTransform> rts = new List<RectTransform>();
         rts.Add(transform.parent.transform.Find("AllignOptionsImg").GetComponent<RectTransform>());
         rts.Add(transform.parent.transform.Find("AllignOptions").GetComponent<RectTransform>());
-        List<RectTransform> rtsWillChange = rts;
         RectTransform myAligner = transform.parent.transform.Find("AllignWhenTheresImage").GetComponent<RectTransform>();
 
-        foreach (RectTransform rt in rtsWillChange)
+        foreach (RectTransform rt in rts)
         {
             rt.anchoredPosition = myAligner.anchoredPosition;
             rt.anchorMax = myAligner.anchorMax;
@@ -65,19 +64,18 @@ public class Enunciado : MonoBehaviour
         //Delets the defaualt one
         Destroy(myAligner.gameObject);
 
-        StartCoroutine(downloadImagee(ip));
+        StartCoroutine(WaitAndDownloadImage(ip));
 
     }
 
-    private System.Collections.IEnumerator downloadImagee(string ip)
+    private System.Collections.IEnumerator WaitAndDownloadImage(string url)
     {
         yield return new WaitForFixedUpdate();
-        yield return StartCoroutine(DownloadImage(ip));
+        yield return StartCoroutine(DownloadImage(url));
     }
 
-    private System.Collections.IEnumerator DownloadImage(string id)
+    private System.Collections.IEnumerator DownloadImage(string url)
     {
-        string url = id;
         Image image = transform.parent.transform.Find("ImgSentence").GetComponent<Image>();
         using (WWW www = new WWW(url))
         {

@@ -59,7 +59,7 @@ public class QuestOptionControl : MonoBehaviour
         answersID = System.Convert.ToInt32(idPhoto);
         try
         {
-            StartCoroutine(downloadImagee(idPhoto));
+            StartCoroutine(WaitAndDownloadImage(idPhoto));
         }
         catch (System.Exception ex)
         {
@@ -67,10 +67,10 @@ public class QuestOptionControl : MonoBehaviour
         }
     }
 
-    private System.Collections.IEnumerator downloadImagee(string ip)
+    private System.Collections.IEnumerator WaitAndDownloadImage(string id)
     {
         yield return new WaitForSecondsRealtime(1f);
-        yield return StartCoroutine(DownloadImage(ip));
+        yield return StartCoroutine(DownloadImage(id));
     }
 
     private System.Collections.IEnumerator DownloadImage(string id)
