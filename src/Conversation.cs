@@ -39,7 +39,7 @@ public class Conversation : MonoBehaviour
 
 	public Image BotaoMicrofone;
 
-	public Answer respostaZoe = new Conversation.Answer();
+	public Answer respostaZoe = new Answer();
 
 	public bool noInternet = false;
 
@@ -65,7 +65,7 @@ public class Conversation : MonoBehaviour
 
 	private bool exerciseFirst = true;
 
-	public BodyReq CorpoRequisicao = new Conversation.BodyReq();
+	public BodyReq CorpoRequisicao = new BodyReq();
 
 	public bool Gravou = false;
 
@@ -126,12 +126,12 @@ public class Conversation : MonoBehaviour
 		route = ApiClass.instance.route;
 		GeneralScript.FaceObjects faceObjects = GeneralScript.instance.faceObjects;
 
-		Transform Cheeks = transform.Find("Rosto").Find("Left_Eye");
+		Transform leftEye = transform.Find("Rosto").Find("Left_Eye");
 
-		Cheeks.GetComponent<Image>().sprite = faceObjects.eyes;
-		Cheeks.Find("Right_Eye").GetComponent<Image>().sprite = faceObjects.eyes;
-		Cheeks.Find("Right_Eye").Find("Bochecha_Right").GetComponent<Image>().sprite = faceObjects.cheek;
-		Cheeks.Find("Bochecha").GetComponent<Image>().sprite = faceObjects.cheek;
+		leftEye.GetComponent<Image>().sprite = faceObjects.eyes;
+		leftEye.Find("Right_Eye").GetComponent<Image>().sprite = faceObjects.eyes;
+		leftEye.Find("Right_Eye").Find("Bochecha_Right").GetComponent<Image>().sprite = faceObjects.cheek;
+		leftEye.Find("Bochecha").GetComponent<Image>().sprite = faceObjects.cheek;
 
 		if (faceObjects.face != null)
 		{
@@ -640,17 +640,16 @@ public class Conversation : MonoBehaviour
 	private string FormatAudio(string urlAudio)
 	{
 		Debug.Log("Reformated Audio");
-		string clearAud = urlAudio;
-		Debug.Log(clearAud);
-		return clearAud;
+		Debug.Log(urlAudio);
+		return urlAudio;
 	}
 
 	private void ExitConersation()
 	{
 		if (inAnime)
 		{
-			AnimeControl conversation = GetComponentInParent<AnimeControl>();
-			conversation.endConversation();
+			AnimeControl animeControl = GetComponentInParent<AnimeControl>();
+			animeControl.endConversation();
 		}
 		else
 		{
@@ -799,7 +798,7 @@ public class Conversation : MonoBehaviour
 		Microphone.End(Microphone.devices[micToUse]);
 		int samplerate = 24000;
 
-		float startIndex = timeRecording * 24000;
+		float startIndex = timeRecording * samplerate;
 
 		AudioClip clipMicro;
 		if (clips.Count > 0)
