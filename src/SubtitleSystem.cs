@@ -20,7 +20,7 @@ public class SubtitleSystem : MonoBehaviour
 
     private float playTime;
     private int index;
-    private int count;
+    private int lineInBlock;
     
     public Animator ani_mate;
     public GameObject button;
@@ -34,8 +34,8 @@ public class SubtitleSystem : MonoBehaviour
     void Start()
     {
         button.SetActive(false); 
-        Debug.Log(subtitleFile.name.ToString()); 
-        subtitleFile  = Resources.Load(subtitleFile.name.ToString()) as TextAsset; 
+        Debug.Log(subtitleFile.name); 
+        subtitleFile  = Resources.Load(subtitleFile.name) as TextAsset; 
 
         if (subtitleFile == null) 
         { subManager.showText("Error loading Subtitles File"); 
@@ -53,9 +53,9 @@ public class SubtitleSystem : MonoBehaviour
         {
             if (subtitleIndex < subList.Count)
             {
-                Debug.Log(aSource.time * 1f);
+                Debug.Log(aSource.time);
                 
-                float currentTime = aSource.time * 1f;
+                float currentTime = aSource.time;
 
                 if(currentTime >= subList[subtitleIndex].timeStart && currentTime < subList[subtitleIndex].timeStop)
                 {
@@ -83,34 +83,34 @@ public class SubtitleSystem : MonoBehaviour
 
     private float ParseTime(string time)
     {
-        float hours = 0;
+        float value = 0;
         float sum= 0;
-        string[] content= time.Split(':');
-        for(int i=0;i<content.Length;i++)
+        string[] parts= time.Split(':');
+        for(int i=0;i<parts.Length;i++)
         {
-          hours = float.Parse(content[i], System.Globalization.CultureInfo.InvariantCulture);
+          value = float.Parse(parts[i], System.Globalization.CultureInfo.InvariantCulture);
           if(i == 0)
           {
-              if(hours >= 0)
+              if(value >= 0)
               {
-                  hours*=60*60;
-                  sum+=hours;
-                  hours=0;
+                  value*=60*60;
+                  sum+=value;
+                  value=0;
               }
           }else if(i == 1)
           {
-              if(hours >= 0)
+              if(value >= 0)
               {
-                  hours*=60;
-                  sum+=hours;
-                  hours=0;
+                  value*=60;
+                  sum+=value;
+                  value=0;
               }
           }else if(i == 2)
           {
-              if(hours >= 0)
+              if(value >= 0)
               {
-                  sum+=hours;
-                  hours=0;
+                  sum+=value;
+                  value=0;
               }
           }          
         }
@@ -124,26 +124,26 @@ public class SubtitleSystem : MonoBehaviour
         {
             string inputLine = reader.ReadLine();
             if(!string.IsNullOrEmpty(inputLine)){
-               if(count == 0)
+               if(lineInBlock == 0)
                {
                    Debug.Log(index.ToString());
                    subList.Add(new Subtitle());
-                   count++;
-               }else if(count == 1)
+                   lineInBlock++;
+               }else if(lineInBlock == 1)
                {
                    string[] content = inputLine.Split('/');
                    subList[index].timeStart = ParseTime(content[0]);
                    subList[index].timeStop = ParseTime(content[1]);
-                   count++;
-               }else if(count == 2)
+                   lineInBlock++;
+               }else if(lineInBlock == 2)
                {
                    subList[index].content = inputLine;
                    Debug.Log(subList[index].content);
-                   count++;
+                   lineInBlock++;
                }
             }else { 
                index++;
-               count = 0;
+               lineInBlock = 0;
             }
         }
     }
