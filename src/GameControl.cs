@@ -60,7 +60,7 @@ public class GameControl : MonoBehaviour
     }
 
 
-    IEnumerator StartTutorial(GameInfo gameInfo, string idgames)
+    IEnumerator StartTutorial(GameInfo gameInfo, string tagGame)
     {
         if (gameInfo.tutorial != null)
         {
@@ -78,7 +78,7 @@ public class GameControl : MonoBehaviour
         CreateWaitScene();
 
         yield return new WaitForSecondsRealtime(0.25f);
-        gameCreate = Instantiate(Resources.Load<GameObject>("Games/" + idgames + "/Game"));
+        gameCreate = Instantiate(Resources.Load<GameObject>("Games/" + tagGame + "/Game"));
         gameCreate.name = "Game";
 
         DestroyWaitScene();
@@ -122,9 +122,7 @@ public class GameControl : MonoBehaviour
         while (musicPlayer.volume < 0.1f)
         {
 
-            float time = Time.deltaTime * 0.1f;
-
-            musicPlayer.volume += time;
+            musicPlayer.volume += Time.deltaTime * 0.1f;
             yield return new WaitForEndOfFrame();
         }
         musicPlayer.volume = 0.1f;
@@ -139,9 +137,7 @@ public class GameControl : MonoBehaviour
             while (musicPlayer.volume > 0)
             {
 
-                float time = Time.deltaTime * 0.25f;
-
-                musicPlayer.volume -= time;
+                musicPlayer.volume -= Time.deltaTime * 0.25f;
                 yield return new WaitForEndOfFrame();
             }
             Destroy(musicPlayer);
@@ -170,11 +166,11 @@ public class GameControl : MonoBehaviour
         }
     }
 
-    IEnumerator WaitAndEndGame(bool state)
+    IEnumerator WaitAndEndGame(bool won)
     {
         yield return new WaitForEndOfFrame();
         GameObject iconGames = GameObject.Find("2");
-        iconGames.GetComponent<GamePage>().EndGame(state);
+        iconGames.GetComponent<GamePage>().EndGame(won);
 
     }
 

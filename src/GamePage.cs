@@ -28,12 +28,12 @@ public class GamePage : MonoBehaviour
 
     public void fakeStart(GeneralScript.GroupColors colors)
     {
-        Text[] tmpp = GetComponentsInChildren<Text>();
+        Text[] texts = GetComponentsInChildren<Text>();
 
         Debug.Log(tagGame);
         GameInfo gameInfo = Resources.Load<GameObject>("Games/" + tagGame + "/Info").GetComponent<GameInfo>();
-        tmpp[0].text = gameInfo.gameName;
-        tmpp[1].text = gameInfo.gameDesc;
+        texts[0].text = gameInfo.gameName;
+        texts[1].text = gameInfo.gameDesc;
 
         circle.color = colors.clara;
 
