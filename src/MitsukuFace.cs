@@ -16,46 +16,46 @@ public class MitsukuFace : MonoBehaviour
     {
         yield break;
     }
-    public IEnumerator runAnimeGlass(string nameBase, string pasteName, int nbrframes, int startframe)
+    public IEnumerator runAnimeGlass(string nameBase, string folderName, int nbrframes, int startframe)
     {
         int index = startframe;
         audio.Play();
         while (index <= nbrframes)
         {
-            string url;
+            string frameName;
             if (index < 10)
             {
-                url = nameBase + "00" + index;
+                frameName = nameBase + "00" + index;
             }
             else if (index < 100)
             {
-                url = nameBase + "0" + index;
+                frameName = nameBase + "0" + index;
             }
             else
             {
-                url = nameBase + index;
+                frameName = nameBase + index;
             }
-            img.sprite = Resources.Load<Sprite>("Mitsuku/" + pasteName + "/" + url);
+            img.sprite = Resources.Load<Sprite>("Mitsuku/" + folderName + "/" + frameName);
             index++;
             yield return new WaitForSecondsRealtime(0.04f);
         }
     }
 
-    IEnumerator runAnimeGlassLess0(string nameBase, string pasteName, int nbrframes, int startframe)
+    IEnumerator runAnimeGlassLess0(string nameBase, string folderName, int nbrframes, int startframe)
     {
         int index = startframe;
         while(index <= nbrframes)
         {
-            string url;
+            string frameName;
             if(index < 10)
             {
-                url = nameBase + "0" + index;
+                frameName = nameBase + "0" + index;
             }
             else
             {
-                url = nameBase + index;
+                frameName = nameBase + index;
             }
-            img.sprite = Resources.Load<Sprite>("Mitsuku/" + pasteName + "/" + url);
+            img.sprite = Resources.Load<Sprite>("Mitsuku/" + folderName + "/" + frameName);
             index++;
             yield return new WaitForSecondsRealtime(0.04f);
         }
