@@ -42,8 +42,8 @@ public class QuestOptionControl : MonoBehaviour
             btn.color = new Color(0f, 0f, 0f, 0f);
             Text myTxt = GetComponentInChildren<Text>();
             myTxt.color = new Color(0f, 0f, 0f, 1f);
-            Button btn1 = GetComponent<Button>();
-            btn1.interactable = false;
+            Button button = GetComponent<Button>();
+            button.interactable = false;
             
         } else
         {

@@ -33,17 +33,17 @@ public class QuestionsController : MonoBehaviour
     {
         instancia = this;
     }
-    public void Answer(bool rightt, int answerID)
+    public void Answer(bool right, int answerID)
     {
         if (inAnime == false)
         {
             GeneralScript g = GeneralScript.instance;
-            g.questions[indexQuestion].answeredRight = rightt;
+            g.questions[indexQuestion].answeredRight = right;
 
             g.addanswerdb(answerID.ToString());
 
-            g.LiberarAvanco(rightt);
-            QAcertos += rightt ? 1 : 0;
+            g.LiberarAvanco(right);
+            QAcertos += right ? 1 : 0;
             QTotal += 1;
         }
         else
@@ -52,12 +52,11 @@ public class QuestionsController : MonoBehaviour
             animeControl.endQuestion(answerID);
         }
 
-        ReproduzirAudio(rightt);
-        if (rightt && completeSentence == true)
+        ReproduzirAudio(right);
+        if (right && completeSentence == true)
         {
             Enunciado enunciado = GetComponentInChildren<Enunciado>();
-            string s2 = sentences[0] + rightAnswerStr + sentences[1];
-            enunciado.ChangeText(s2);
+            enunciado.ChangeText(sentences[0] + rightAnswerStr + sentences[1]);
 
         }
     }
@@ -147,9 +146,8 @@ public class QuestionsController : MonoBehaviour
         {
             Debug.Log("Enunciado has ~");
             completeSentence = true;
-            string txtToManip = enunciado;
             List<string> partsList = new List<string>();
-            partsList.AddRange(txtToManip.Split('~'));
+            partsList.AddRange(enunciado.Split('~'));
             sentences = partsList;
 
             Debug.Log(partsList);
