@@ -69,14 +69,14 @@ public class SlideController : MonoBehaviour
         thisAnime.SetTrigger("back");
         StartCoroutine(MoveTo(pos, -1));
     }
-    private IEnumerator MoveTo(Vector2 obj, int add)
+    private IEnumerator MoveTo(Vector2 target, int add)
     {
         if (canMove)
         {
             canMove = false;
-            while (!(trGroup.localPosition.x == obj.x))
+            while (!(trGroup.localPosition.x == target.x))
             {
-                trGroup.localPosition = Vector2.MoveTowards(trGroup.localPosition, obj, 20f);
+                trGroup.localPosition = Vector2.MoveTowards(trGroup.localPosition, target, 20f);
                 yield return new WaitForFixedUpdate();
             }
             IndexWhichIs += add;

@@ -146,8 +146,8 @@ public class VideoController : MonoBehaviour
     //FAZ SUMIR E APARECER A LINHA E O BOTÃO PLAY E PAUSE
     public void ShowHide()
     {
-        bool hide = thisAnime.GetBool("show");
-        thisAnime.SetBool("show", !hide);
+        bool show = thisAnime.GetBool("show");
+        thisAnime.SetBool("show", !show);
     }
     
     // COROTINA PARA FAZER A REQUISIÇÃO DA URL DIRETA DO VÍDEO COM A CHAVE DE ACESSO
