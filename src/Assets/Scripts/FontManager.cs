@@ -7,7 +7,6 @@ namespace Assets.Scripts
         public Font GetFontFromOS(string NomeFonte, int Tamanho)
         {
             string[] osFonts = Font.GetOSInstalledFontNames();
-            Font newFont = null;
 
             bool ExisteFonte = false;
             for (int i = 0; i < osFonts.Length; i++)
@@ -18,9 +17,7 @@ namespace Assets.Scripts
                     break;
                 }
             }
-            newFont = Font.CreateDynamicFontFromOSFont((ExisteFonte ? NomeFonte : "Arial"), Tamanho);
-
-            return newFont;
+            return Font.CreateDynamicFontFromOSFont((ExisteFonte ? NomeFonte : "Arial"), Tamanho);
         }
     }
 }
