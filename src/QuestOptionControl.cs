@@ -42,8 +42,8 @@ public class QuestOptionControl : MonoBehaviour
             btn.color = new Color(0f, 0f, 0f, 0f);
             Text myTxt = GetComponentInChildren<Text>();
             myTxt.color = new Color(0f, 0f, 0f, 1f);
-            Button btn1 = GetComponent<Button>();
-            btn1.interactable = false;
+            Button button = GetComponent<Button>();
+            button.interactable = false;
             
         } else
         {
@@ -59,7 +59,7 @@ public class QuestOptionControl : MonoBehaviour
         answersID = System.Convert.ToInt32(idPhoto);
         try
         {
-            StartCoroutine(downloadImagee(idPhoto));
+            StartCoroutine(WaitAndDownloadImage(idPhoto));
         }
         catch (System.Exception ex)
         {
@@ -67,10 +67,10 @@ public class QuestOptionControl : MonoBehaviour
         }
     }
 
-    private System.Collections.IEnumerator downloadImagee(string ip)
+    private System.Collections.IEnumerator WaitAndDownloadImage(string id)
     {
         yield return new WaitForSecondsRealtime(1f);
-        yield return StartCoroutine(DownloadImage(ip));
+        yield return StartCoroutine(DownloadImage(id));
     }
 
     private System.Collections.IEnumerator DownloadImage(string id)
