@@ -78,7 +78,6 @@ public class A10D1QuestionManager : MonoBehaviour
     public int GetCorrectAnswer()
     {
        
-        int r = 0;
         for (int i = 0; i < currentQuestion.answers.Count; i++)
         {
             if (currentQuestion.answers[i].isCorrect)
@@ -89,7 +88,7 @@ public class A10D1QuestionManager : MonoBehaviour
         }
 
 
-        return r;
+        return 0;
 
     }
  
@@ -123,9 +122,7 @@ public class A10D1QuestionManager : MonoBehaviour
             newSub = newSub + dialogSplit[i] + " ";
 
         }
-        newSub = newSub.TrimEnd();
-
-        return newSub;
+        return newSub.TrimEnd();
 
     }
 }

@@ -14,7 +14,7 @@ public class A10DSpeakBehaviour : MonoBehaviour, IPointerClickHandler
         if(txt.Length > 46)
         {
             float multiple = txt.Length / 46;
-            float addExtraHeight = (float)25 * multiple; 
+            float addExtraHeight = 25 * multiple; 
                
             GetComponent<RectTransform>().sizeDelta = new Vector2(900,100+addExtraHeight);
         }

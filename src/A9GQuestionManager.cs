@@ -23,8 +23,7 @@ public class A9GQuestionManager : MonoBehaviour
             droppers.Add(questionOrganizer.GetComponentsInChildren<A9GDrop>()[i]);
         }
         SetupQuestions();
-        GameControl ctrljooj = GameControl.instance;
-        ctrljooj.StartedGame();
+        GameControl.instance.StartedGame();
     }
 
     public void SetupQuestions()

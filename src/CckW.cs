@@ -64,8 +64,7 @@ public class CckW : MonoBehaviour
         enunciado = GameObject.Find("Enunciado").GetComponent<Text>();
         currentPoints = 0;
         pointstoWin = 10;
-        GameControl ctrljooj = GameControl.instance;
-        ctrljooj.StartedGame();
+        GameControl.instance.StartedGame();
     }
 
     IEnumerator espera(float wait)
@@ -140,8 +139,7 @@ public class CckW : MonoBehaviour
 
     void win()
     {
-        GameControl ctrljooj = GameControl.instance;
-        ctrljooj.FinishGame(false);
+        GameControl.instance.FinishGame(false);
     }
 
 
