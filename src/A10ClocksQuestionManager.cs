@@ -19,17 +19,17 @@ public class A10ClocksQuestionManager : MonoBehaviour
     public Transform topClock;
     public Text transitionText;
     private Animator anim;
-    private GameControl jooj;
+    private GameControl gameControl;
 
     private void Awake()
     {
         anim = GetComponent<Animator>();
         instance = this;
 
-        jooj = GameObject.Find("GameControl").GetComponent<GameControl>();
-        jooj.ended = false;
-        jooj.finishedGame = false;
-        jooj.failedGame = false;
+        gameControl = GameObject.Find("GameControl").GetComponent<GameControl>();
+        gameControl.ended = false;
+        gameControl.finishedGame = false;
+        gameControl.failedGame = false;
     }
 
     public void ConfirmCorrect(List<int> compareTo)
@@ -88,7 +88,7 @@ public class A10ClocksQuestionManager : MonoBehaviour
     public void FinishGame()
     {
         Debug.Log("Finished Game");
-        jooj.finishedGame = true;
+        gameControl.finishedGame = true;
         
     }
 }

@@ -20,7 +20,7 @@ public class A8CQuestionManager : MonoBehaviour
     public Text questionTitle;
     private Color defaulTextColor;
 
-    private GameControl jooj;
+    private GameControl gameControl;
     private void Awake()
     {
 
@@ -32,10 +32,10 @@ public class A8CQuestionManager : MonoBehaviour
         }
         defaulTextColor = questionTitle.color;
         SetupButtons();
-        jooj = GameObject.Find("GameControl").GetComponent<GameControl>();
-        jooj.ended = false;
-        jooj.finishedGame = false;
-        jooj.failedGame = false;
+        gameControl = GameObject.Find("GameControl").GetComponent<GameControl>();
+        gameControl.ended = false;
+        gameControl.finishedGame = false;
+        gameControl.failedGame = false;
     }
 
     public void SetupButtons()
@@ -87,7 +87,7 @@ public class A8CQuestionManager : MonoBehaviour
     public void WinGame()
     {
         anim.SetTrigger("Win");
-        jooj.finishedGame = true;
+        gameControl.finishedGame = true;
     }
 
     public void TestIfCorrect(int receivedIndex, GameObject sender)

@@ -151,9 +151,9 @@ public class Aula3_ChooseAlt_Control : MonoBehaviour
 
         if (actualQuestion >= questions.Count)
         {
-            GameControl jooj = GameObject.Find("GameControl").GetComponent<GameControl>();
+            GameControl gameControl = GameObject.Find("GameControl").GetComponent<GameControl>();
 
-            jooj.finishedGame = true;
+            gameControl.finishedGame = true;
         }
 
         else
