@@ -92,8 +92,8 @@ public class Aula5_RestaurantChat_Controller : MonoBehaviour
     {
         answered = true;
         imgsBtn[which].color = acerto;
-        GameObject speechother = Instantiate(playertalks, trAllign);
-        Aula5_RestaurantSpeach sp = speechother.GetComponent<Aula5_RestaurantSpeach>();
+        GameObject speechplayer = Instantiate(playertalks, trAllign);
+        Aula5_RestaurantSpeach sp = speechplayer.GetComponent<Aula5_RestaurantSpeach>();
         sp.SetInfo(questions[actualQuestion-1].ops[which]);
 
         yield return new WaitForSecondsRealtime(2f);
