@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using UnityEngine;
 
-public class cRIARqUADRADO : MonoBehaviour
+public class CriarQuadrado : MonoBehaviour
 {
     //add classe serializada
     [System.Serializable]
