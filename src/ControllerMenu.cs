@@ -44,9 +44,7 @@ public class ControllerMenu : MonoBehaviour
 
     void Soma()
     {
-        float priceCommand;
-        priceCommand = foodprice + drinkprice;
-        pricecommand = priceCommand;
+        pricecommand = foodprice + drinkprice;
         price.text = "$" + pricecommand.ToString();
     }
     void CheckPrice()

@@ -34,8 +34,7 @@ public class ControllerQuestions : MonoBehaviour
         txtEnunciado = GameObject.Find("Enunciado").GetComponent<Text>();
         if (!questions.hasTitle)
         {
-            GameObject forDesativationPurposes = txtEnunciado.gameObject;
-            forDesativationPurposes.SetActive(false);
+            txtEnunciado.gameObject.SetActive(false);
         }
 
             btn1 = GameObject.Find("q1").GetComponent<Text>();
