@@ -39,7 +39,7 @@ public class CheckGameAudio : MonoBehaviour
     void Update()
     {
         //When the player reaches 3 points he wins
-        if (currentPoints == 3)
+        if (currentPoints == pointstoWin)
         {
             ended = true;
             finishedGame = true;
