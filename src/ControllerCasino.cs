@@ -25,7 +25,7 @@ public class ControllerCasino : MonoBehaviour
     //Alavanca Animation Reference
     Animator alavanca_Anim;
     //Actual Sound Source
-    AudioSource button;
+    AudioSource buttonAudio;
     //Correct and wrong sounds
     public AudioClip correct;
     public AudioClip wrong;
@@ -59,7 +59,7 @@ public class ControllerCasino : MonoBehaviour
         stage6.SetActive(false);
         stage7.SetActive(false);
         //Give the reference of the audiosource
-        button = GameObject.Find("CheckButton").GetComponent<AudioSource>();
+        buttonAudio = GameObject.Find("CheckButton").GetComponent<AudioSource>();
     }
 
     // Update is called once per frame
@@ -227,13 +227,13 @@ public class ControllerCasino : MonoBehaviour
     //Both sounds are similar, except for the actual sound
     void CorrectSound()
     {
-        button.clip = correct;
-        button.Play();
+        buttonAudio.clip = correct;
+        buttonAudio.Play();
     }
 
     void WrongSound()
     {
-        button.clip = wrong;
-        button.Play();
+        buttonAudio.clip = wrong;
+        buttonAudio.Play();
     }
 }

@@ -19,7 +19,7 @@ public class btnController271 : MonoBehaviour
 
     //Components
     Button btn;
-    AudioSource button;
+    AudioSource buttonAudio;
 
     //GameObjects
     public GameObject next;
@@ -28,7 +28,7 @@ public class btnController271 : MonoBehaviour
 
     private void OnEnable()
     {
-        button = GetComponent<AudioSource>();
+        buttonAudio = GetComponent<AudioSource>();
         btn = GetComponent<Button>();
 
         if (!nextStage)
@@ -67,8 +67,8 @@ public class btnController271 : MonoBehaviour
 
     IEnumerator CorrectSound() //Play correct sound
     {
-        button.clip = Acorrect;
-        button.Play();
+        buttonAudio.clip = Acorrect;
+        buttonAudio.Play();
 
         btn.image.color = new Color(0, 255, 0);
 
@@ -80,8 +80,8 @@ public class btnController271 : MonoBehaviour
 
     IEnumerator WrongSound() //Play wrong sound
     {
-        button.clip = Awrong;
-        button.Play();
+        buttonAudio.clip = Awrong;
+        buttonAudio.Play();
 
         btn.image.color = new Color(255, 0, 0);
 
