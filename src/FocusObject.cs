@@ -105,11 +105,11 @@ public class FocusObject : MonoBehaviour
             {
                 // Each physics step closes about 9% of the remaining rotation, so a 30° gap falls
                 // under 2° after roughly 29 steps.
-                sphere.rotation = Quaternion.Lerp(sphere.rotation, Quaternion.Euler(target), (float)(0.09));
+                sphere.rotation = Quaternion.Lerp(sphere.rotation, Quaternion.Euler(target), 0.09f);
             }
             else
             {
-                sphere.rotation = Quaternion.Lerp(sphere.rotation, Quaternion.Euler(target), (float)(0.09));
+                sphere.rotation = Quaternion.Lerp(sphere.rotation, Quaternion.Euler(target), 0.09f);
             }
 
 
