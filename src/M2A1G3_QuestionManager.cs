@@ -82,7 +82,7 @@ public class M2A1G3_QuestionManager : MonoBehaviour
         {
             for(int i = currentActiveDroppers; i < questions.Count; i++)
             {
-                GameObject newDropper = Instantiate(goDropper,questionOrganizer);
+                Instantiate(goDropper,questionOrganizer);
             }
         }
         else if(currentActiveDroppers > questions.Count)
@@ -98,15 +98,14 @@ public class M2A1G3_QuestionManager : MonoBehaviour
         {
             for(int i = currentActiveDraggers; i < questions.Count; i++)
             {
-                GameObject newDropper = Instantiate(goDragger,answerOrganizer);
+                Instantiate(goDragger,answerOrganizer);
             }
         }
         else if(currentActiveDraggers > questions.Count)
         {
             for(int i = currentActiveDraggers; i > questions.Count; i--)
             {
-                int a = i - 1;
-                Destroy( answerOrganizer.GetComponentsInChildren<M2A1G3_Dragger>()[a].gameObject );
+                Destroy( answerOrganizer.GetComponentsInChildren<M2A1G3_Dragger>()[i-1].gameObject );
             }
         }
     }
