@@ -29,9 +29,9 @@ public class M2A1G3_Dragger : MonoBehaviour, IDragHandler, IBeginDragHandler, IE
 
     public void OnDrag(PointerEventData data)
     {
-        Vector2 vector = Vector2.zero;
+        Vector2 velocity = Vector2.zero;
         if (!isAnswered)
-            thisTxt.transform.position = Vector2.SmoothDamp(this.thisTxt.transform.position, data.position, ref vector, 0.015f);
+            thisTxt.transform.position = Vector2.SmoothDamp(this.thisTxt.transform.position, data.position, ref velocity, 0.015f);
     }
 
     public void OnBeginDrag(PointerEventData data)
