@@ -50,10 +50,10 @@ public class UntangleManager : MonoBehaviour
     }
     public void OrganizeAnswer()
     {
-        List<int> idk = new List<int>();
+        List<int> remaining = new List<int>();
         for(int i = 0; i < questions[currentIndex].answers.Count;i++)
         {
-            idk.Add(i);
+            remaining.Add(i);
         }
         if(answerOrganizer.childCount > 0)
         {
@@ -61,11 +61,11 @@ public class UntangleManager : MonoBehaviour
         }
         for (int i = 0; i < questions[currentIndex].answers.Count;i++)
         {
-            int counter = Random.Range(0, idk.Count);
-            int firstChosen = idk[counter];
+            int randomIndex = Random.Range(0, remaining.Count);
+            int chosen = remaining[randomIndex];
             GameObject a = Instantiate(answerPrefab, answerOrganizer, false);
-            a.GetComponent<UntangleDrag>().SetupAnswer(questions[currentIndex].answers[firstChosen], gameMode);
-            idk.RemoveAt(counter);
+            a.GetComponent<UntangleDrag>().SetupAnswer(questions[currentIndex].answers[chosen], gameMode);
+            remaining.RemoveAt(randomIndex);
 
         }
     }
