@@ -78,14 +78,14 @@ public class RWA_QuestionManager : MonoBehaviour
         {
             NextQuestion();
             // The pick button reappears at once, while the switch back to the number screen waits
-            // one second in WaitToDoSomething.
+            // one second in WaitToShowNumbers.
             spinButton.gameObject.SetActive(true);
         }
     }
 
     public void NextQuestion()
     {
-        StartCoroutine(WaitToDoSomething());
+        StartCoroutine(WaitToShowNumbers());
     }
 
     public bool HasItEnded()
@@ -154,7 +154,7 @@ public class RWA_QuestionManager : MonoBehaviour
         gc.finishedGame = true;
     }
 
-    IEnumerator WaitToDoSomething()
+    IEnumerator WaitToShowNumbers()
     {
         // Realtime waits keep running even if Time.timeScale is zero.
         yield return new WaitForSecondsRealtime(1f);
