@@ -35,13 +35,13 @@ public class PointLookAt : MonoBehaviour
 
     void CheckWin()
     {
-        foreach(PointLookAt eita in pontos)
+        foreach(PointLookAt ponto in pontos)
         {
             // Entries from destroyed objects compare equal to null in Unity and are skipped.
-            if(eita != null)
+            if(ponto != null)
             {
                 
-                if (!eita.watchedThis)
+                if (!ponto.watchedThis)
                 {
                     return;
                 }
