@@ -44,11 +44,11 @@ public class CheckWinMaterials : MonoBehaviour
         ended = false;
         finishedGame = false;
 
-        GameControl jooj = GameObject.Find ("GameControl").GetComponent<GameControl> ();
+        GameControl gameControl = GameObject.Find ("GameControl").GetComponent<GameControl> ();
 
-		jooj.ended = false;
-		jooj.finishedGame = false;
-		jooj.failedGame = false;
+		gameControl.ended = false;
+		gameControl.finishedGame = false;
+		gameControl.failedGame = false;
 
         stage2.SetActive(false);
         stage3.SetActive(false);
@@ -92,8 +92,8 @@ public class CheckWinMaterials : MonoBehaviour
         currentPoints++;
     }
     public void win() {
-        GameControl jooj = GameObject.Find ("GameControl").GetComponent<GameControl> ();
-		jooj.finishedGame = true;
+        GameControl gameControl = GameObject.Find ("GameControl").GetComponent<GameControl> ();
+		gameControl.finishedGame = true;
     }
     private void Lost(){
     }   

@@ -42,8 +42,7 @@ public class Ctrl292 : MonoBehaviour
         op2.text = Questoes[Etapa].OP2;
         op3.text = Questoes[Etapa].OP3;
         Enunciado.text = Questoes[Etapa].enunciado;
-        GameControl ctrljooj = GameControl.instance;
-        ctrljooj.StartedGame();
+        GameControl.instance.StartedGame();
     }
 
     // Update is called once per frame
@@ -89,8 +88,8 @@ public class Ctrl292 : MonoBehaviour
     IEnumerator win(int time)
     {
         yield return new WaitForSeconds(time);
-        GameControl jooj = GameObject.Find("GameControl").GetComponent<GameControl>();
-        jooj.finishedGame = true;
+        GameControl gameControl = GameObject.Find("GameControl").GetComponent<GameControl>();
+        gameControl.finishedGame = true;
     }
     void CorrectSound()
     {

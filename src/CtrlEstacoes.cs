@@ -48,10 +48,10 @@ public class CtrlEstacoes : MonoBehaviour
         enunciado = GameObject.Find("Enunciado").GetComponent<Text>();
         weatherTitle = GameObject.Find("Enunciados").GetComponent<Text>();
 
-        GameControl jooj = GameObject.Find("GameControl").GetComponent<GameControl>();
-        jooj.ended = false;
-        jooj.finishedGame = false;
-        jooj.failedGame = false;
+        GameControl gameControl = GameObject.Find("GameControl").GetComponent<GameControl>();
+        gameControl.ended = false;
+        gameControl.finishedGame = false;
+        gameControl.failedGame = false;
 
         // 31/10/2020
         currentPoints = 0;
@@ -164,8 +164,8 @@ public class CtrlEstacoes : MonoBehaviour
     IEnumerator win(int time)
     {
         yield return new WaitForSeconds(time);
-        GameControl jooj = GameObject.Find("GameControl").GetComponent<GameControl>();
-        jooj.finishedGame = true;
+        GameControl gameControl = GameObject.Find("GameControl").GetComponent<GameControl>();
+        gameControl.finishedGame = true;
     }
 
     public void CorrectSound()

@@ -110,7 +110,7 @@ public class CtrlImagesA9 : MonoBehaviour
     IEnumerator win(int time)
     {
         yield return new WaitForSeconds(time);
-        GameControl jooj = GameObject.Find("GameControl").GetComponent<GameControl>();
-        jooj.finishedGame = true;
+        GameControl gameControl = GameObject.Find("GameControl").GetComponent<GameControl>();
+        gameControl.finishedGame = true;
     }
 }

@@ -42,18 +42,18 @@ public class CtrlSports7 : MonoBehaviour
         op1.text = Questoes[Etapa].OP1;
         op2.text = Questoes[Etapa].OP2;
         op3.text = Questoes[Etapa].OP3;
-        GameControl juju = GameObject.Find("GameControl").GetComponent<GameControl>();
-        juju.ended = false;
-        juju.finishedGame = false;
-        juju.failedGame = false;
+        GameControl gameControl = GameObject.Find("GameControl").GetComponent<GameControl>();
+        gameControl.ended = false;
+        gameControl.finishedGame = false;
+        gameControl.failedGame = false;
     }
     IEnumerator win(int time)
     {
         yield return new WaitForSeconds(time);
 
-        GameControl Jooj = GameObject.Find("GameControl").GetComponent<GameControl>();
+        GameControl gameControl = GameObject.Find("GameControl").GetComponent<GameControl>();
 
-        Jooj.finishedGame = true;
+        gameControl.finishedGame = true;
     }
     public void VerificaResposta(Text Answer)
     {

@@ -91,7 +91,7 @@ public class GameHangManModel : MonoBehaviour
 
         List<Transform> objsRight = new List<Transform>();
 
-        List<char> alphaMelvalio = new List<char> { 'a','b','c','d','e','f','g','h','i','j','k','i','l','m','n','o','p','q','r','s','t','u','v','w','x','y','z' };
+        List<char> alphabet = new List<char> { 'a','b','c','d','e','f','g','h','i','j','k','i','l','m','n','o','p','q','r','s','t','u','v','w','x','y','z' };
 
         foreach (char character in charactersRight)
         {
@@ -134,7 +134,7 @@ public class GameHangManModel : MonoBehaviour
         while (allignQuest.childCount < valueLetters)
         {
             GameObject obj2 = Instantiate(modelLetter, allignQuest);
-            obj2.GetComponent<GameHangManLetter>().SetLetter(alphaMelvalio[UnityEngine.Random.Range(0, alphaMelvalio.Count)]);
+            obj2.GetComponent<GameHangManLetter>().SetLetter(alphabet[UnityEngine.Random.Range(0, alphabet.Count)]);
         }
 
         foreach (Transform obj in objsRight)

@@ -67,10 +67,10 @@ public class L9Ctrl : MonoBehaviour
         }
 
 
-        GameControl sJooj = GameObject.Find("GameControl").GetComponent<GameControl>();
-        sJooj.ended = false;
-        sJooj.finishedGame = false;
-        sJooj.failedGame = false;
+        GameControl gameControl = GameObject.Find("GameControl").GetComponent<GameControl>();
+        gameControl.ended = false;
+        gameControl.finishedGame = false;
+        gameControl.failedGame = false;
     }
 
     public void VerificaResposta(Text Answer)
@@ -153,8 +153,8 @@ public class L9Ctrl : MonoBehaviour
 
     private void win()
     {
-        GameControl jooj = GameObject.Find("GameControl").GetComponent<GameControl>();
-        jooj.finishedGame = true;
+        GameControl gameControl = GameObject.Find("GameControl").GetComponent<GameControl>();
+        gameControl.finishedGame = true;
     }
 
     IEnumerator endgame(float wait)

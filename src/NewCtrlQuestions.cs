@@ -62,10 +62,10 @@ public class NewCtrlQuestions : MonoBehaviour
     {
         ended = false;
         finishedGame = false;
-        GameControl ctrljooj = GameObject.Find("GameControl").GetComponent<GameControl>();
-        ctrljooj.ended = false;
-        ctrljooj.finishedGame = false;
-        ctrljooj.failedGame = false;
+        GameControl gameControl = GameObject.Find("GameControl").GetComponent<GameControl>();
+        gameControl.ended = false;
+        gameControl.finishedGame = false;
+        gameControl.failedGame = false;
         imgOp_01 = GameObject.Find("Op1").GetComponent<Image>();
         imgOp_02 = GameObject.Find("Op2").GetComponent<Image>();
         imgOp_03 = GameObject.Find("Op3").GetComponent<Image>();
@@ -128,14 +128,14 @@ public class NewCtrlQuestions : MonoBehaviour
 
     void win()
     {
-        GameControl ctrljooj = GameObject.Find("GameControl").GetComponent<GameControl>();
-        ctrljooj.finishedGame = true;
+        GameControl gameControl = GameObject.Find("GameControl").GetComponent<GameControl>();
+        gameControl.finishedGame = true;
     }
 
     void Lost()
     {
-        GameControl ctrljooj = GameObject.Find("GameControl").GetComponent<GameControl>();
-        ctrljooj.failedGame = true;
+        GameControl gameControl = GameObject.Find("GameControl").GetComponent<GameControl>();
+        gameControl.failedGame = true;
     }
 
     IEnumerator endgame(float wait)

@@ -129,9 +129,9 @@ public class SchGame_Speach : MonoBehaviour
 
     public void FinishGame()
     {
-        GameControl jooj = GameObject.Find("GameControl").GetComponent<GameControl>();
+        GameControl gameControl = GameObject.Find("GameControl").GetComponent<GameControl>();
 
-        jooj.finishedGame = true;
+        gameControl.finishedGame = true;
     }
 
 

@@ -17,11 +17,11 @@ public class TutorialMaterials : MonoBehaviour
         ended = false;
         finishedGame = false;
 
-        GameControl jooj = GameObject.Find ("GameControl").GetComponent<GameControl> ();
+        GameControl gameControl = GameObject.Find ("GameControl").GetComponent<GameControl> ();
 
-		jooj.ended = false;
-		jooj.finishedGame = false;
-		jooj.failedGame = false;
+		gameControl.ended = false;
+		gameControl.finishedGame = false;
+		gameControl.failedGame = false;
 
         ani_mate.SetTrigger("DoAnime");
     }
@@ -33,7 +33,7 @@ public class TutorialMaterials : MonoBehaviour
         win();
     }
     private void win() {
-        GameControl jooj = GameObject.Find ("GameControl").GetComponent<GameControl> ();
-		jooj.finishedGame = true;
+        GameControl gameControl = GameObject.Find ("GameControl").GetComponent<GameControl> ();
+		gameControl.finishedGame = true;
     }
 }
