@@ -33,10 +33,10 @@ public class CheckWIn : MonoBehaviour
         pointstoWin = 4;
         Debug.Log(pointstoWin);
 
-        GameControl temp = GameObject.Find("GameControl").GetComponent<GameControl>();
-        temp.ended = false;
-        temp.finishedGame = false;
-        temp.failedGame = false;
+        GameControl gameControl = GameObject.Find("GameControl").GetComponent<GameControl>();
+        gameControl.ended = false;
+        gameControl.finishedGame = false;
+        gameControl.failedGame = false;
     }
 
     public void AddPoints()
@@ -51,14 +51,14 @@ public class CheckWIn : MonoBehaviour
 
     void win()
     {
-        GameControl temp = GameObject.Find("GameControl").GetComponent<GameControl>();
-        temp.finishedGame = true;
+        GameControl gameControl = GameObject.Find("GameControl").GetComponent<GameControl>();
+        gameControl.finishedGame = true;
     }
 
     void Lost()
     {
-        GameControl temp = GameObject.Find("GameControl").GetComponent<GameControl>();
-        temp.failedGame = true;
+        GameControl gameControl = GameObject.Find("GameControl").GetComponent<GameControl>();
+        gameControl.failedGame = true;
     }
 
 
